@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SimpleJSON;
 
 public class Spin_reel_efffect_t12
 {

@@ -172,6 +172,7 @@ namespace ZALDAREX.Casino {
 		public long vip_now;
 		public long vip_next;
 		public float vip_per;
+		public string vip_name_next;
 	}
 
 	public class obj_social_info

@@ -1,0 +1,16 @@
+/// <summary>
+/// Session values shared by every scene: who the player is and what the lobby shows on entry.
+/// </summary>
+public static class SV
+{
+	public class MyInfo
+	{
+		public string id;
+		public string accessToken;
+		public string fb_session;
+		public string profileFid;
+		public string buy_loc;
+	}
+
+	public static MyInfo MY_INFO = new MyInfo();
+}

@@ -1,0 +1,107 @@
+// Stand-in for UnityEngine.Transform and RectTransform: parent/child tree and plain position state
+// (world position = parent world position + local position; rotation and scale are not applied to it).
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform _parent;
+        internal List<Transform> children = new List<Transform>();
+        public Vector3 localPosition { get; set; }
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        public Vector3 localScale { get; set; } = Vector3.one;
+
+        internal virtual void CopyTo(Transform t)
+        {
+            t._parent = _parent; t.children = children; t.localPosition = localPosition; t.localRotation = localRotation; t.localScale = localScale;
+            if (!(_parent is null)) _parent.children[_parent.children.IndexOf(this)] = t;
+            foreach (var c in children) c._parent = t;
+        }
+
+        public Transform parent { get { return _parent; } set { SetParent(value, true); } }
+        public void SetParent(Transform p) { SetParent(p, true); }
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (ReferenceEquals(p, _parent)) return;
+            bool was = gameObject.activeInHierarchy;
+            Vector3 wp = position; Quaternion wr = rotation;
+            _parent?.children.Remove(this);
+            _parent = p;
+            p?.children.Add(this);
+            if (worldPositionStays) { position = wp; rotation = wr; }
+            Engine.ActivityChanged(gameObject, was);
+        }
+
+        public int childCount { get { return children.Count; } }
+        public Transform GetChild(int index) { return children[index]; }
+        public Transform root { get { var t = this; while (!(t._parent is null)) t = t._parent; return t; } }
+        public Transform Find(string n)
+        {
+            Transform t = this;
+            foreach (var part in n.Split('/'))
+            {
+                t = t.children.FirstOrDefault(c => c.name == part);
+                if (t is null) return null;
+            }
+            return t;
+        }
+        public Transform FindChild(string n) { return Find(n); }
+        public bool IsChildOf(Transform p) { for (var t = this; !(t is null); t = t._parent) if (ReferenceEquals(t, p)) return true; return false; }
+        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+
+        public Vector3 position
+        {
+            get { return _parent is null ? localPosition : _parent.position + localPosition; }
+            set { localPosition = _parent is null ? value : value - _parent.position; }
+        }
+        public Quaternion rotation
+        {
+            get { return _parent is null ? localRotation : _parent.rotation * localRotation; }
+            set { localRotation = _parent is null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+        public Vector3 lossyScale { get { return _parent is null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
+        public void Translate(Vector3 translation) { position += translation; }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+
+        List<Transform> Siblings { get { return _parent is null ? null : _parent.children; } }
+        public int GetSiblingIndex() { return Siblings?.IndexOf(this) ?? 0; }
+        public void SetSiblingIndex(int index)
+        {
+            var s = Siblings; if (s == null) return;
+            s.Remove(this); s.Insert(Mathf.Clamp(index, 0, s.Count), this);
+        }
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
+    }
+
+    public sealed class RectTransform : Transform
+    {
+        public enum Edge { Left, Right, Top, Bottom }
+        public enum Axis { Horizontal, Vertical }
+        public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
+        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
+        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
+        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 offsetMin { get; set; }
+        public Vector2 offsetMax { get; set; }
+        public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
+        public void SetSizeWithCurrentAnchors(Axis axis, float size) { sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size); }
+        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size) { SetSizeWithCurrentAnchors(edge <= Edge.Right ? Axis.Horizontal : Axis.Vertical, size); }
+        public void GetWorldCorners(Vector3[] corners)
+        {
+            var r = rect; var p = position;
+            corners[0] = p + new Vector3(r.xMin, r.yMin); corners[1] = p + new Vector3(r.xMin, r.yMax);
+            corners[2] = p + new Vector3(r.xMax, r.yMax); corners[3] = p + new Vector3(r.xMax, r.yMin);
+        }
+    }
+}

@@ -1,0 +1,37 @@
+// Stand-in for the AppsFlyer plugin (install and event analytics): only the members this project calls.
+using System.Collections.Generic;
+
+public static class AppsFlyer
+{
+    /// Stand-in only: every event sent, in order (the launch as "app_launch").
+    public static readonly List<KeyValuePair<string, Dictionary<string, string>>> Events = new List<KeyValuePair<string, Dictionary<string, string>>>();
+
+    public static string DevKey;
+    public static string AppId;
+    public static string GcmProjectNumber;
+
+    public static void init(string devKey)
+    {
+        DevKey = devKey;
+    }
+
+    public static void setAppID(string appId)
+    {
+        AppId = appId;
+    }
+
+    public static void setGCMProjectNumber(string projectNumber)
+    {
+        GcmProjectNumber = projectNumber;
+    }
+
+    public static void trackAppLaunch()
+    {
+        trackRichEvent("app_launch", new Dictionary<string, string>());
+    }
+
+    public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
+    {
+        Events.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, eventValues));
+    }
+}

@@ -1,0 +1,277 @@
+// Stand-in for the Facebook SDK (Facebook.Unity sign-in, app events, app links): only the members this project calls.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Facebook.Unity
+{
+    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+    public delegate void InitDelegate();
+    public delegate void HideUnityDelegate(bool isUnityShown);
+
+    public interface IResult
+    {
+        string Error { get; }
+        bool Cancelled { get; }
+        string RawResult { get; }
+        IDictionary<string, object> ResultDictionary { get; }
+    }
+
+    public interface ILoginResult : IResult
+    {
+        AccessToken AccessToken { get; }
+    }
+
+    public interface IAccessTokenRefreshResult : IResult
+    {
+        AccessToken AccessToken { get; }
+    }
+
+    public interface IAppLinkResult : IResult
+    {
+        string Url { get; }
+        string TargetUrl { get; }
+    }
+
+    public interface IShareResult : IResult
+    {
+        string PostId { get; }
+    }
+
+    /// One result type for every call.
+    public class ResultBase : ILoginResult, IAccessTokenRefreshResult, IAppLinkResult, IShareResult
+    {
+        public string Error { get; set; }
+        public bool Cancelled { get; set; }
+        public string RawResult { get; set; }
+        public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
+        public AccessToken AccessToken { get; set; }
+        public string Url { get; set; }
+        public string TargetUrl { get; set; }
+        public string PostId { get; set; }
+
+        public override string ToString()
+        {
+            return RawResult ?? Error;
+        }
+    }
+
+    public class AccessToken
+    {
+        public static AccessToken CurrentAccessToken { get; internal set; }
+
+        public string TokenString { get; internal set; }
+        public string UserId { get; internal set; }
+        public DateTime ExpirationTime { get; internal set; }
+        public IEnumerable<string> Permissions { get; internal set; }
+    }
+
+    public static class AppEventName
+    {
+        public const string UnlockedAchievement = "UnlockedAchievement";
+    }
+
+    public static class AppEventParameterName
+    {
+        public const string Description = "Description";
+    }
+
+    public static class Constants
+    {
+        public static bool IsMobile
+        {
+            get { return Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer; }
+        }
+    }
+
+    /// Signs in at once: a refused login is cancelled, an accepted one gets token "fb-token-n" for user "fbn".
+    /// Callbacks run directly.
+    public static class FB
+    {
+        /// Stand-in only: how the test or Host steers the sign-in and what it reads back.
+        public static class StandIn
+        {
+            public static bool RefuseLogin;
+            public static readonly List<KeyValuePair<string, Dictionary<string, object>>> AppEvents = new List<KeyValuePair<string, Dictionary<string, object>>>();
+        }
+
+        private static int issued;
+
+        public static string AppId { get; set; } = "";
+        public static bool IsInitialized { get; private set; }
+
+        public static bool IsLoggedIn
+        {
+            get { return AccessToken.CurrentAccessToken != null; }
+        }
+
+        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
+        {
+            IsInitialized = true;
+            if (onInitComplete != null) onInitComplete();
+        }
+
+        public static void ActivateApp()
+        {
+        }
+
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        {
+            ResultBase result = new ResultBase();
+            if (StandIn.RefuseLogin)
+            {
+                result.Cancelled = true;
+                result.RawResult = "{\"cancelled\":true}";
+            }
+            else
+            {
+                int n = ++issued;
+                AccessToken.CurrentAccessToken = new AccessToken
+                {
+                    TokenString = "fb-token-" + n,
+                    UserId = "fb" + n,
+                    ExpirationTime = DateTime.Now.AddDays(60),
+                    Permissions = new List<string>(permissions ?? new string[0]),
+                };
+                result.AccessToken = AccessToken.CurrentAccessToken;
+                result.ResultDictionary["access_token"] = result.AccessToken.TokenString;
+                result.ResultDictionary["user_id"] = result.AccessToken.UserId;
+                result.RawResult = "{\"access_token\":\"" + result.AccessToken.TokenString + "\",\"user_id\":\"" + result.AccessToken.UserId + "\"}";
+            }
+            if (callback != null) callback(result);
+        }
+
+        public static void LogOut()
+        {
+            AccessToken.CurrentAccessToken = null;
+        }
+
+        public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
+        {
+            StandIn.AppEvents.Add(new KeyValuePair<string, Dictionary<string, object>>(logEvent, parameters));
+        }
+
+        /// No link opened the app here, so the result carries no url.
+        public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
+        {
+            if (callback != null) callback(new ResultBase { RawResult = "{}" });
+        }
+
+        public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
+        {
+            ResultBase result = new ResultBase();
+            if (!IsLoggedIn)
+            {
+                result.Error = "not logged in";
+            }
+            else
+            {
+                result.PostId = AccessToken.CurrentAccessToken.UserId + "_" + (++issued);
+                result.RawResult = "{\"postId\":\"" + result.PostId + "\"}";
+            }
+            if (callback != null) callback(result);
+        }
+
+        public static class Mobile
+        {
+            /// Gives the signed-in user a new token; without one, an error.
+            public static void RefreshCurrentAccessToken(FacebookDelegate<IAccessTokenRefreshResult> callback = null)
+            {
+                ResultBase result = new ResultBase();
+                AccessToken old = AccessToken.CurrentAccessToken;
+                if (old == null)
+                {
+                    result.Error = "not logged in";
+                }
+                else
+                {
+                    AccessToken.CurrentAccessToken = new AccessToken
+                    {
+                        TokenString = "fb-token-" + (++issued),
+                        UserId = old.UserId,
+                        ExpirationTime = DateTime.Now.AddDays(60),
+                        Permissions = old.Permissions,
+                    };
+                    result.AccessToken = AccessToken.CurrentAccessToken;
+                    result.RawResult = "{\"access_token\":\"" + result.AccessToken.TokenString + "\"}";
+                }
+                if (callback != null) callback(result);
+            }
+
+            public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback = null)
+            {
+                if (callback != null) callback(new ResultBase { RawResult = "{}" });
+            }
+        }
+    }
+}
+
+namespace Facebook.Unity.Example
+{
+    /// The SDK sample's menu base: GetGui runs every frame; Button(label) is true once after MenuBase.Press(label).
+    public abstract class MenuBase : MonoBehaviour
+    {
+        private static readonly List<string> pressed = new List<string>();
+
+        public static string LastResponse = "";
+
+        protected string Status { get; set; } = "Ready";
+
+        /// Stand-in only: the Host presses a menu button by its label.
+        public static void Press(string label)
+        {
+            pressed.Add(label);
+        }
+
+        protected abstract void GetGui();
+
+        protected bool Button(string label)
+        {
+            return pressed.Remove(label);
+        }
+
+        protected void HandleResult(IResult result)
+        {
+            if (result == null)
+            {
+                LastResponse = "Null Response";
+            }
+            else if (!string.IsNullOrEmpty(result.Error))
+            {
+                Status = "Error - Check log for details";
+                LastResponse = "Error Response:\n" + result.Error;
+            }
+            else if (result.Cancelled)
+            {
+                Status = "Cancelled - Check log for details";
+                LastResponse = "Cancelled Response:\n" + result.RawResult;
+            }
+            else
+            {
+                Status = "Success - Check log for details";
+                LastResponse = "Success Response:\n" + result.RawResult;
+            }
+            LogView.AddLog(LastResponse);
+        }
+
+        private void Update()
+        {
+            GetGui();
+        }
+
+        public override string Describe()
+        {
+            return "status=" + Status;
+        }
+    }
+
+    public static class LogView
+    {
+        public static readonly List<string> Lines = new List<string>();
+
+        public static void AddLog(string log)
+        {
+            Lines.Add(log);
+        }
+    }
+}
