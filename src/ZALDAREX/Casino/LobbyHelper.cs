@@ -1,0 +1,6 @@
+namespace ZALDAREX.Casino
+{
+	public static class LobbyHelper
+	{
+	}
+}

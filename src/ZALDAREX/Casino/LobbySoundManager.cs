@@ -1,0 +1,6 @@
+namespace ZALDAREX.Casino
+{
+	public class LobbySoundManager : MonoSingleton<LobbySoundManager>
+	{
+	}
+}
