@@ -98,14 +98,14 @@ public class MoveFish : MonoBehaviour {
 			{
 				int rand = Random.Range(min, max);
 				path[i] = fishPoint[rand].point[i].localPosition;
-				// The next point comes from a neighbouring path list; after clamping, max never
-				// exceeds Count - 1, so the last list is only reachable on the first pick.
+				// The next point comes from a neighbouring path list. max is an exclusive bound: it was
+				// clamped to Count - 1, which kept the last list out after the first pick; now Count.
 				min = rand - 1;
 				max = rand + 2;
 				if (min < 0)
 					min = 0;
 				if (max >= fishPoint.Count)
-					max = fishPoint.Count - 1;
+					max = fishPoint.Count;
 			}
 			_fishImage.rectTransform.localRotation = new Quaternion(0, 180, 0, _fishImage.rectTransform.localRotation.w);
 		}
@@ -124,7 +124,7 @@ public class MoveFish : MonoBehaviour {
 				if (min < 0)
 					min = 0;
 				if (max >= fishPoint.Count)
-					max = fishPoint.Count - 1;
+					max = fishPoint.Count;
 			}
 			_fishImage.rectTransform.localRotation = new Quaternion(0, 0, 0, _fishImage.rectTransform.localRotation.w);
 		}

@@ -76,9 +76,11 @@ namespace Host
             Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException) { return new Type[0]; } })
                 .First(t => t.Name == typeName || t.FullName == typeName);
             MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
-                .First(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= args.Length && x.GetParameters().Length >= args.Length);
+                .First(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= args.Length && (x.GetParameters().Length >= args.Length || x.GetParameters().LastOrDefault()?.ParameterType == typeof(string)));
             MonoBehaviour owner = m.IsStatic ? null : (MonoBehaviour)UnityEngine.Object.FindObjectsOfType(type).First();
             ParameterInfo[] ps = m.GetParameters();
+            if (args.Length > ps.Length) // the words left over make up the last (string) argument, e.g. a label with spaces
+                args = args.Take(ps.Length - 1).Append(string.Join(" ", args.Skip(ps.Length - 1))).ToArray();
             object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
             object result = m.Invoke(owner, values);
             if (result is IEnumerator routine)

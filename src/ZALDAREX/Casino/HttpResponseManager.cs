@@ -10,6 +10,7 @@ namespace ZALDAREX.Casino
 	{
 		public P_Common_Info my_common = new P_Common_Info();
 		public P_Res_Api_Param_get res_api_param_get = new P_Res_Api_Param_get();
+		public P_Res_App_Shop_Product_List res_shop_product_list = new P_Res_App_Shop_Product_List { shop_item = new List<obj_shop_product>() };
 
 		public override void Awake()
 		{
