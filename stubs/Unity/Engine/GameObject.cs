@@ -49,8 +49,6 @@ namespace UnityEngine
         public bool activeSelf { get { return active; } }
         internal bool ChainActive { get { return active && (_transform.parent is null || _transform.parent.gameObject.ChainActive); } }
         public bool activeInHierarchy { get { return !isAsset && !destroyed && ChainActive; } }
-        public bool isStatic { get; set; }
-        public UnityEngine.SceneManagement.Scene scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene(); } }
 
         public void SetActive(bool value)
         {
@@ -65,7 +63,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var rt in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (rt != null && GetComponent(rt) is null) AddComponent(rt);
+                    if (rt != null && !rt.IsAbstract && GetComponent(rt) is null) AddComponent(rt);
             if (type == typeof(RectTransform))
             {
                 if (_transform is RectTransform) return _transform;
@@ -107,12 +105,6 @@ namespace UnityEngine
             for (var t = _transform; !(t is null); t = t.parent) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
             return default(T);
         }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (var t = _transform; !(t is null); t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
-        }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -131,12 +123,6 @@ namespace UnityEngine
             foreach (var g in Collect(typeof(Transform), false).Cast<Transform>().Select(t => t.gameObject).ToArray()) any |= Engine.Send(g, methodName, parameter);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            for (var t = _transform; !(t is null); t = t.parent) any |= Engine.Send(t.gameObject, methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-        }
 
         public static GameObject Find(string name)
         {
@@ -152,8 +138,5 @@ namespace UnityEngine
             }
             return Engine.objects.FirstOrDefault(g => !g.destroyed && g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray(); }
     }
 }

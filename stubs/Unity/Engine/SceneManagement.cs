@@ -78,8 +78,12 @@ namespace UnityEngine.SceneManagement
                 try { build(); } catch (Exception e) { Debug.LogException(e); }
             }
             var scene = new Scene { _name = name };
-            if (mode == LoadSceneMode.Single) activeSceneChanged?.Invoke(old, scene);
-            sceneLoaded?.Invoke(scene, mode);
+            try
+            {
+                if (mode == LoadSceneMode.Single) activeSceneChanged?.Invoke(old, scene);
+                sceneLoaded?.Invoke(scene, mode);
+            }
+            catch (Exception e) { Debug.LogException(e); }
             op?.Finish();
         }
 
