@@ -31,14 +31,20 @@ namespace Host
             }
         }
 
-        /// <summary>A new object holding one component, wired as the scene would have it.</summary>
-        public static T Make<T>(string name, Transform parent = null) where T : Component
+        /// <summary>
+        /// A new object holding one component, wired as the scene would have it: its placeholder
+        /// fields and what setup sets are in place before its Awake runs.
+        /// </summary>
+        public static T Make<T>(string name, Transform parent = null, Action<T> setup = null) where T : Component
         {
             GameObject go = new GameObject(name);
+            go.SetActive(false);
             if (parent != null)
                 go.transform.SetParent(parent, false);
             T c = go.AddComponent<T>();
             Engine.Wire(go);
+            setup?.Invoke(c);
+            go.SetActive(true);
             return c;
         }
 
