@@ -66,7 +66,9 @@ namespace DG.Tweening
         {
             if (runner == null)
             {
-                GameObject go = new GameObject("[DOTween]");
+                // A new runner means a new world (the old one was destroyed): its tweens are gone too.
+                live.Clear();
+                GameObject go = new GameObject("[DOTween]") { hideFlags = HideFlags.HideInHierarchy };
                 Object.DontDestroyOnLoad(go);
                 runner = go.AddComponent<DOTweenComponent>();
             }

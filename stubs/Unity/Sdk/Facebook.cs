@@ -33,13 +33,8 @@ namespace Facebook.Unity
         string TargetUrl { get; }
     }
 
-    public interface IShareResult : IResult
-    {
-        string PostId { get; }
-    }
-
     /// One result type for every call.
-    public class ResultBase : ILoginResult, IAccessTokenRefreshResult, IAppLinkResult, IShareResult
+    public class ResultBase : ILoginResult, IAccessTokenRefreshResult, IAppLinkResult
     {
         public string Error { get; set; }
         public bool Cancelled { get; set; }
@@ -48,7 +43,6 @@ namespace Facebook.Unity
         public AccessToken AccessToken { get; set; }
         public string Url { get; set; }
         public string TargetUrl { get; set; }
-        public string PostId { get; set; }
 
         public override string ToString()
         {
@@ -155,21 +149,6 @@ namespace Facebook.Unity
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
         {
             if (callback != null) callback(new ResultBase { RawResult = "{}" });
-        }
-
-        public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
-        {
-            ResultBase result = new ResultBase();
-            if (!IsLoggedIn)
-            {
-                result.Error = "not logged in";
-            }
-            else
-            {
-                result.PostId = AccessToken.CurrentAccessToken.UserId + "_" + (++issued);
-                result.RawResult = "{\"postId\":\"" + result.PostId + "\"}";
-            }
-            if (callback != null) callback(result);
         }
 
         public static class Mobile

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.UI (Graphic, MaskableGraphic): only the members this project calls.
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
