@@ -13,4 +13,9 @@ public static class SV
 	}
 
 	public static MyInfo MY_INFO = new MyInfo();
+
+	/// <summary>
+	/// Popups the lobby opens on entry, in order, each in LobbyHelper.GetLobbyPopupsForm's form.
+	/// </summary>
+	public static System.Collections.Generic.List<string> LOBBY_ENTER_POPUPS = new System.Collections.Generic.List<string>();
 }

@@ -50,11 +50,5 @@ namespace Host
             if (HttpResponseManager.instance == null)
                 Make<HttpResponseManager>("HttpResponseManager");
         }
-
-        [Scene("2 Login")]
-        static void Login()
-        {
-            Persistent();
-        }
     }
 }

@@ -50,6 +50,7 @@ namespace Game.Net
                     onError(www.error);
                 yield break;
             }
+            Http_CommonCallback.Instance.Checker(www.text);
             if (cb != null)
                 cb(www.text);
         }

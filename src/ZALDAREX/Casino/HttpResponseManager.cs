@@ -10,6 +10,15 @@ namespace ZALDAREX.Casino
 	{
 		public P_Common_Info my_common = new P_Common_Info();
 		public P_Res_Api_Param_get res_api_param_get = new P_Res_Api_Param_get();
+		public P_Res_Guest_Registration res_guest_registration = new P_Res_Guest_Registration();
+		public P_Res_Guest_Login res_guest_login = new P_Res_Guest_Login();
+		public P_Res_Facebook_Login res_facebook_login = new P_Res_Facebook_Login();
+		public P_Res_Internal_Asset_Update res_internal_asset_update = new P_Res_Internal_Asset_Update();
+		// vip_info_list and popup stay null until their request has run: readers test for that.
+		public P_Res_VIP_Info res_vip_info = new P_Res_VIP_Info();
+		public P_Res_Popup res_popup = new P_Res_Popup();
+		public P_Res_Facebook_Regist_Check res_facebook_regist_check = new P_Res_Facebook_Regist_Check();
+		public P_Res_App_Shop_Product_List res_shop_product_list = new P_Res_App_Shop_Product_List { shop_coin = new List<obj_shop_product>(), shop_diamond = new List<obj_shop_product>(), shop_item = new List<obj_shop_product>(), shop_sale = new List<obj_shop_product>() };
 
 		public override void Awake()
 		{

@@ -1,0 +1,19 @@
+/// <summary>
+/// The scrolling notice bar: it counts the player's spins and runs in the lobby or in a game.
+/// </summary>
+public class NoticeScrollController : MonoSingleton<NoticeScrollController>
+{
+	public int spinCount;
+	public bool inGame;
+
+	public void AddSpinCount()
+	{
+		spinCount++;
+	}
+
+	public void PlayInGame()
+	{
+		inGame = true;
+		gameObject.SetActive(true);
+	}
+}
