@@ -19,6 +19,13 @@ namespace ZALDAREX.Casino
 		public P_Res_Popup res_popup = new P_Res_Popup();
 		public P_Res_Facebook_Regist_Check res_facebook_regist_check = new P_Res_Facebook_Regist_Check();
 		public P_Res_App_Shop_Product_List res_shop_product_list = new P_Res_App_Shop_Product_List { shop_coin = new List<obj_shop_product>(), shop_diamond = new List<obj_shop_product>(), shop_item = new List<obj_shop_product>(), shop_sale = new List<obj_shop_product>() };
+		public P_Res_Game_Int r_game_int = new P_Res_Game_Int();
+		public P_Res_Game_Scene go_base = new P_Res_Game_Scene();
+		public P_Res_Deal r_deal = new P_Res_Deal();
+		public P_Res_Draw r_draw = new P_Res_Draw();
+		public Dictionary<string, object> dict_Draw = new Dictionary<string, object>();
+		public P_Res_Gamble_Scene r_gamble_scene = new P_Res_Gamble_Scene();
+		public P_Res_Gamble_Select r_gamble_select = new P_Res_Gamble_Select();
 
 		public override void Awake()
 		{
