@@ -13,4 +13,6 @@ public static class SV
 	}
 
 	public static MyInfo MY_INFO = new MyInfo();
+	/// <summary>The player's own profile picture, once loaded.</summary>
+	public static UnityEngine.Texture2D MY_PIC;
 }

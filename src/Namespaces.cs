@@ -1,0 +1,2 @@
+// Project namespaces that files import but that declare no type yet.
+namespace ZALDAREX.Slots { }

@@ -1,0 +1,13 @@
+/// <summary>
+/// Helpers on strings that files use without any using.
+/// </summary>
+public static class StringExtensions
+{
+	/// <summary>The number the text holds, or 0 when it holds none.</summary>
+	public static int ToInt(this string s)
+	{
+		int n;
+		int.TryParse(s, out n);
+		return n;
+	}
+}
