@@ -7,7 +7,7 @@ namespace ZALDAREX.Casino
 	/// </summary>
 	public static class GameSetting
 	{
-		public const string BUNDLE_LOBBY_SOUND_MANAGER = "lobbysoundmanager";
+		public const string BUNDLE_LOBBY_SOUND_MANAGER = "LobbySoundManager.assetBundle";
 		public const string BUNDLE_CLIP_LSM = "LobbySoundManager";
 
 		public const string CLIP_UI_CLICK = "ui_click";
