@@ -18,4 +18,6 @@ public static class SV
 	/// Popups the lobby opens on entry, in order, each in LobbyHelper.GetLobbyPopupsForm's form.
 	/// </summary>
 	public static System.Collections.Generic.List<string> LOBBY_ENTER_POPUPS = new System.Collections.Generic.List<string>();
+	/// <summary>The player's own profile picture, once loaded.</summary>
+	public static UnityEngine.Texture2D MY_PIC;
 }
