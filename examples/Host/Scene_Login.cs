@@ -14,9 +14,11 @@ namespace Host
             if (FacebookManager.instance == null)
                 Make<FacebookManager>("FacebookManager");
             UIRoot root = Make<UIRoot>("UI Root");
-            LoginSceneManager lsm = Make<LoginSceneManager>("LoginSceneManager", root.transform);
-            foreach (GameObject panel in new[] { lsm.go_bts, lsm.switchcode, lsm.go_update, lsm.go_update_force, lsm.go_update_recommend })
-                panel.SetActive(false);
+            Make<LoginSceneManager>("LoginSceneManager", root.transform, lsm =>
+            {
+                foreach (GameObject panel in new[] { lsm.switchcode, lsm.go_update, lsm.go_update_force, lsm.go_update_recommend })
+                    panel.SetActive(false);
+            });
         }
     }
 }
