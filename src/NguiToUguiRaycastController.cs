@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
 using Facebook.Unity;
-using UnityEngine.SocialPlatforms;
 
 
 public class NguiToUguiRaycastController : MonoSingleton<NguiToUguiRaycastController>

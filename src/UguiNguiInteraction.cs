@@ -6,6 +6,14 @@ using UnityEngine.UI;
 /// </summary>
 public class UguiNguiInteraction : Singleton<UguiNguiInteraction>
 {
+	/// <summary>
+	/// On entering a theme its UGUI buttons take the input.
+	/// </summary>
+	public void Init()
+	{
+		SetEnable_UguiButton(true);
+	}
+
 	public void SetEnable_UguiButton(bool value)
 	{
 		foreach (var button in Object.FindObjectsOfType<Button>())

@@ -1,5 +1,5 @@
-// The login scene: the UI root with the login manager and its panels (update panels and the
-// switch-device code hidden until asked for).
+// The login scene: the global controller and timers (kept from here on), the UI root with the
+// login manager and its panels (update panels and the switch-device code hidden until asked for).
 using UnityEngine;
 using ZALDAREX.Casino;
 
@@ -13,6 +13,10 @@ namespace Host
             Persistent();
             if (FacebookManager.instance == null)
                 Make<FacebookManager>("FacebookManager");
+            if (GlobalGameController.instance == null)
+                Make<GlobalGameController>("GlobalGameController");
+            if (TimerManager.instance == null)
+                Make<TimerManager>("TimerManager", null, t => t.isPersistant = true);
             UIRoot root = Make<UIRoot>("UI Root");
             Make<LoginSceneManager>("LoginSceneManager", root.transform, lsm =>
             {

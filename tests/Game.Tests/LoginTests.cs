@@ -9,8 +9,10 @@ namespace Game.Tests
 {
     public class LoginTests : GameTest
     {
-        static LoginSceneManager Open()
+        internal static LoginSceneManager Open()
         {
+            // A reply still on its way from the last test would take a steered answer meant for this one.
+            Engine.RunUntil(() => WWW.InFlight == 0, 10f);
             FB.LogOut();
             FB.StandIn.RefuseLogin = false;
             SV.LOBBY_ENTER_POPUPS.Clear();
@@ -20,12 +22,12 @@ namespace Game.Tests
             return LoginSceneManager.Instance;
         }
 
-        static void Click(string method)
+        internal static void Click(string method)
         {
             Host.Program.Call("LoginSceneManager." + method);
         }
 
-        static bool ReachesLobby()
+        internal static bool ReachesLobby()
         {
             return Engine.RunUntil(() => SceneManager.GetActiveScene().name == "3 LobbyLoading", 10f);
         }

@@ -10,5 +10,14 @@ namespace ZALDAREX.Casino
 		{
 			return type + "|" + arg;
 		}
+
+		/// <summary>
+		/// A countdown in days: "2D 03:04:05", or "03:04:05" under a day.
+		/// </summary>
+		public static string GetTimeInDForm(float seconds)
+		{
+			System.TimeSpan t = System.TimeSpan.FromSeconds(seconds);
+			return (t.Days > 0 ? t.Days + "D " : "") + t.ToString(@"hh\:mm\:ss");
+		}
 	}
 }

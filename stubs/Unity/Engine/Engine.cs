@@ -339,6 +339,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.ResetState();
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             Application.QuitRequested = false;
+            Application.ClearLogHandlers();
             Screen.width = 1280; Screen.height = 720;
             Resources.cache.Clear();
         }

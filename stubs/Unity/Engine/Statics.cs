@@ -73,6 +73,7 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
         internal static void RaiseLog(string c, string s, LogType t) { logMessageReceived?.Invoke(c, s, t); }
+        internal static void ClearLogHandlers() { logMessageReceived = null; }
 
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
