@@ -13,4 +13,9 @@ public static class SV
 	}
 
 	public static MyInfo MY_INFO = new MyInfo();
+
+	/// <summary>
+	/// Popups the lobby opens one after another on entry (LobbyHelper.GetLobbyPopupsForm).
+	/// </summary>
+	public static System.Collections.Generic.List<string> LOBBY_ENTER_POPUPS = new System.Collections.Generic.List<string>();
 }

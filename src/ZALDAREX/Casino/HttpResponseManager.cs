@@ -10,6 +10,10 @@ namespace ZALDAREX.Casino
 	{
 		public P_Common_Info my_common = new P_Common_Info();
 		public P_Res_Api_Param_get res_api_param_get = new P_Res_Api_Param_get();
+		public P_Res_Popup res_popup = new P_Res_Popup();
+		// vip_info_list stays null until 10120 answers: Membership asks for it once.
+		public P_Res_VIP_Info res_vip_info = new P_Res_VIP_Info();
+		public P_Res_Facebook_Regist_Check res_facebook_regist_check = new P_Res_Facebook_Regist_Check();
 
 		public override void Awake()
 		{

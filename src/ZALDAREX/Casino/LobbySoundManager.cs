@@ -1,6 +1,25 @@
 namespace ZALDAREX.Casino
 {
+	using UnityEngine;
+
 	public class LobbySoundManager : MonoSingleton<LobbySoundManager>
 	{
+		public AudioSource sfx;
+		public AudioClip[] clips = new AudioClip[0];
+
+		/// <summary>
+		/// Plays the clip of that name (GameSetting.CLIP_*) on the effect source.
+		/// </summary>
+		public void playSfx(string clip, bool loop)
+		{
+			sfx.clip = System.Array.Find(clips, c => c.name == clip);
+			sfx.loop = loop;
+			sfx.Play();
+		}
+
+		public void PlayButtonClickSound()
+		{
+			playSfx(GameSetting.CLIP_BUTTON_CLICK, false);
+		}
 	}
 }

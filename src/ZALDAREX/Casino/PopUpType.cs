@@ -21,5 +21,6 @@ namespace ZALDAREX.Casino
 		MergeCompare,
 		MergeNoti,
 		SendGiftsToFriends,
+		Membership,
 	}
 }

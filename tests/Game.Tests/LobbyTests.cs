@@ -1,0 +1,88 @@
+using Newtonsoft.Json;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using ZALDAREX.Casino;
+using static Host.Program;
+
+namespace Game.Tests
+{
+    public class LobbyTests : GameTest
+    {
+        static LobbySystemManager Lobby()
+        {
+            SV.MY_INFO.id = "501";
+            SceneManager.LoadScene("4 Lobby");
+            Settle();
+            return LobbySystemManager.instance;
+        }
+
+        static T Get<T>() where T : Component { return Object.FindObjectOfType<T>(); }
+
+        [Fact]
+        public void EnterPopupsOpenOneAfterAnother()
+        {
+            SV.LOBBY_ENTER_POPUPS.Add(LobbyHelper.GetLobbyPopupsForm(PopUpType.Welcome, "[FFFF00FF]10,000 [FFFFFFFF]Coins"));
+            SV.LOBBY_ENTER_POPUPS.Add(LobbyHelper.GetLobbyPopupsForm(PopUpType.Sales_Popup,
+                JsonConvert.SerializeObject(new SalesPopup.SalesPopupInfo { popup = new obj_Popup_List { image = "sale.png", link_arr = new() } })));
+            var lsm = Lobby();
+            Assert.Equal("[FFFF00FF]10,000 [FFFFFFFF]Coins", Get<Welcome>().lb_reward.text);
+            Assert.Equal(1, lsm.GetActivePopupCounts());
+            Call("LobbySystemManager.ClosePopup", "Welcome");
+            Assert.True(lsm.IsThePopupOpened(PopUpType.Sales_Popup));
+            Assert.Equal("sale.png", Get<SalesPopup>().lb_image.text);
+            Assert.Empty(SV.LOBBY_ENTER_POPUPS);
+        }
+
+        [Fact]
+        public void RewardCollectShowsTheRewardAndForwardsItsClose()
+        {
+            var lsm = Lobby();
+            lsm.OpenPopup(PopUpType.Shop, false, "");
+            lsm.OpenPopup(PopUpType.RewardCollect, false, "SetRewardInfo", JsonConvert.SerializeObject(new RewardCollect.RewardPopupInfo
+                { closeEventTarget = PopUpType.Shop, methodNameInCommon = "OnDiamondsClick", rewardType = ItemType.C, rewardItemQuantity = 10000 }));
+            var rc = Get<RewardCollect>();
+            Assert.Equal("icon_coin", rc.sp_itemIcon.spriteName);
+            Assert.Equal("10,000 Coins", rc.lb_rewardDesc.text);
+            Call("RewardCollect.OnCloseClick");
+            Assert.False(lsm.IsThePopupOpened(PopUpType.RewardCollect));
+            Assert.True(Get<Shop>().go_diamonds.activeSelf);
+        }
+
+        [Fact]
+        public void PurchaseFailedTellsTheShortfallAndLeadsToTheShop()
+        {
+            var lsm = Lobby();
+            lsm.OpenPopup(PopUpType.PurchaseFailed, false, "SetContent", "50");
+            Assert.Contains("You need more 50 diamonds.", Get<PurchaseFailed>().lb_content.text);
+            Call("PurchaseFailed.OnShopClick");
+            Assert.False(lsm.IsThePopupOpened(PopUpType.PurchaseFailed));
+            Assert.True(Get<Shop>().go_diamonds.activeSelf);
+            lsm.OpenPopup(PopUpType.PurchaseFailed, false, "SetContent", "5");
+            Call("PurchaseFailed.OnDontMindClick");
+            Assert.False(lsm.IsThePopupOpened(PopUpType.PurchaseFailed));
+        }
+
+        [Fact]
+        public void MembershipOpensAtTheGradeAndPages()
+        {
+            var lsm = Lobby();
+            Call("LobbySystemManager.OpenPopup", "Membership", "false", "");
+            Settle();
+            var m = Get<Membership>();
+            Assert.True(m.container.activeSelf);
+            Assert.Equal("Bronze", m.lb_contents[0].text);
+            Assert.Equal("Points", m.lb_titles[1].text);
+            Assert.Equal("card_silver", m.sp_nextGrade.spriteName);
+            Assert.Equal("0/1000", m.lb_percent.text);
+            Assert.False(m.go_previousBt.activeSelf);
+            Call("Membership.OnNextClick");
+            Assert.Equal("Silver", m.lb_contents[0].text);
+            Assert.Equal("card_silver", m.sp_bcImage.spriteName);
+            Assert.True(m.go_previousBt.activeSelf);
+            Call("Membership.OnPreviousClick");
+            Assert.Equal("Bronze", m.lb_contents[0].text);
+            Assert.False(lsm.go_loadingEffect.activeSelf);
+        }
+    }
+}
