@@ -9,9 +9,16 @@ namespace Game.Tests
 {
     public class LobbyTests : GameTest
     {
-        static LobbySystemManager Lobby()
+        /// <summary>A new guest logs in (its Welcome popup queued unless dropped), then enters the lobby.</summary>
+        static LobbySystemManager Lobby(bool welcome = false)
         {
-            SV.MY_INFO.id = "501";
+            SV.LOBBY_ENTER_POPUPS.Clear();
+            SceneManager.LoadScene("2 Login");
+            Settle();
+            Call("LoginSceneManager.GuestLoginClick");
+            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "3 LobbyLoading", 10f));
+            if (!welcome)
+                SV.LOBBY_ENTER_POPUPS.Clear();
             SceneManager.LoadScene("4 Lobby");
             Settle();
             return LobbySystemManager.instance;
@@ -22,10 +29,10 @@ namespace Game.Tests
         [Fact]
         public void EnterPopupsOpenOneAfterAnother()
         {
-            SV.LOBBY_ENTER_POPUPS.Add(LobbyHelper.GetLobbyPopupsForm(PopUpType.Welcome, "[FFFF00FF]10,000 [FFFFFFFF]Coins"));
+            var lsm = Lobby(true);
             SV.LOBBY_ENTER_POPUPS.Add(LobbyHelper.GetLobbyPopupsForm(PopUpType.Sales_Popup,
                 JsonConvert.SerializeObject(new SalesPopup.SalesPopupInfo { popup = new obj_Popup_List { image = "sale.png", link_arr = new() } })));
-            var lsm = Lobby();
+            Assert.Equal("1,010,000", lsm.myLabels.h_coin.text);
             Assert.Equal("[FFFF00FF]10,000 [FFFFFFFF]Coins", Get<Welcome>().lb_reward.text);
             Assert.Equal(1, lsm.GetActivePopupCounts());
             Call("LobbySystemManager.ClosePopup", "Welcome");
@@ -72,7 +79,7 @@ namespace Game.Tests
             var m = Get<Membership>();
             Assert.True(m.container.activeSelf);
             Assert.Equal("Bronze", m.lb_contents[0].text);
-            Assert.Equal("Points", m.lb_titles[1].text);
+            Assert.Equal("TOTAL POINT", m.lb_titles[1].text);
             Assert.Equal("card_silver", m.sp_nextGrade.spriteName);
             Assert.Equal("0/1000", m.lb_percent.text);
             Assert.False(m.go_previousBt.activeSelf);

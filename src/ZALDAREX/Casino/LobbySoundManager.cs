@@ -4,6 +4,14 @@ namespace ZALDAREX.Casino
 
 	public class LobbySoundManager : MonoSingleton<LobbySoundManager>
 	{
+		public AudioSource music;
+
+		public void stopMusic()
+		{
+			if (music != null)
+				music.Stop();
+		}
+
 		public AudioSource sfx;
 		public AudioClip[] clips = new AudioClip[0];
 

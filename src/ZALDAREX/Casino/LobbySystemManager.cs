@@ -32,6 +32,9 @@ namespace ZALDAREX.Casino
 			public UILabel h_coin, h_diamond, h_level, loading;
 		}
 
+		/// <summary>
+		/// Set when the login scene is reloaded: the lobby then goes instead of living on.
+		/// </summary>
 		public bool destroyOnLoad;
 		public PopupManager popupManager;
 		public HeaderLabels myLabels;

@@ -5,7 +5,7 @@ namespace ZALDAREX.Casino
 	public static class ZALDAREXTools
 	{
 		/// <summary>
-		/// Activates or hides the object; a missing object is left alone.
+		/// Activates or hides the object; a missing object is skipped.
 		/// </summary>
 		public static void SetActive(GameObject go, bool value)
 		{

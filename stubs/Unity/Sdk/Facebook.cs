@@ -41,6 +41,7 @@ namespace Facebook.Unity
     /// One result type for every call.
     public class ResultBase : ILoginResult, IAccessTokenRefreshResult, IAppLinkResult, IShareResult
     {
+        public string PostId { get; set; }
         public string Error { get; set; }
         public bool Cancelled { get; set; }
         public string RawResult { get; set; }
@@ -48,7 +49,6 @@ namespace Facebook.Unity
         public AccessToken AccessToken { get; set; }
         public string Url { get; set; }
         public string TargetUrl { get; set; }
-        public string PostId { get; set; }
 
         public override string ToString()
         {
@@ -151,25 +151,21 @@ namespace Facebook.Unity
             StandIn.AppEvents.Add(new KeyValuePair<string, Dictionary<string, object>>(logEvent, parameters));
         }
 
+        /// A logged-in player's post gets an id; otherwise the result carries an error.
+        public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
+        {
+            ResultBase result = new ResultBase();
+            if (IsLoggedIn)
+                result.PostId = AccessToken.CurrentAccessToken.UserId + "_" + (++issued);
+            else
+                result.Error = "not logged in";
+            if (callback != null) callback(result);
+        }
+
         /// No link opened the app here, so the result carries no url.
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
         {
             if (callback != null) callback(new ResultBase { RawResult = "{}" });
-        }
-
-        public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
-        {
-            ResultBase result = new ResultBase();
-            if (!IsLoggedIn)
-            {
-                result.Error = "not logged in";
-            }
-            else
-            {
-                result.PostId = AccessToken.CurrentAccessToken.UserId + "_" + (++issued);
-                result.RawResult = "{\"postId\":\"" + result.PostId + "\"}";
-            }
-            if (callback != null) callback(result);
         }
 
         public static class Mobile
