@@ -10,7 +10,7 @@ namespace Game.Tests
     public class LobbyTests : GameTest
     {
         /// <summary>A new guest logs in (its Welcome popup queued unless dropped), then enters the lobby.</summary>
-        static LobbySystemManager Lobby(bool welcome = false)
+        internal static LobbySystemManager Lobby(bool welcome = false)
         {
             SV.LOBBY_ENTER_POPUPS.Clear();
             SceneManager.LoadScene("2 Login");
@@ -24,7 +24,7 @@ namespace Game.Tests
             return LobbySystemManager.instance;
         }
 
-        static T Get<T>() where T : Component { return Object.FindObjectOfType<T>(); }
+        internal static T Get<T>() where T : Component { return Object.FindObjectOfType<T>(); }
 
         [Fact]
         public void EnterPopupsOpenOneAfterAnother()

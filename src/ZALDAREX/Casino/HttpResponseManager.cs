@@ -20,6 +20,24 @@ namespace ZALDAREX.Casino
 		public P_Res_Facebook_Regist_Check res_facebook_regist_check = new P_Res_Facebook_Regist_Check();
 		public P_Res_App_Shop_Product_List res_shop_product_list = new P_Res_App_Shop_Product_List { shop_coin = new List<obj_shop_product>(), shop_diamond = new List<obj_shop_product>(), shop_item = new List<obj_shop_product>(), shop_sale = new List<obj_shop_product>() };
 
+		public P_Res_BonusLounge res_bonus_lounge = new P_Res_BonusLounge();
+		public P_Res_Daily_Bonus res_daily_bonus = new P_Res_Daily_Bonus();
+		public P_Res_Bonanza res_bonanza = new P_Res_Bonanza();
+		public P_Res_Daily_VIP res_daily_vip = new P_Res_Daily_VIP();
+		public P_Res_Bonus_Exist_Check res_bonus_exist_check = new P_Res_Bonus_Exist_Check();
+		public P_Res_Roulette_Index res_roulette_index = new P_Res_Roulette_Index();
+		// product_list stays null until the shop has asked for it once.
+		public P_Res_Roulette_Product_List res_roulette_product_list = new P_Res_Roulette_Product_List();
+		public P_Res_Buy_Roulette_Product res_buy_roulette_product = new P_Res_Buy_Roulette_Product();
+		public P_Res_Refill_Knife res_refill_knife = new P_Res_Refill_Knife();
+		public P_Res_Get_Reward_In_Roulette res_get_reward_in_roulette = new P_Res_Get_Reward_In_Roulette();
+		public P_Res_Lotto_Index res_lotto_index = new P_Res_Lotto_Index();
+		public P_Res_Buy_Lotto_Ticket res_buy_lotto_ticket = new P_Res_Buy_Lotto_Ticket();
+		public P_Res_Lotto_Refill_Ticket res_lotto_refill_ticket = new P_Res_Lotto_Refill_Ticket();
+		public P_Res_VegasWinCard res_vegas_win_card = new P_Res_VegasWinCard();
+		public P_Res_VegasWinCardThema res_vegas_win_card_thema = new P_Res_VegasWinCardThema();
+		public P_Res_VegasWinCardReward res_vegas_win_card_reward = new P_Res_VegasWinCardReward();
+
 		public override void Awake()
 		{
 			isPersistant = true;

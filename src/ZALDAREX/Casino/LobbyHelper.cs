@@ -15,6 +15,15 @@ namespace ZALDAREX.Casino
 			return type + "|" + arg;
 		}
 
+		/// <summary>
+		/// A countdown with its days, e.g. 90061 s gives "1d 01:01:01".
+		/// </summary>
+		public static string GetTimeInDForm(float seconds)
+		{
+			TimeSpan t = TimeSpan.FromSeconds(seconds);
+			return (t.Days > 0 ? t.Days + "d " : "") + t.ToString(@"hh\:mm\:ss");
+		}
+
 		public static string GetItemImageName(ItemType type)
 		{
 			switch (type)

@@ -1,0 +1,4 @@
+// Http_Bonus and Http_Friends import this namespace; nothing of it is used yet.
+namespace Game.UI
+{
+}
