@@ -13,6 +13,7 @@ namespace Game.Tests
         internal static LobbySystemManager Lobby(bool welcome = false)
         {
             SV.LOBBY_ENTER_POPUPS.Clear();
+            Facebook.Unity.FB.LogOut();
             SceneManager.LoadScene("2 Login");
             Settle();
             Call("LoginSceneManager.GuestLoginClick");
