@@ -17,6 +17,7 @@ namespace ZALDAREX.Casino
 		// vip_info_list and popup stay null until their request has run: readers test for that.
 		public P_Res_VIP_Info res_vip_info = new P_Res_VIP_Info();
 		public P_Res_Popup res_popup = new P_Res_Popup();
+		public P_Res_Select_Slots res_select_slots = new P_Res_Select_Slots();
 		public P_Res_Facebook_Regist_Check res_facebook_regist_check = new P_Res_Facebook_Regist_Check();
 		public P_Res_App_Shop_Product_List res_shop_product_list = new P_Res_App_Shop_Product_List { shop_coin = new List<obj_shop_product>(), shop_diamond = new List<obj_shop_product>(), shop_item = new List<obj_shop_product>(), shop_sale = new List<obj_shop_product>() };
 

@@ -6,5 +6,33 @@ namespace ZALDAREX.Casino
 
 	public class Http_Slots : Http_Default
 	{
+		/// <summary>
+		/// Joins a machine (50020): the reply (spin_idx, bets, socket_valid) is kept in
+		/// res_select_slots, its header in my_common; the wait ends one frame after a good reply.
+		/// </summary>
+		public static IEnumerator IE_Req_Select_Slots(int m_type)
+		{
+			bool loaded = false;
+			P_Req_Select_Slots req = new P_Req_Select_Slots();
+			req.uid = SV.MY_INFO.id;
+			req.actoken = SV.MY_INFO.accessToken;
+			req.mdev = 'A';
+			req.mver = "23";
+			req.m_type = m_type;
+			req.join_type = 'N';
+			HttpManager.instance.SetRequest(req, "get", m =>
+			{
+				P_Res_Select_Slots res = JsonConvert.DeserializeObject<P_Res_Select_Slots>(m.ToString(), jsonSettings);
+				if (string.IsNullOrEmpty(res.err_msg))
+				{
+					HttpResponseManager.instance.res_select_slots = res;
+					HttpResponseManager.instance.my_common = res;
+					loaded = true;
+				}
+			});
+			while (!loaded)
+				yield return null;
+			yield return null;
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's value types and Mathf: Vector2/3/4, Quaternion, Color, Color32, Rect.
+// Stand-in for Unity's value types and Mathf: Vector2/3/4, Vector2Int, Quaternion, Color, Color32, Rect.
 using System;
 using System.Globalization;
 
@@ -69,6 +69,12 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Vector2 v && x == v.x && y == v.y; }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
+    }
+
+    public struct Vector2Int
+    {
+        public int x, y;
+        public Vector2Int(int x, int y) { this.x = x; this.y = y; }
     }
 
     public struct Vector3

@@ -1,0 +1,107 @@
+// The slot theme scenes ("t11", "t13", ...): the machine as a theme scene holds it. The manager,
+// controller, act-common, sound and popup controllers, one reel per column with its cells, and the
+// symbol pools from the server stand-in's table of the theme.
+using System;
+using System.Linq;
+using System.Reflection;
+using Game.Net;
+using GameServer;
+using NewInGame;
+using UnityEngine;
+using UnityEngine.UI;
+using ZALDAREX.Casino;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        [Scene("t11")] static void T11() { Theme<SlotManager_t11, SlotController, SlotActCommon>(11); }
+        [Scene("t13")] static void T13() { Theme<SlotManager_t13, SlotController_t13, SlotActCommon, CtrlPopup_t13>(13); }
+
+        [Scene("t14")]
+        static void T14()
+        {
+            SlotManager m = Theme<SlotManager_t14, SlotController_t14, SlotActCommon_t14, CtrlPopup_t14>(14);
+            // the wild-spin art: entries 0-2 for symbols 3-5 during WS, 3-5 their normal art
+            m.symbolPool_WX = Pool(m.symbolPool.Skip(3).Take(3).Select(s => s.key + "_W").Concat(m.symbolPool.Skip(3).Take(3).Select(s => s.key)));
+            SlotActCommon_t14 a = (SlotActCommon_t14)m.actCommon;
+            a.aniDice = Many<SlotSpineAni>("dice", m.resultSymbols.Length, a.transform);
+            a.AniCard = Many<SlotSpineAni>("card", 4, a.transform);
+            a.btnCard = Many<Button>("btnCard", 4, a.transform);
+            a.AniCardEffect = Many<SlotSpineAni>("cardEffect", 4, a.transform);
+            a.szWsCount = Many<Text>("wsCount", 4, a.transform);
+            Views(a);
+            a.stWsBack.SetActive(false);
+            a.stBack_BN.SetActive(false);
+        }
+
+        static SlotManager Theme<M, C, A>(int mt) where M : SlotManager where C : SlotController where A : SlotActCommon
+        {
+            return Theme<M, C, A, SlotPopupController>(mt, false);
+        }
+
+        /// <summary>A machine of m_type mt; withPop: the theme's popup controller is set as ctrl_pop.</summary>
+        static SlotManager Theme<M, C, A, P>(int mt, bool withPop = true) where M : SlotManager where C : SlotController where A : SlotActCommon where P : SlotPopupController
+        {
+            Persistent();
+            if (LobbySystemManager.instance == null)
+                Make<LobbySystemManager>("LobbySystemManager");
+            if (!DownloadManager.Instance.ConfigLoaded)
+                DownloadManager.SetManualUrl(HttpManager.ServerUrl + "assets/");
+            var (codes, rows, cols) = Handlers_Slots.Machines[mt];
+            Transform root = new GameObject("Slot t" + mt).transform;
+            M mgr = Make<M>("SlotManager", root);
+            mgr.Dev_m_Type = mt;
+            mgr.reelSetSize = new Vector2Int(cols, rows);
+            mgr.symbolPool = Pool(codes);
+            mgr.symbolPool_WX = new SlotSymbol[0];
+            mgr.ctrl = Make<C>("SlotController", root, c => c.mgr = mgr);
+            mgr.actCommon = Make<A>("SlotActCommon", root, a => a.mgr = mgr);
+            mgr.ctrl_sound = Make<SlotSoundController>("Sound", root);
+            if (withPop)
+                mgr.ctrl_pop = Make<P>("CtrlPopup", root);
+            mgr.reels = Many<SlotReel>("reel", cols, root);
+            mgr.resultSymbols = new Image[cols * rows];
+            for (int x = 0; x < cols; x++)
+            {
+                mgr.reels[x].mgr = mgr;
+                mgr.reels[x].reelNo = x;
+                for (int y = 0; y < rows; y++)
+                    mgr.resultSymbols[rows * x + y] = Make<Image>("cell " + y, mgr.reels[x].transform);
+            }
+            SlotActCommon act = mgr.actCommon;
+            act.winBox = Many<Image>("winBox", cols * rows, act.transform).Select(i => i.gameObject).ToArray();
+            act.aniBox = Many<SlotSpineAni>("aniBox", cols * rows, act.transform);
+            foreach (GameObject g in act.winBox.Concat(act.aniBox.Select(a => a.gameObject)))
+                g.SetActive(false);
+            Views(act);
+            Views(mgr.ctrl);
+            mgr.ctrl.popup_ThemeInfo.gameObject.SetActive(false);
+            return mgr;
+        }
+
+        static SlotSymbol[] Pool(System.Collections.Generic.IEnumerable<string> keys)
+        {
+            return keys.Select(k => new SlotSymbol { key = k, sprite_normal = Art(k), sprite_blur = Art(k + "_blur") }).ToArray();
+        }
+
+        static Sprite Art(string name)
+        {
+            return Sprite.Create(new Texture2D(2, 2) { name = name }, new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
+        }
+
+        static T[] Many<T>(string name, int n, Transform parent) where T : Component
+        {
+            return Enumerable.Range(0, n).Select(i => Make<T>(name + " " + i, parent)).ToArray();
+        }
+
+        /// <summary>The machine's own view parts (spine animations, share checks, pages, pay lines) left unset get a child each.</summary>
+        static void Views(Component c)
+        {
+            Type[] views = { typeof(SlotSpineAni), typeof(ShareCheck), typeof(ThemeInfoPopUp), typeof(SlotPayLine) };
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+                if (views.Contains(f.FieldType) && f.GetValue(c) as Component == null)
+                    f.SetValue(c, typeof(Scenes).GetMethod("Make").MakeGenericMethod(f.FieldType).Invoke(null, new object[] { f.Name, c.transform, null }));
+        }
+    }
+}

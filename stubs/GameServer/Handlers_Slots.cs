@@ -1,0 +1,137 @@
+// Stand-in game server: the slot machines (select 50020, spin 50040). Each m_type has a table of
+// symbol codes (the Host builds its symbol pools from it); spins draw from it at random.
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace GameServer
+{
+    public static class Handlers_Slots
+    {
+        /// <summary>Per m_type: the symbol codes, the matrix rows and columns.</summary>
+        public static readonly Dictionary<int, (string[] codes, int rows, int cols)> Machines = new Dictionary<int, (string[], int, int)>
+        {
+            [11] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
+            [12] = ("W5,W3,WD,RD,M2,M3,F5,F6,F7".Split(','), 3, 5),
+            [13] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
+            [14] = ("WD,M1,F5,M2,M3,M4,F6,F7,F8".Split(','), 3, 5),
+        };
+
+        /// <summary>The mode a player is in on one machine.</summary>
+        class SlotState { public string mode = "NM"; public int left; public long total; }
+
+        [Msg("50020")]
+        static JObject SelectSlots(Server s, User u, JObject req)
+        {
+            u = u ?? s.UserOf("0");
+            var bets = new JArray(new JArray(1, 100), new JArray(1, 500), new JArray(1, 1000), new JArray(5, 5000), new JArray(10, 10000));
+            var (_, rows, cols) = Machines[(int)req["m_type"]];
+            return s.Common(u, new { spin_idx = u.spin_idx, bet_arr = bets, slots_x = rows, slots_y = cols, payline = rows, socket_valid = "N", next_status = "0" });
+        }
+
+        /// <summary>
+        /// A spin: a random matrix (or options "matrix"), a line pays when 3+ equal codes (W* is
+        /// wild) lead a row; options "status" starts a mode (FS/WS/WW with options "count", or BN),
+        /// options "ext" is merged into matrix.ext. A request whose spin_idx is not the server's
+        /// gets the server's index back and nothing else.
+        /// </summary>
+        [Msg("50040")]
+        static JObject Spin(Server s, User u, JObject req)
+        {
+            u = u ?? s.UserOf("0");
+            int mt = (int)req["m_type"];
+            long bet = (long)req["bet"];
+            if ((long)req["spin_idx"] != u.spin_idx)
+                return new JObject { ["spin_idx"] = u.spin_idx };
+            u.spin_idx++;
+            var (codes, rows, cols) = Machines[mt];
+            var st = u.Get<Dictionary<int, SlotState>>("slots");
+            if (!st.TryGetValue(mt, out SlotState m))
+                st[mt] = m = new SlotState();
+            // the spin that carries a bonus game (BN) is played in it
+            string mode = m.mode, opt = Take(s, "status") ?? "", now = opt == "BN" ? opt : mode, next = mode;
+            var fin = Take(s, "matrix") is string mx ? JArray.Parse(mx)
+                : new JArray(Enumerable.Range(0, rows).Select(y => new JArray(Enumerable.Range(0, cols).Select(x => codes[s.rnd.Next(codes.Length)]))));
+            var pays = new JArray();
+            var cells = new JArray();
+            long win = 0;
+            for (int y = 0; y < fin.Count; y++)
+            {
+                string first = (string)fin[y][0];
+                int n = 1;
+                while (n < cols && ((string)fin[y][n] == first || ((string)fin[y][n]).StartsWith("W") || first.StartsWith("W")))
+                    n++;
+                if (n < 3)
+                    continue;
+                pays.Add(new JObject { ["payline"] = new JArray(Enumerable.Repeat(y.ToString(), cols)), ["count"] = n, ["reward"] = bet * n });
+                win += bet * n;
+                for (int x = 0; x < n; x++)
+                    cells.Add(new JArray(y, x));
+            }
+            var ext = new JObject();
+            if (mode == "NM")
+                u.coin -= bet;
+            else
+            {
+                m.total += win;
+                if (--m.left <= 0)
+                    next = m.mode = "NM";
+            }
+            if (mode == "NM" && (opt == "FS" || opt == "WS" || opt == "WW"))
+            {
+                m.left = int.Parse(Take(s, "count") ?? (opt == "WS" && mt == 14 ? "10" : "3"));
+                m.total = win;
+                next = m.mode = opt;
+                if (opt == "WS" && mt == 14)
+                    ext["WS"] = new JObject { ["freespin_cnt"] = m.left, ["freespin_matrix"] = new JArray(5, 10, 15, 20) };
+            }
+            if (opt == "BN" && mt == 14)
+            {
+                var eff = new JArray(Enumerable.Range(0, 3).Select(i => new JArray(s.rnd.Next(rows), i, s.rnd.Next(1, 7))));
+                int score = eff.Sum(e => (int)e[2]);
+                ext["BN"] = new JObject { ["effection"] = eff, ["last_score"] = score, ["money"] = bet * score };
+                win += bet * score;
+            }
+            if (Take(s, "ext") is string ex)
+                ext.Merge(JObject.Parse(ex));
+            u.coin += win;
+            u.exp += bet / 10;
+            var popup = new JObject();
+            if (u.exp >= u.level * 1000L)
+            {
+                u.exp = 0;
+                u.level++;
+                popup["levelup"] = new JObject { ["coin"] = 1000, ["diamond"] = 0, ["on_event"] = 0 };
+                u.coin += 1000;
+            }
+            string[] goods = { "megawin", "hugewin", "bigwin" };
+            long[] mult = { 50, 30, 15 };
+            int g = System.Array.FindIndex(mult, k => win >= bet * k);
+            if (g >= 0)
+                popup["good_score"] = new JObject { ["type"] = goods[g], ["coin"] = win };
+            if (popup.Count > 0)
+                popup["isPopUp"] = true;
+            return s.Common(u, new JObject
+            {
+                ["spin_idx"] = u.spin_idx - 1,
+                ["status"] = new JObject { ["now_status"] = now, ["new_status"] = opt, ["next_status"] = next, ["next_spincnt"] = m.left },
+                ["matrix"] = new JObject { ["fin"] = fin, ["ext"] = ext },
+                ["pay_res"] = pays,
+                ["allget_money"] = mode == "NM" ? win : m.total,
+                ["use_money"] = mode == "NM" ? bet : 0,
+                ["getspin_money"] = win,
+                ["reel_effect"] = new JObject { ["effect_value"] = new JArray(new JObject { ["reel"] = new JArray(Enumerable.Repeat(0, cols)), ["symbol"] = cells }) },
+                ["jb_value"] = 1000000 + u.spin_idx * 100,
+                ["popup"] = popup.Count > 0 ? (JToken)popup : new JArray(),
+            });
+        }
+
+        static string Take(Server s, string key)
+        {
+            if (!s.options.TryGetValue(key, out string v))
+                return null;
+            s.options.Remove(key);
+            return v;
+        }
+    }
+}
