@@ -31,8 +31,10 @@ namespace Host
             a.AniCardEffect = Many<SlotSpineAni>("cardEffect", 4, a.transform);
             a.szWsCount = Many<Text>("wsCount", 4, a.transform);
             Views(a);
-            a.stWsBack.SetActive(false);
-            a.stBack_BN.SetActive(false);
+            foreach (Component v in a.aniDice.Concat(a.AniCard).Concat(a.AniCardEffect).Concat<Component>(a.szWsCount).Concat(new Component[] { a.aniPopupStart_BN, a.aniPopupResult_BN }))
+                v.gameObject.SetActive(false);
+            foreach (GameObject g in new[] { a.stWsBack, a.stBack_BN, a.stStartButton, a.stBtn_WsStart })
+                g.SetActive(false);
         }
 
         static SlotManager Theme<M, C, A>(int mt) where M : SlotManager where C : SlotController where A : SlotActCommon

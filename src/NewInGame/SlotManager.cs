@@ -40,6 +40,7 @@ namespace NewInGame
 			yield return StartCoroutine(Http_Slots.IE_Req_Select_Slots(Dev_m_Type));
 			Singleton<GlobalGameModel>.Instance.lastThemeId = Dev_m_Type;
 			InitSymbols();
+			ctrl.SetBtn_ModeNormal();
 			ctrl.setArrBetMoney();
 			yield return StartCoroutine(LoadWinMsgBundle());
 			actCommon.SetStep(StepActionType.Ready);

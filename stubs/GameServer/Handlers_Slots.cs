@@ -32,8 +32,8 @@ namespace GameServer
         /// <summary>
         /// A spin: a random matrix (or options "matrix"), a line pays when 3+ equal codes (W* is
         /// wild) lead a row; options "status" starts a mode (FS/WS/WW with options "count", or BN),
-        /// options "ext" is merged into matrix.ext. A request whose spin_idx is not the server's
-        /// gets the server's index back and nothing else.
+        /// options "ext" is merged into matrix.ext, options "spin_err" answers with that error. A
+        /// request whose spin_idx is not the server's gets the server's index back and no result.
         /// </summary>
         [Msg("50040")]
         static JObject Spin(Server s, User u, JObject req)
@@ -41,13 +41,17 @@ namespace GameServer
             u = u ?? s.UserOf("0");
             int mt = (int)req["m_type"];
             long bet = (long)req["bet"];
-            if ((long)req["spin_idx"] != u.spin_idx)
-                return new JObject { ["spin_idx"] = u.spin_idx };
-            u.spin_idx++;
-            var (codes, rows, cols) = Machines[mt];
             var st = u.Get<Dictionary<int, SlotState>>("slots");
             if (!st.TryGetValue(mt, out SlotState m))
                 st[mt] = m = new SlotState();
+            // every spin reply carries a status: the common checker reads it
+            var still = new JObject { ["now_status"] = m.mode, ["new_status"] = "", ["next_status"] = m.mode, ["next_spincnt"] = m.left };
+            if (Take(s, "spin_err") is string err)
+                return new JObject { ["err_code"] = err, ["err_msg"] = "spin refused", ["status"] = still };
+            if ((long)req["spin_idx"] != u.spin_idx)
+                return new JObject { ["spin_idx"] = u.spin_idx, ["status"] = still };
+            u.spin_idx++;
+            var (codes, rows, cols) = Machines[mt];
             // the spin that carries a bonus game (BN) is played in it
             string mode = m.mode, opt = Take(s, "status") ?? "", now = opt == "BN" ? opt : mode, next = mode;
             var fin = Take(s, "matrix") is string mx ? JArray.Parse(mx)

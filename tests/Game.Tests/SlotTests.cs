@@ -11,6 +11,8 @@ namespace Game.Tests
     {
         const string Win = "[[\"M1\",\"M1\",\"M1\",\"F5\",\"F6\"],[\"F5\",\"F6\",\"F7\",\"F8\",\"M2\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
 
+        const string NoWin = "[[\"M1\",\"F5\",\"M2\",\"F6\",\"M3\"],[\"F5\",\"M1\",\"F6\",\"M2\",\"F7\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
+
         protected static SlotManager Open(string scene)
         {
             SV.MY_INFO.id = "slots" + scene;
@@ -74,6 +76,98 @@ namespace Game.Tests
             Assert.True(m.ctrl.popup_ThemeInfo.gameObject.activeSelf);
             Host.Program.Call("SlotController.OnBtn_InfoPopUp");
             Assert.True(m.ctrl.btnSpin.interactable);
+        }
+    
+        [Fact]
+        public void FreeSpinsAndWildWildCountDownAndEnd()
+        {
+            SlotManager m = Open("t13");
+            SlotController_t13 c = (SlotController_t13)m.ctrl;
+            Server.options["status"] = "FS";
+            Server.options["count"] = "2";
+            Press(m);
+            Assert.True(c.bntSpin_FS.gameObject.activeSelf && !c.btnSpin.gameObject.activeSelf);
+            Assert.Equal("2", c.szBtnCount_FS.text);
+            Press(m);
+            Assert.Equal("1", c.szBtnCount_FS.text);
+            Press(m);
+            Assert.True(c.btnSpin.gameObject.activeSelf && !c.bntSpin_FS.gameObject.activeSelf);
+            Server.options["status"] = "WW";
+            Server.options["count"] = "1";
+            Server.options["matrix"] = NoWin;
+            Press(m);
+            Assert.Equal("1", c.szBtnCount_WW.text);
+            Server.options["matrix"] = Win;
+            Press(m);
+            Assert.True(c.btnSpin.gameObject.activeSelf && !c.bntSpin_WW.gameObject.activeSelf);
+            // CtrlPopup_t13 leaves its popups open
+            Assert.Equal("Congratulation $300", m.ctrl_pop.view.popWin.text);
+            Host.Program.Call("SlotManager.OnBtn_FacebookShare_WildPopup", "300");
+            Assert.Equal("bonus_spin 13 300 1", LobbySystemManager.instance.lastShare);
+        }
+
+        [Fact]
+        public void WildSpinCardPickSetsTheCountAndEnds()
+        {
+            SlotManager m = Open("t14");
+            SlotActCommon_t14 a = (SlotActCommon_t14)m.actCommon;
+            SlotController_t14 c = (SlotController_t14)m.ctrl;
+            Server.options["status"] = "WS";
+            Server.options["count"] = "10";
+            Server.options["matrix"] = NoWin;
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Assert.True(Engine.RunUntil(() => a.AniCard[0].gameObject.activeSelf, 20f));
+            Host.Program.Call("SlotActCommon_t14.OnBtn_WS_SelectCard", "2");
+            Assert.True(Engine.RunUntil(() => a.stBtn_WsStart.activeSelf, 10f));
+            Assert.Equal("5 15 10 20", string.Join(" ", a.szWsCount.Select(t => t.text)));
+            Assert.Equal("M2_W", m.symbolPool[3].sprite_normal.name);
+            Host.Program.Call("SlotActCommon_t14.OnBtn_WS_Start");
+            Idle(m);
+            Assert.True(c.bntSpin_WS.gameObject.activeSelf);
+            Assert.Equal("10", c.szBtnCount_WS.text);
+        }
+
+        [Fact]
+        public void DiceBonusCountsToItsMoneyAndShares()
+        {
+            SlotManager m = Open("t14");
+            SlotActCommon_t14 a = (SlotActCommon_t14)m.actCommon;
+            Server.options["status"] = "BN";
+            Server.options["matrix"] = NoWin;
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Assert.True(Engine.RunUntil(() => a.stStartButton.activeSelf, 20f));
+            Host.Program.Call("SlotActCommon_t14.OnBtn_BN_StartGame");
+            long money = a.Get_ResSpinData<Spin_matrix_ext_t14>("matrix").ext.BN.money;
+            Assert.True(Engine.RunUntil(() => a.szPopupResult_BN_CoinCount.text == "$ " + money.ToString("#,##0"), 30f));
+            Assert.StartsWith("TOTAL BET $ 100 X ", a.szPopupResult_BN_TotalBet.text);
+            Host.Program.Call("SlotActCommon_t14.OnBtn_BN_Share");
+            Idle(m);
+            Assert.False(a.aniPopupResult_BN.gameObject.activeSelf);
+            Assert.Equal("bonus_game 14 " + money + " 1", LobbySystemManager.instance.lastShare);
+        }
+
+        [Fact]
+        public void SpinIndexMismatchIsRetriedWithTheServersIndex()
+        {
+            SlotManager m = Open("t11");
+            Server.users[SV.MY_INFO.id].spin_idx = 7;
+            Press(m);
+            Assert.Equal(new long[] { 1, 7 }, Server.requests.Where(r => (string)r["msgid"] == "50040").Select(r => (long)r["spin_idx"]));
+            Assert.Equal(8, HttpResponseManager.instance.res_select_slots.spin_idx);
+        }
+
+        [Fact]
+        public void AnErrorReplyStopsTheReelsAndWaits()
+        {
+            SlotManager m = Open("t11");
+            Server.options["spin_err"] = "9100";
+            Press(m);
+            Assert.All(m.reels, r => Assert.False(r.isSpin));
+            Assert.False(m.isSpining);
+            Press(m);
+            Assert.Equal(2, Spins());
         }
     }
 }
