@@ -1,2 +1,4 @@
 // Project namespaces that files import but that declare no type yet.
 namespace ZALDAREX.Slots { }
+namespace Game.UI { }
+namespace GUIAnimator { }

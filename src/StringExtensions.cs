@@ -6,8 +6,6 @@ public static class StringExtensions
 	/// <summary>The number the text holds, or 0 when it holds none.</summary>
 	public static int ToInt(this string s)
 	{
-		int n;
-		int.TryParse(s, out n);
-		return n;
+		return DataManager.DataManager.ToInt(s);
 	}
 }

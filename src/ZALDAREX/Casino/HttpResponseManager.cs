@@ -12,6 +12,25 @@ namespace ZALDAREX.Casino
 		public P_Res_Api_Param_get res_api_param_get = new P_Res_Api_Param_get();
 		public P_Res_Lobby res_lobby_slot_list = new P_Res_Lobby { slots = new List<obj_slots>(), vips = new List<obj_slots>() };
 		public P_Res_Game_Int r_game_int = new P_Res_Game_Int();
+		public P_Res_Inbox_List res_inbox = new P_Res_Inbox_List();
+		public P_Res_Gift_Send res_gift_send = new P_Res_Gift_Send();
+		public P_Res_Gift_Open res_gift_open = new P_Res_Gift_Open();
+		public P_Res_Open_All_Friends_Gift res_open_all_friends_gift = new P_Res_Open_All_Friends_Gift();
+		public P_Res_News res_news = new P_Res_News();
+		public P_Res_Inbox_Rank res_inbox_rank = new P_Res_Inbox_Rank();
+		public P_Res_Noti_Reward res_noti_reward = new P_Res_Noti_Reward();
+		public P_Res_App_Friends_Init res_app_friends_init = new P_Res_App_Friends_Init();
+		public P_Res_App_Friends_List res_app_friends_list = new P_Res_App_Friends_List();
+		public P_Res_Friends_Request_List res_friends_request = new P_Res_Friends_Request_List();
+		public P_Res_Set_Or_Block_Friends res_set_or_block_friends = new P_Res_Set_Or_Block_Friends();
+		public P_Res_Invite_Friend_To_Thema res_invite_friend_to_thema = new P_Res_Invite_Friend_To_Thema();
+		public P_Res_Set_Like res_set_like = new P_Res_Set_Like();
+		public P_Res_Share_Greeting res_share_greeting = new P_Res_Share_Greeting();
+		public P_Res_Coinpack_List res_coinpack_list = new P_Res_Coinpack_List();
+		public P_Res_Buy_Coinpack_For_Friend res_buy_coinpack_for_friend = new P_Res_Buy_Coinpack_For_Friend();
+		public P_Res_Online_User res_online_user = new P_Res_Online_User();
+		/// <summary>The friends list a Friends popup shows, grown page by page.</summary>
+		public List<obj_app_friends_list> friend_list = new List<obj_app_friends_list>();
 
 		public override void Awake()
 		{

@@ -1,3 +1,5 @@
+using DmUtil = DataManager.DataManager;
+
 namespace ZALDAREX.Casino
 {
     using Game.Net;

@@ -97,6 +97,55 @@ namespace ZALDAREX.Casino
 		public int p_amount;
 	}
 
+	public class P_Req_Inbox_List : P_Req_Common
+	{
+		public char inbox_type;	// 선물함 분류 (p_cate)
+		public P_Req_Inbox_List() {
+			msgid = "30010";
+		}
+	}
+
+	public class P_Res_Inbox_List : P_Common_Info
+	{
+		public System.Collections.Generic.List<ZALDAREX.Casino.obj_inbox> inbox_list = new System.Collections.Generic.List<ZALDAREX.Casino.obj_inbox>();
+	}
+
+	public class obj_inbox
+	{
+		public int idx;
+		public string fid;		// 보낸 사람
+		public string nick;
+		public char p_cate;
+		public string p_type;	// C: 코인
+		public long p_amount;
+	}
+
+	public class P_Req_Gift_Send : P_Req_Common
+	{
+		public char p_cate;
+		public string fid_list;
+		public P_Req_Gift_Send() {
+			msgid = "30020";
+		}
+	}
+
+	public class P_Res_Gift_Send : P_Common_Info
+	{
+	}
+
+	public class P_Req_Gift_Open : P_Req_Common
+	{
+		public string idx_list;	// "1|2"
+		public P_Req_Gift_Open() {
+			msgid = "30030";
+		}
+	}
+
+	public class P_Res_Gift_Open : P_Common_Info
+	{
+		public long coin;		// 받은 코인
+	}
+
 	/// <summary>
 	/// Start and Update are empty, so this component adds no per-frame work.
 	/// </summary>

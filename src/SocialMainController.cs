@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// The players seated with me in a theme: one row per seat of SocialUserModel (slot 1 up; slot 0
+/// means "none" there) showing the nick and whether I like and follow them.
+/// </summary>
+public class SocialMainController : MonoSingleton<SocialMainController>
+{
+	public const int SEAT_COUNT = 4;
+
+	public UILabel[] seats;
+
+	/// <summary>Puts the seats on the host once and shows the model.</summary>
+	public static void ATTACH(MonoBehaviour host)
+	{
+		if (instance == null)
+		{
+			GameObject go = new GameObject("SocialMainController");
+			go.transform.SetParent(host.transform, false);
+			SocialMainController c = go.AddComponent<SocialMainController>();
+			c.seats = new UILabel[SEAT_COUNT];
+			for (int i = 0; i < SEAT_COUNT; i++)
+			{
+				GameObject seat = new GameObject("Seat" + (i + 1));
+				seat.transform.SetParent(go.transform, false);
+				c.seats[i] = seat.AddComponent<UILabel>();
+			}
+		}
+		UPDATE_DATA();
+	}
+
+	/// <summary>Redraws the seats from SocialUserModel; nothing when no seats are attached.</summary>
+	public static void UPDATE_DATA()
+	{
+		if (instance == null)
+			return;
+		for (int i = 0; i < instance.seats.Length; i++)
+		{
+			SocialUserModel.Data d = SocialUserModel.Instance.GetUser(i + 1);
+			instance.seats[i].gameObject.SetActive(d != null);
+			if (d != null)
+				instance.seats[i].text = d.pv.f_baseinfo.nick + (d.pv.btn_like == 1 ? " [like]" : "") + (d.pv.btn_share == 1 ? " [follow]" : "");
+		}
+	}
+}
