@@ -13,6 +13,11 @@ public static class SV
 	}
 
 	public static MyInfo MY_INFO = new MyInfo();
+
+	/// <summary>
+	/// Popups the lobby opens on entry, in order, each in LobbyHelper.GetLobbyPopupsForm's form.
+	/// </summary>
+	public static System.Collections.Generic.List<string> LOBBY_ENTER_POPUPS = new System.Collections.Generic.List<string>();
 	/// <summary>The player's own profile picture, once loaded.</summary>
 	public static UnityEngine.Texture2D MY_PIC;
 }

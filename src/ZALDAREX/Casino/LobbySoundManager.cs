@@ -11,7 +11,8 @@ namespace ZALDAREX.Casino
 
 		public void stopMusic()
 		{
-			music.Stop();
+			if (music != null)
+				music.Stop();
 		}
 	}
 }
