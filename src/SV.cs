@@ -20,4 +20,6 @@ public static class SV
 	public static System.Collections.Generic.List<string> LOBBY_ENTER_POPUPS = new System.Collections.Generic.List<string>();
 	/// <summary>The player's own profile picture, once loaded.</summary>
 	public static UnityEngine.Texture2D MY_PIC;
+	/// <summary>How many friends one page of the friends list asks for.</summary>
+	public static int MAX_FRIENDS_TO_LOAD = 10;
 }

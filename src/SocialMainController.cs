@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The players seated with me in a theme: one row per seat of SocialUserModel (slot 1 up; slot 0
-/// means "none" there) showing the nick and whether I like and follow them.
+/// The theme scene's social panel (the players at the table), on the object that hosts it: one
+/// row per seat of SocialUserModel (slot 1 up; slot 0 means "none" there) showing the nick and
+/// whether I like and follow them.
 /// </summary>
 public class SocialMainController : MonoSingleton<SocialMainController>
 {
@@ -10,26 +11,26 @@ public class SocialMainController : MonoSingleton<SocialMainController>
 
 	public UILabel[] seats;
 
-	/// <summary>Puts the seats on the host once and shows the model.</summary>
 	public static void ATTACH(MonoBehaviour host)
 	{
-		if (instance == null)
-		{
-			GameObject go = new GameObject("SocialMainController");
-			go.transform.SetParent(host.transform, false);
-			SocialMainController c = go.AddComponent<SocialMainController>();
-			c.seats = new UILabel[SEAT_COUNT];
-			for (int i = 0; i < SEAT_COUNT; i++)
-			{
-				GameObject seat = new GameObject("Seat" + (i + 1));
-				seat.transform.SetParent(go.transform, false);
-				c.seats[i] = seat.AddComponent<UILabel>();
-			}
-		}
+		if (host.GetComponent<SocialMainController>() == null)
+			host.gameObject.AddComponent<SocialMainController>();
 		UPDATE_DATA();
 	}
 
-	/// <summary>Redraws the seats from SocialUserModel; nothing when no seats are attached.</summary>
+	public override void Awake()
+	{
+		base.Awake();
+		seats = new UILabel[SEAT_COUNT];
+		for (int i = 0; i < SEAT_COUNT; i++)
+		{
+			GameObject seat = new GameObject("Seat" + (i + 1));
+			seat.transform.SetParent(transform, false);
+			seats[i] = seat.AddComponent<UILabel>();
+		}
+	}
+
+	/// <summary>Redraws the seats from SocialUserModel; nothing while no panel is attached.</summary>
 	public static void UPDATE_DATA()
 	{
 		if (instance == null)

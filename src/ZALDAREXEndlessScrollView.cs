@@ -7,7 +7,7 @@ public class ZALDAREXEndlessScrollView : MonoBehaviour
 {
     public enum Direction
     {
-        Horizoltal,
+        Horizontal,	// mend: was spelt "Horizoltal" here, while SV_Friends names Direction.Horizontal
         Vertical
     }
     public Direction direction;
@@ -161,7 +161,7 @@ public class ZALDAREXEndlessScrollView : MonoBehaviour
 	{
 		// _panelPos lies along the scroll axis and _panelPosY across it, so the two swap places
 		// between horizontal and vertical lists.
-		if(direction == Direction.Horizoltal)
+		if(direction == Direction.Horizontal)
 		{
 			_uiPanel.clipOffset = new Vector2( _panelClipOffset, 0 );
 			_uiPanel.transform.localPosition = new Vector3( _panelPos , _panelPosY , 0 );

@@ -48,27 +48,27 @@ namespace GameServer
             return s.Common(u, new JObject { ["friend_list"] = new JArray(list.Skip(pg * limit).Take(limit).Select(f => Row(s, f))), ["friend_cnt"] = list.Count });
         }
 
-        [Msg("20010")]
+        [Msg("40010")]
         static JObject Init(Server s, User u, JObject req)
         {
             So(u).fb_session = (string)req["fb_session_key"];
             return s.Common(u);
         }
 
-        [Msg("20020")]
+        [Msg("40020")]
         static JObject List(Server s, User u, JObject req)
         {
             return Page(s, u, So(u).follows.Select(s.UserOf), req);
         }
 
         /// <summary>Players who follow me and whom I do not follow back.</summary>
-        [Msg("20030")]
+        [Msg("40030")]
         static JObject Requests(Server s, User u, JObject req)
         {
             return Page(s, u, s.users.Values.Where(f => f != u && So(f).follows.Contains(u.uid) && !So(u).follows.Contains(f.uid)), req);
         }
 
-        [Msg("20040")]
+        [Msg("40040")]
         static JObject SetOrBlock(Server s, User u, JObject req)
         {
             foreach (string f in Fids(req))
@@ -80,34 +80,34 @@ namespace GameServer
         }
 
         /// <summary>Each invited friend gets an invitation ('I') naming the theme.</summary>
-        [Msg("20050")]
+        [Msg("40050")]
         static JObject Invite(Server s, User u, JObject req)
         {
             foreach (string f in Fids(req)) Give(s, s.UserOf(f), u, "I", "T", (int?)req["m_type"] ?? 0);
             return s.Common(u);
         }
 
-        [Msg("20060")]
+        [Msg("40060")]
         static JObject SetLike(Server s, User u, JObject req)
         {
             So(u).likes.UnionWith(Fids(req));
             return s.Common(u);
         }
 
-        [Msg("20070")]
+        [Msg("40070")]
         static JObject ShareGreeting(Server s, User u, JObject req)
         {
             return s.Common(u);
         }
 
-        [Msg("20080")]
+        [Msg("40080")]
         static JObject Coinpacks(Server s, User u, JObject req)
         {
             return s.Common(u, new JObject { ["product_list"] = new JArray(packs.Select(p => new JObject { ["product_name"] = p.name, ["coin"] = p.coin, ["diamond"] = p.diamond })) });
         }
 
         /// <summary>The pack is paid in diamonds and lands as a coin gift in the friend's inbox.</summary>
-        [Msg("20090")]
+        [Msg("40090")]
         static JObject BuyCoinpack(Server s, User u, JObject req)
         {
             var p = packs.FirstOrDefault(x => x.name == (string)req["product_name"]);
@@ -118,7 +118,7 @@ namespace GameServer
             return s.Common(u);
         }
 
-        [Msg("20100")]
+        [Msg("40100")]
         static JObject Online(Server s, User u, JObject req)
         {
             return Page(s, u, s.users.Values.Where(f => f != u && s.requests.Any(r => (string)r["uid"] == f.uid)), new JObject { ["limit"] = 100 });

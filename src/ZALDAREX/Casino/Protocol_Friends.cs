@@ -8,7 +8,7 @@ namespace ZALDAREX.Casino {
 	{
 		public string fb_session_key;
 		public P_Req_App_friends_Init() {
-			msgid = "20010";
+			msgid = "40010";
 		}
 	}
 
@@ -25,7 +25,7 @@ namespace ZALDAREX.Casino {
 		public int limit;
 		public char sortkey;
 		public P_Req_App_friends_List() {
-			msgid = "20020";
+			msgid = "40020";
 		}
 	}
 
@@ -54,7 +54,7 @@ namespace ZALDAREX.Casino {
 		public int pg;
 		public int limit;
 		public P_Req_Friends_Request_List() {
-			msgid = "20030";
+			msgid = "40030";
 		}
 	}
 
@@ -70,7 +70,7 @@ namespace ZALDAREX.Casino {
 		public string fid_list;	// "a|b"
 		public char mode;
 		public P_Req_Set_Or_Block_Friends() {
-			msgid = "20040";
+			msgid = "40040";
 		}
 	}
 
@@ -84,7 +84,7 @@ namespace ZALDAREX.Casino {
 		public char g_type;
 		public int m_type;
 		public P_Req_Invite_Friend_To_Thema() {
-			msgid = "20050";
+			msgid = "40050";
 		}
 	}
 
@@ -96,7 +96,7 @@ namespace ZALDAREX.Casino {
 	{
 		public string fid_list;
 		public P_Req_Set_Like() {
-			msgid = "20060";
+			msgid = "40060";
 		}
 	}
 
@@ -108,7 +108,7 @@ namespace ZALDAREX.Casino {
 	{
 		public int greet_num;
 		public P_Req_Share_Greeting() {
-			msgid = "20070";
+			msgid = "40070";
 		}
 	}
 
@@ -122,7 +122,7 @@ namespace ZALDAREX.Casino {
 	public class P_Req_Coinpack_List : P_Req_Common
 	{
 		public P_Req_Coinpack_List() {
-			msgid = "20080";
+			msgid = "40080";
 		}
 	}
 
@@ -143,7 +143,7 @@ namespace ZALDAREX.Casino {
 		public string fid;
 		public string product_name;
 		public P_Req_Buy_Coinpack_For_Friend() {
-			msgid = "20090";
+			msgid = "40090";
 		}
 	}
 
@@ -157,7 +157,7 @@ namespace ZALDAREX.Casino {
 	public class P_Req_Online_User : P_Req_Common
 	{
 		public P_Req_Online_User() {
-			msgid = "20100";
+			msgid = "40100";
 		}
 	}
 

@@ -314,6 +314,9 @@ namespace ZALDAREX.Casino{
 		{
 			LobbySystemManager.instance.SetActiveLoadingEffect(true);
 			yield return StartCoroutine(Http_Friends.IE_Req_Online_User());
+			// mend: the online users were never put into the list, so it kept showing the old rows.
+			_responseM.friend_list = _responseM.res_online_user.friend_list;
+			SetItemCount(_responseM.friend_list.Count);
 			SetAllItemCheck(false);
 			_selectedFriends.Clear();
 			Refresh();
