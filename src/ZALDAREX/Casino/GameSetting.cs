@@ -11,6 +11,7 @@ namespace ZALDAREX.Casino
 		public const string BUNDLE_CLIP_LSM = "LobbySoundManager";
 
 		public const string CLIP_UI_CLICK = "ui_click";
+		public const string CLIP_BUTTON_CLICK = "button_click";
 		public const string CLIP_COLLECT_COINS = "collect_coins";
 		public const string CLIP_LOTTO_MIX = "lotto_mix";
 		public const string CLIP_LOTTO_OUT = "lotto_out";
