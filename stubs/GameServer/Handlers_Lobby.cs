@@ -26,7 +26,7 @@ namespace GameServer
         [Msg("60010")]
         static JObject GameInt(Server s, User u, JObject req)
         {
-            return s.Common(u, new JObject { ["rule_list"] = new JArray(new[] { 1, 2 }.Select(r => new JObject { ["rule_num"] = r, ["assetBundleName"] = "VideoPoker_00" + r })) });
+            return Handlers_VideoPoker.Unfinished(u, s.Common(u, new JObject { ["rule_list"] = new JArray(new[] { 1, 2 }.Select(r => new JObject { ["rule_num"] = r, ["assetBundleName"] = "VideoPoker_00" + r })) }));
         }
     }
 }
