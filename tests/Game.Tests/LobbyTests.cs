@@ -14,15 +14,24 @@ namespace Game.Tests
         {
             SV.LOBBY_ENTER_POPUPS.Clear();
             Facebook.Unity.FB.LogOut();
+            PlayerPrefs.DeleteAll();
             SceneManager.LoadScene("2 Login");
-            Settle();
+            Land();
             Call("LoginSceneManager.GuestLoginClick");
             Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "3 LobbyLoading", 10f));
+            Server.requests.Clear();
             if (!welcome)
                 SV.LOBBY_ENTER_POPUPS.Clear();
             SceneManager.LoadScene("4 Lobby");
-            Settle();
+            Land();
             return LobbySystemManager.instance;
+        }
+
+        /// <summary>Runs until the replies in flight have landed and what waits on them has run.</summary>
+        internal static void Land()
+        {
+            Settle();
+            Engine.RunFor(0.2f);
         }
 
         internal static T Get<T>() where T : Component { return Object.FindObjectOfType<T>(); }
@@ -76,7 +85,7 @@ namespace Game.Tests
         {
             var lsm = Lobby();
             Call("LobbySystemManager.OpenPopup", "Membership", "false", "");
-            Settle();
+            Land();
             var m = Get<Membership>();
             Assert.True(m.container.activeSelf);
             Assert.Equal("Bronze", m.lb_contents[0].text);

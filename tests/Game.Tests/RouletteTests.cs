@@ -21,7 +21,7 @@ namespace Game.Tests
             Board().status = status;
             SV.MY_INFO.buy_loc = "L";
             Call("LobbySystemManager.OpenPopup", "Roulette", "false", "");
-            Settle();
+            Land();
             return Roulette.instance;
         }
 
@@ -53,7 +53,7 @@ namespace Game.Tests
             Call("Roulette.OnHoleClick", "2");
             Assert.Equal("2", r.myLabels.knife1_auantity.text);
             Assert.Equal("green_2", r.mini_game.spine_knives[2].AnimationName);
-            Settle();
+            Land();
             Engine.RunFor(1.1f);
             Assert.Equal("fail", r.mini_game.spine_character.AnimationName);
             Assert.True(r.myGameObjects.bt_rewardCollect.activeSelf);
@@ -76,7 +76,7 @@ namespace Game.Tests
             var r = Open();
             Tapjoy.Events.Clear();
             Call("Roulette.OnFreeKnifeCollectClick");
-            Settle();
+            Land();
             Assert.Equal("6", r.myLabels.knife1_auantity.text);
             Assert.True(r.myGameObjects.timer.activeSelf);
             Assert.Matches(@"^0[34]:[0-5]\d:[0-5]\d", r.myLabels.timer.text);
@@ -93,7 +93,7 @@ namespace Game.Tests
         {
             var r = Open(100000);
             Call("Roulette.OnRewardCollectClick");
-            Settle();
+            Land();
             Assert.Equal("100,000 Coins", Get<RewardCollect>().lb_rewardDesc.text);
             Call("RewardCollect.OnCloseClick");
             Assert.Equal("1,110,000", LobbySystemManager.instance.myLabels.h_coin.text);
@@ -106,7 +106,7 @@ namespace Game.Tests
         {
             var r = Open(90000000, 1);
             Call("Roulette.OnRewardCollectClick");
-            Settle();
+            Land();
             Assert.True(LobbySystemManager.instance.IsThePopupOpened(PopUpType.Lotto_Jackpot));
             Assert.Equal("$ 90,000,000", Get<Lotto_JackpotPopup>().lb_reward_coin.text);
             Assert.Equal("91,010,000", LobbySystemManager.instance.myLabels.h_coin.text);
@@ -117,11 +117,11 @@ namespace Game.Tests
         {
             var r = Open();
             Call("Roulette.OnBuyClick");
-            Settle();
+            Land();
             Assert.True(Get<RouletteShop>().go_container.activeSelf);
             LobbySystemManager.instance.ClosePopup(PopUpType.RouletteShop);
             Call("Roulette.OnBuyClick");
-            Settle();
+            Land();
             Assert.Single(Server.requests, q => (string)q["msgid"] == "20070");
             Tapjoy.Events.Clear();
             Run(Http_Bonus.IE_Req_Buy_Roulette_Product("knife_2", "1"));

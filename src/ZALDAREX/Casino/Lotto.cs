@@ -412,6 +412,10 @@ namespace ZALDAREX.Casino
         private void PlayFailEvent()
         {
             PlayCharacterIdleAnim();
+            // Mended: a losing draw left the machine on its ball clip and the spin button blocked
+            // behind bg until the screen was reopened.
+            PlayMachineIdleAnim();
+            SetActiveBG(false);
         }
 
         private void PlayMachineIdleAnim()
