@@ -32,6 +32,7 @@ namespace Host
             Popup<PurchaseFailed>(p.purchasefailed);
             Popup<RewardCollect>(p.rewardcollect);
             Popup<MergeNotification>(p.mergenoti);
+            Popup<MergeCompare>(p.mergecompare);
             Membership m = Popup<Membership>(p.membership);
             m.lb_titles = Many<UILabel>(p.membership, "lb_titles", 6);
             m.lb_contents = Many<UILabel>(p.membership, "lb_contents", 6);

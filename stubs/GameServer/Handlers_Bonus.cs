@@ -136,14 +136,14 @@ namespace GameServer
             string kind = s.options.TryGetValue("lotto", out string o) ? o : kinds[s.rnd.Next(kinds.Length)];
             if (kind == "none")
                 return Machine(s, u, l, new { status = 0 });
-            long amount = kind == "C" ? 50000 : kind == "D" ? 5 : 0;
-            if (kind[0] == 'J')
-            {
-                int j = kind[1] - '1';
-                if (++l.jp[j] >= 3)
-                    amount = JackpotReward[j];
-            }
-            if (kind == "D") u.diamond += (int)amount; else u.coin += amount;
+            // a mark pays one mark; the third pays its jackpot in coins
+            long amount = kind == "C" ? 50000 : kind == "D" ? 5 : 1;
+            if (kind[0] == 'J' && ++l.jp[kind[1] - '1'] >= 3)
+                amount = JackpotReward[kind[1] - '1'];
+            if (kind == "D")
+                u.diamond += (int)amount;
+            else if (kind == "C" || amount > 1)
+                u.coin += amount;
             JObject reply = Machine(s, u, l, new { status = 1, ball_res = new[] { new { p_type = kind, p_amount = amount } } });
             for (int i = 0; i < 3; i++)
                 if (l.jp[i] >= 3) l.jp[i] = 0;

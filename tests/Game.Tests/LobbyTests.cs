@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -100,6 +101,41 @@ namespace Game.Tests
             Call("Membership.OnPreviousClick");
             Assert.Equal("Bronze", m.lb_contents[0].text);
             Assert.False(lsm.go_loadingEffect.activeSelf);
+        }
+
+        [Fact]
+        public void SalesPopupComesEveryTwoHoursInTheLobby()
+        {
+            var lsm = Lobby();
+            Time.timeScale = 1000f;
+            Assert.True(Engine.RunUntil(() => lsm.IsThePopupOpened(PopUpType.Sales_Popup), 10f));
+            Time.timeScale = 1f;
+            Assert.True(Time.time >= 7200f);
+            Assert.EndsWith("assets/sale.png", Get<SalesPopup>().lb_image.text);
+            Assert.Equal("shop:coin ", Get<SalesPopup>().lb_links.text);
+            Assert.Single(Server.requests, r => (string)r["msgid"] == "10130");
+        }
+
+        [Fact]
+        public void MergeCompareShowsBothAccountsThenConnectsOrCancels()
+        {
+            var lsm = Lobby();
+            Facebook.Unity.FB.LogInWithReadPermissions();
+            SV.MY_INFO.fb_session = Facebook.Unity.AccessToken.CurrentAccessToken.TokenString;
+            GameServer.User f = Server.NewUser();
+            f.fid = SV.MY_INFO.fb_session;
+            f.coin = 2510000;
+            f.level = 7;
+            Run(Http_Login.IE_Req_Facebook_Regist_Check());
+            lsm.OpenPopup(PopUpType.MergeCompare, false, "");
+            var mc = Get<MergeCompare>();
+            Assert.Equal(new[] { "7", "BRONZE", "2.51M", "100" }, new[] { mc.lb_fc_level, mc.lb_fc_vip, mc.lb_fc_coin, mc.lb_fc_diamond }.Select(l => l.text));
+            Assert.Equal(new[] { "1", "BRONZE", "1.01M", "100" }, new[] { mc.lb_cr_level, mc.lb_cr_vip, mc.lb_cr_coin, mc.lb_cr_diamond }.Select(l => l.text));
+            Call("MergeCompare.OnConnectClick");
+            Assert.Equal(MergeNotification.MergeNotiType.AnotherAccount, Get<MergeNotification>().notiType);
+            Call("MergeCompare.OnCancelClick");
+            Assert.False(Facebook.Unity.FB.IsLoggedIn);
+            Assert.False(lsm.IsThePopupOpened(PopUpType.MergeCompare));
         }
     }
 }

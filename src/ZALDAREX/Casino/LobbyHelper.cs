@@ -58,13 +58,13 @@ namespace ZALDAREX.Casino
 		{
 			string[] units = { "", "K", "M", "B" };
 			int u = 0;
-			double value = amount;
-			while (value >= 1000 && u < units.Length - 1)
+			long div = 1;
+			while (amount >= div * 1000 && u < units.Length - 1)
 			{
-				value /= 1000;
+				div *= 1000;
 				u++;
 			}
-			return u == 0 ? amount.ToString() : Math.Floor(value * 100) / 100 + units[u];
+			return u == 0 ? amount.ToString() : ((decimal)(amount / (div / 100)) / 100).ToString("0.##") + units[u];
 		}
 
 		/// <summary>
