@@ -1,10 +1,107 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
+using ZALDAREX.Casino;
+using static Host.Program;
 
 namespace Game.Tests
 {
     public class FriendsTests : GameTest
     {
+        static HttpResponseManager Hrm { get { return HttpResponseManager.instance; } }
+
+        /// <summary>A guest in the lobby following 25 players, with its friends popups.</summary>
+        static LobbySystemManager Lobby(out SV_Friends normal, out SV_Friends invite)
+        {
+            var lsm = LobbyTests.Lobby();
+            Run(Http_Friends.IE_Req_Set_Or_Block_Friends(Enumerable.Range(601, 25).Select(i => i.ToString()).ToArray(), 'Y'));
+            normal = GameObject.Find("Friends").GetComponentInChildren<SV_Friends>();
+            invite = GameObject.Find("InviteFriends").GetComponentInChildren<SV_Friends>();
+            return lsm;
+        }
+
+        static void Click(Component popup, string path)
+        {
+            popup.transform.Find(path).GetComponent<UIButtonMessage>().OnClick();
+            Settle();
+        }
+
+        [Fact]
+        public void MyFriendsShowTwoPerRowAndLoadTheNextPage()
+        {
+            var lsm = Lobby(out SV_Friends sv, out _);
+            Call("Friends.OnMyFriendsClick");
+            Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
+            Engine.RunFor(1f);
+            Settle();
+            var item = sv.scrollViewItem[1];
+            Assert.True(sv.maxFriendCount == 25 && sv.lb_numOfFriends.text == "25 Friends you have." && !sv.go_noFriends.activeSelf);
+            Assert.True(item.lb_name.text == "Player602" && item.lb_coin.text == "1M" && item.sp_online.spriteName == "box_11" && item.sp_gradeFrame.spriteName == "frame_v1");
+            Assert.Equal("blank", item.tt_pic.mainTexture.name);
+            Assert.Equal("02", sv.scrollViewItem[0].tt_pic.mainTexture.name);
+            Assert.False(item.sp_check.gameObject.activeSelf);
+
+            Click(sv.transform.parent, "List/Row1/Item1/bt_profile");
+            Assert.True(SV.MY_INFO.profileFid == "604" && lsm.IsThePopupOpened(PopUpType.Profile));
+            Call("SV_Friends.OnSendGiftClick");
+            Assert.True(lsm.IsThePopupOpened(PopUpType.SendGiftsToFriends));
+        }
+
+        [Fact]
+        public void InviteSelectsOneOrAllAndInvites()
+        {
+            Lobby(out SV_Friends sv, out SV_Friends invite);
+            Call("Friends.OnMyFriendsClick");
+            Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f);
+            invite.gameObject.SetActive(false);
+            invite.gameObject.SetActive(true);
+            Settle();
+            Click(invite.transform.parent, "List/Row0/Item1");
+            Assert.Equal("1 / 20", InviteFriendController.instance.lb_selected.text);
+            Assert.True(Hrm.friend_list[1].isSelected && invite.scrollViewItem[1].sp_check.spriteName == "btn_12");
+            Click(invite.transform.parent, "List/Row0/Item1/sp_check");
+            Assert.Equal("0 / 20", InviteFriendController.instance.lb_selected.text);
+            Click(invite.transform.parent.parent, "bt_OnSelectAllClick");
+            Assert.True(Hrm.friend_list.All(f => f.isSelected) && invite.scrollViewItem.All(i => i.sp_check.spriteName == "btn_12"));
+            Click(invite.transform.parent.parent, "bt_OnInviteFriendInGame");
+            Assert.Equal(20, ((string)Server.requests.Last(r => (string)r["msgid"] == "40050")["fid_list"]).Split('|').Length);
+        }
+
+        [Fact]
+        public void FollowBackShowOthersAndFollowFromTheOnlineTab()
+        {
+            Lobby(out SV_Friends sv, out _);
+            string me = SV.MY_INFO.id;
+            foreach (string f in new[] { "701", "702", "703" })
+            {
+                SV.MY_INFO.id = f;
+                Run(Http_Friends.IE_Req_Set_Or_Block_Friends(new[] { me }, 'Y'));
+            }
+            SV.MY_INFO.id = me;
+            Call("Friends.OnFollowersClick");
+            Engine.RunUntil(() => Hrm.friend_list.Count == 3, 10f);
+            Settle();
+            Assert.True(sv.fPopupType == SV_Friends.FriendsPopupType.Followers && sv.scrollViewItem[0].sp_check.gameObject.activeSelf);
+            Click(sv.transform.parent, "List/Row0/Item0");
+            Click(sv.transform.parent.parent, "bt_OnFollowBackClick");
+            Assert.Equal(new[] { "702", "703" }, Hrm.friend_list.Select(f => f.fid));
+            Run(Http_Friends.IE_Req_Friends_Request_List(0, 10));
+            Assert.Equal(2, Hrm.res_friends_request.friend_cnt);
+
+            Click(sv.transform.parent.parent, "bt_OnShowOthersClick");
+            Assert.True(Hrm.friend_list.Count >= 3 && Hrm.friend_list.All(f => f.fid != me) && Hrm.friend_list.Any(f => f.fid == "702"));
+            Assert.Equal("box_10", sv.scrollViewItem[0].sp_online.spriteName);
+
+            Call("Friends.OnOnlineFriendsClick");
+            Settle();
+            int at = Hrm.friend_list.FindIndex(f => f.fid == "703");
+            sv.OnItemClick(new[] { at, 0 });
+            Click(sv.transform.parent.parent, "bt_OnFollowClick");
+            Settle();
+            Assert.Equal(SV_Friends.FriendsPopupType.OnliePlayers, sv.fPopupType);
+            Assert.Equal("703", (string)Server.requests.Last(r => (string)r["msgid"] == "40040")["fid_list"]);
+            Assert.DoesNotContain(Hrm.friend_list, f => f.isSelected);
+        }
         [Fact]
         public void ChatRowsFilterGrowAndHoldEmotions()
         {
