@@ -73,6 +73,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BonusCallsStoreTheirReplies()
+        {
+            SV.MY_INFO.id = "330";
+            Run(Http_Bonus.IE_Req_BonusLounge());
+            Assert.True(Hrm.res_bonus_lounge.roulette == 0 && Hrm.res_bonus_lounge.lotto == 0);
+            Run(Http_Bonus.IE_Req_Daily_Bonus());
+            Run(Http_Bonus.IE_Req_Daily_Bonus());
+            Run(Http_Bonus.IE_Req_Bonanza());
+            Run(Http_Bonus.IE_Req_Daily_VIP());
+            Assert.Equal(1035000, Hrm.my_common.resource_info.coin);
+            Run(Http_Bonus.IE_Req_Bonus_Exist_Check());
+            Run(Http_Bonus.IE_Req_VegasWinCard());
+            Run(Http_Bonus.IE_Req_Vegas_Win_Card_Thema(14));
+            Assert.True(Http_Bonus.isBonusExistCheckLoaded && Http_Bonus.isVegasWinCardLoaded && Http_Bonus.isVegasWinCardThemaLoaded);
+            Run(Http_Bonus.IE_Req_Vegas_Win_Card_Reward(14, "spin100"));
+            Assert.Equal(1085000, Hrm.res_vegas_win_card_reward.resource_info.coin);
+        }
+
+        [Fact]
         public void AnErrorReplyLeavesTheFlagUnset()
         {
             SV.MY_INFO.id = "320";
