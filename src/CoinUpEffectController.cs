@@ -1,15 +1,11 @@
 using UnityEngine;
 
-/// <summary>
-/// The coin gain effect of a game scene: INIT gives the scene one.
-/// </summary>
-public class CoinUpEffectController : MonoBehaviour
+/// <summary>The coin-gain effect of a game scene: made once per scene by INIT.</summary>
+public class CoinUpEffectController : MonoSingleton<CoinUpEffectController>
 {
-	public static CoinUpEffectController instance;
-
 	public static void INIT()
 	{
 		if (instance == null)
-			instance = new GameObject("CoinUpEffectController").AddComponent<CoinUpEffectController>();
+			new GameObject("CoinUpEffectController").AddComponent<CoinUpEffectController>();
 	}
 }

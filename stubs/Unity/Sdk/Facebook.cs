@@ -93,6 +93,8 @@ namespace Facebook.Unity
         {
             public static bool RefuseLogin;
             public static readonly List<KeyValuePair<string, Dictionary<string, object>>> AppEvents = new List<KeyValuePair<string, Dictionary<string, object>>>();
+            /// <summary>"title: description" of each share made.</summary>
+            public static readonly List<string> Shares = new List<string>();
         }
 
         private static int issued;
@@ -155,6 +157,7 @@ namespace Facebook.Unity
         public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
         {
             ResultBase result = new ResultBase();
+            StandIn.Shares.Add(contentTitle + ": " + contentDescription);
             if (IsLoggedIn)
                 result.PostId = AccessToken.CurrentAccessToken.UserId + "_" + (++issued);
             else
