@@ -1,11 +1,15 @@
 using UnityEngine;
 
-/// <summary>The coin-gain effect of a game scene: made once per scene by INIT.</summary>
-public class CoinUpEffectController : MonoSingleton<CoinUpEffectController>
+/// <summary>
+/// The coin gain effect of a game scene: INIT gives the scene one.
+/// </summary>
+public class CoinUpEffectController : MonoBehaviour
 {
+	public static CoinUpEffectController instance;
+
 	public static void INIT()
 	{
 		if (instance == null)
-			new GameObject("CoinUpEffectController").AddComponent<CoinUpEffectController>();
+			instance = new GameObject("CoinUpEffectController").AddComponent<CoinUpEffectController>();
 	}
 }

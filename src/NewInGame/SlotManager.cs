@@ -38,6 +38,7 @@ namespace NewInGame
 		{
 			ThemeScene.ATTACH();
 			yield return StartCoroutine(Http_Slots.IE_Req_Select_Slots(Dev_m_Type));
+			GlobalGameController.EnterTheme();
 			Singleton<GlobalGameModel>.Instance.lastThemeId = Dev_m_Type;
 			InitSymbols();
 			ctrl.SetBtn_ModeNormal();

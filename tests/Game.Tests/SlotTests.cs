@@ -20,6 +20,7 @@ namespace Game.Tests
             Singleton<GlobalGameModel>.Instance.lastBetAmount = 0;
             Server.requests.Clear();
             SceneManager.LoadScene(scene);
+            Facebook.Unity.FB.LogInWithReadPermissions();
             SlotManager m = null;
             Assert.True(Engine.RunUntil(() => (m = Object.FindObjectOfType<SlotManager>()) != null && m.ctrl_pop != null && m.ctrl_pop.view != null, 20f));
             m.SpinMinSec = 0;
@@ -61,7 +62,7 @@ namespace Game.Tests
             Assert.Equal("M1 M1 M1 F5 F8 M3", string.Join(" ", Shown(m, 0, 0), Shown(m, 1, 0), Shown(m, 2, 0), Shown(m, 3, 0), Shown(m, 3, 1), Shown(m, 4, 2)));
             Assert.Equal("0-0-0", m.actCommon.payLine.txtLines.text);
             Assert.Equal("$300", m.ctrl.txtWinCoin.text);
-            Assert.Equal(Server.users[SV.MY_INFO.id].coin, LobbySystemManager.instance.headerCoin);
+            Assert.Equal(Server.users[SV.MY_INFO.id].coin.ToString("n0"), LobbySystemManager.instance.myLabels.h_coin.text);
             Press(m);
             Assert.Equal(2, Spins());
             Assert.Equal(low, m.ctrl.txtTotalBet.text);
@@ -92,6 +93,9 @@ namespace Game.Tests
             Assert.Equal("1", c.szBtnCount_FS.text);
             Press(m);
             Assert.True(c.btnSpin.gameObject.activeSelf && !c.bntSpin_FS.gameObject.activeSelf);
+            // t13 shares the wild modes only
+            Host.Program.Call("SlotManager.OnBtn_FacebookShare_WildPopup", "300");
+            Assert.Null(FacebookManager.instance.lastPostId);
             Server.options["status"] = "WW";
             Server.options["count"] = "1";
             Server.options["matrix"] = NoWin;
@@ -103,7 +107,7 @@ namespace Game.Tests
             // CtrlPopup_t13 leaves its popups open
             Assert.Equal("Congratulation $300", m.ctrl_pop.view.popWin.text);
             Host.Program.Call("SlotManager.OnBtn_FacebookShare_WildPopup", "300");
-            Assert.Equal("bonus_spin 13 300 1", LobbySystemManager.instance.lastShare);
+            Assert.NotNull(FacebookManager.instance.lastPostId);
         }
 
         [Fact]
@@ -145,7 +149,7 @@ namespace Game.Tests
             Host.Program.Call("SlotActCommon_t14.OnBtn_BN_Share");
             Idle(m);
             Assert.False(a.aniPopupResult_BN.gameObject.activeSelf);
-            Assert.Equal("bonus_game 14 " + money + " 1", LobbySystemManager.instance.lastShare);
+            Assert.NotNull(FacebookManager.instance.lastPostId);
         }
 
         [Fact]

@@ -9,6 +9,8 @@ namespace ZALDAREX.Casino
 	/// </summary>
 	public class FacebookManager : MonoSingleton<FacebookManager>
 	{
+		public string lastPostId;
+
 		public override void Awake()
 		{
 			isPersistant = true;
@@ -42,6 +44,14 @@ namespace ZALDAREX.Casino
 			FB.LogOut();
 			if (clearSession)
 				SV.MY_INFO.fb_session = null;
+		}
+
+		/// <summary>
+		/// Shares a win on the player's feed; the post id is kept.
+		/// </summary>
+		public void Share(string title, string description)
+		{
+			FB.ShareLink(null, title, description, null, r => lastPostId = r.PostId);
 		}
 	}
 }

@@ -7,10 +7,11 @@ namespace ZALDAREX.Casino
 	/// </summary>
 	public static class GameSetting
 	{
-		public const string BUNDLE_LOBBY_SOUND_MANAGER = "lobbysoundmanager";
+		public const string BUNDLE_LOBBY_SOUND_MANAGER = "LobbySoundManager.assetBundle";
 		public const string BUNDLE_CLIP_LSM = "LobbySoundManager";
 
 		public const string CLIP_UI_CLICK = "ui_click";
+		public const string CLIP_BUTTON_CLICK = "button_click";
 		public const string CLIP_COLLECT_COINS = "collect_coins";
 		public const string CLIP_LOTTO_MIX = "lotto_mix";
 		public const string CLIP_LOTTO_OUT = "lotto_out";

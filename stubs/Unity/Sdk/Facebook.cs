@@ -33,9 +33,15 @@ namespace Facebook.Unity
         string TargetUrl { get; }
     }
 
-    /// One result type for every call.
-    public class ResultBase : ILoginResult, IAccessTokenRefreshResult, IAppLinkResult
+    public interface IShareResult : IResult
     {
+        string PostId { get; }
+    }
+
+    /// One result type for every call.
+    public class ResultBase : ILoginResult, IAccessTokenRefreshResult, IAppLinkResult, IShareResult
+    {
+        public string PostId { get; set; }
         public string Error { get; set; }
         public bool Cancelled { get; set; }
         public string RawResult { get; set; }
@@ -143,6 +149,17 @@ namespace Facebook.Unity
         public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
         {
             StandIn.AppEvents.Add(new KeyValuePair<string, Dictionary<string, object>>(logEvent, parameters));
+        }
+
+        /// A logged-in player's post gets an id; otherwise the result carries an error.
+        public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
+        {
+            ResultBase result = new ResultBase();
+            if (IsLoggedIn)
+                result.PostId = AccessToken.CurrentAccessToken.UserId + "_" + (++issued);
+            else
+                result.Error = "not logged in";
+            if (callback != null) callback(result);
         }
 
         /// No link opened the app here, so the result carries no url.
