@@ -95,7 +95,7 @@ namespace Game.Tests
             Assert.True(c.btnSpin.gameObject.activeSelf && !c.bntSpin_FS.gameObject.activeSelf);
             // t13 shares the wild modes only
             Host.Program.Call("SlotManager.OnBtn_FacebookShare_WildPopup", "300");
-            Assert.Null(FacebookManager.instance.lastPostId);
+            Assert.Empty(FacebookManager.instance.lastPostId);
             Server.options["status"] = "WW";
             Server.options["count"] = "1";
             Server.options["matrix"] = NoWin;
@@ -107,7 +107,7 @@ namespace Game.Tests
             // CtrlPopup_t13 leaves its popups open
             Assert.Equal("Congratulation $300", m.ctrl_pop.view.popWin.text);
             Host.Program.Call("SlotManager.OnBtn_FacebookShare_WildPopup", "300");
-            Assert.NotNull(FacebookManager.instance.lastPostId);
+            Assert.NotEmpty(FacebookManager.instance.lastPostId);
         }
 
         [Fact]
@@ -149,7 +149,7 @@ namespace Game.Tests
             Host.Program.Call("SlotActCommon_t14.OnBtn_BN_Share");
             Idle(m);
             Assert.False(a.aniPopupResult_BN.gameObject.activeSelf);
-            Assert.NotNull(FacebookManager.instance.lastPostId);
+            Assert.NotEmpty(FacebookManager.instance.lastPostId);
         }
 
         [Fact]
