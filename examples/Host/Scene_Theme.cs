@@ -1,6 +1,6 @@
-// The slot theme scenes ("t11", "t13", ...): the machine as a theme scene holds it. The manager,
-// controller, act-common, sound and popup controllers, one reel per column with its cells, and the
-// symbol pools from the server stand-in's table of the theme.
+// The slot theme scenes ("t11", "t13", ...), entered from the lobby (made first if missing): the
+// manager, controller, act-common, sound and popup controllers, one reel per column with its cells,
+// and the symbol pools from the server stand-in's table of the theme.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -45,9 +45,7 @@ namespace Host
         /// <summary>A machine of m_type mt; withPop: the theme's popup controller is set as ctrl_pop.</summary>
         static SlotManager Theme<M, C, A, P>(int mt, bool withPop = true) where M : SlotManager where C : SlotController where A : SlotActCommon where P : SlotPopupController
         {
-            Persistent();
-            if (LobbySystemManager.instance == null)
-                Make<LobbySystemManager>("LobbySystemManager");
+            Lobby();
             if (!DownloadManager.Instance.ConfigLoaded)
                 DownloadManager.SetManualUrl(HttpManager.ServerUrl + "assets/");
             var (codes, rows, cols) = Handlers_Slots.Machines[mt];

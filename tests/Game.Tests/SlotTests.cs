@@ -20,6 +20,7 @@ namespace Game.Tests
             Singleton<GlobalGameModel>.Instance.lastBetAmount = 0;
             Server.requests.Clear();
             SceneManager.LoadScene(scene);
+            Facebook.Unity.FB.LogInWithReadPermissions();
             SlotManager m = null;
             Assert.True(Engine.RunUntil(() => (m = Object.FindObjectOfType<SlotManager>()) != null && m.ctrl_pop != null && m.ctrl_pop.view != null, 20f));
             m.SpinMinSec = 0;
@@ -92,6 +93,9 @@ namespace Game.Tests
             Assert.Equal("1", c.szBtnCount_FS.text);
             Press(m);
             Assert.True(c.btnSpin.gameObject.activeSelf && !c.bntSpin_FS.gameObject.activeSelf);
+            // t13 shares the wild modes only
+            Host.Program.Call("SlotManager.OnBtn_FacebookShare_WildPopup", "300");
+            Assert.Empty(FacebookManager.instance.lastPostId);
             Server.options["status"] = "WW";
             Server.options["count"] = "1";
             Server.options["matrix"] = NoWin;
