@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using NewInGame;
-using TouchScript;
-using TouchScript.Gestures;
-using TouchScript.Hit;
 using DG.Tweening;
 
 #region SlotManager_t[0]
@@ -101,7 +98,7 @@ public class SlotManager_t26 : SlotManager
 		// Computed but not used in this method.
 		int i = reelSetSize.y * _x + _y;
 
-		string key = actCommon.GetMatrix()[_y][x];
+		string key = actCommon.GetMatrix()[_y + (_x / 3) * 5][x];	// mended: read row _y without the group offset GetResultSymbol adds, so reels 3-8 returned a group-0 symbol
 		if (key.Equals("M1"))
 			key += (_x / 3);		//M31 처럼 모두 표시 체크.
 

@@ -42,13 +42,15 @@ namespace Host
             return Theme<M, C, A, SlotPopupController>(mt, false);
         }
 
-        /// <summary>A machine of m_type mt; withPop: the theme's popup controller is set as ctrl_pop.</summary>
-        static SlotManager Theme<M, C, A, P>(int mt, bool withPop = true) where M : SlotManager where C : SlotController where A : SlotActCommon where P : SlotPopupController
+        /// <summary>A machine of m_type mt; withPop: the theme's popup controller is set as ctrl_pop; groups: the matrix rows stack that many groups of reels.</summary>
+        static SlotManager Theme<M, C, A, P>(int mt, bool withPop = true, int groups = 1) where M : SlotManager where C : SlotController where A : SlotActCommon where P : SlotPopupController
         {
             Lobby();
             if (!DownloadManager.Instance.ConfigLoaded)
                 DownloadManager.SetManualUrl(HttpManager.ServerUrl + "assets/");
             var (codes, rows, cols) = Handlers_Slots.Machines[mt];
+            rows /= groups;
+            cols *= groups;
             Transform root = new GameObject("Slot t" + mt).transform;
             M mgr = Make<M>("SlotManager", root);
             mgr.Dev_m_Type = mt;

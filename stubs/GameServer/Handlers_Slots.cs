@@ -15,6 +15,11 @@ namespace GameServer
             [12] = ("W5,W3,WD,RD,M2,M3,F5,F6,F7".Split(','), 3, 5),
             [13] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
             [14] = ("WD,M1,F5,M2,M3,M4,F6,F7,F8".Split(','), 3, 5),
+            [22] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
+            [23] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
+            // 9 reels in 3 groups of 3: the 5 rows of each group are stacked
+            [26] = ("W1,W10,M1,M2,F5,F6,F7,F8".Split(','), 15, 3),
+            [30] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
         };
 
         /// <summary>The mode a player is in on one machine.</summary>
@@ -32,7 +37,7 @@ namespace GameServer
         /// <summary>
         /// A spin: a random matrix (or options "matrix"), a line pays when 3+ equal codes (W* is
         /// wild) lead a row; options "status" starts a mode (FS/WS/WW with options "count", or BN),
-        /// options "ext" is merged into matrix.ext, options "spin_err" answers with that error. A
+        /// options "ext" is merged into matrix.ext, options "popup" into the popups, options "spin_err" answers with that error. A
         /// request whose spin_idx is not the server's gets the server's index back and no result.
         /// </summary>
         [Msg("50040")]
@@ -59,16 +64,20 @@ namespace GameServer
             var pays = new JArray();
             var cells = new JArray();
             long win = 0;
+            // t30's wild spins: a bonus reel with a multiplier (W<n>) per row; a line pays times that of its row
+            string[] bonus = mode == "WS" && mt == 30 ? Enumerable.Range(0, rows).Select(_ => "W" + "12358"[s.rnd.Next(5)]).ToArray() : null;
             for (int y = 0; y < fin.Count; y++)
             {
                 string first = (string)fin[y][0];
                 int n = 1;
                 while (n < cols && ((string)fin[y][n] == first || ((string)fin[y][n]).StartsWith("W") || first.StartsWith("W")))
                     n++;
-                if (n < 3)
+                // t26's lines across its groups are not known: it pays no lines
+                if (n < 3 || mt == 26)
                     continue;
-                pays.Add(new JObject { ["payline"] = new JArray(Enumerable.Repeat(y.ToString(), cols)), ["count"] = n, ["reward"] = bet * n });
-                win += bet * n;
+                long r = bet * n * (bonus == null ? 1 : bonus[y][1] - '0');
+                pays.Add(new JObject { ["payline"] = new JArray(Enumerable.Repeat(y.ToString(), cols)), ["count"] = n, ["reward"] = r });
+                win += r;
                 for (int x = 0; x < n; x++)
                     cells.Add(new JArray(y, x));
             }
@@ -96,6 +105,32 @@ namespace GameServer
                 ext["BN"] = new JObject { ["effection"] = eff, ["last_score"] = score, ["money"] = bet * score };
                 win += bet * score;
             }
+            if (bonus != null)
+                ext["bonus_reel"] = new JArray(bonus);
+            if (opt == "BN" && mt == 22)
+            {
+                // the veggie board: 20 slots, "C" with a coin or (every fifth) "E"; picks in random order up to the first "E"
+                int[] coins = { 10, 50, 100, 200, 500 };
+                var board = Enumerable.Range(1, 20).Select(i => new JArray(i, i % 5 == 0 ? "E" : "C", i % 5 == 0 ? 0 : coins[s.rnd.Next(5)])).ToList();
+                var picks = new JArray();
+                int total = 0;
+                foreach (JArray v in board.OrderBy(_ => s.rnd.Next()))
+                {
+                    total += (int)v[2];
+                    picks.Add(new JArray(v[0], v[1], v[2], total));
+                    if ((string)v[1] == "E")
+                        break;
+                }
+                int mul = s.rnd.Next(1, 6);
+                ext["coin"] = total * mul * bet;
+                ext["minigame"] = new JObject
+                {
+                    ["step_one"] = new JObject { ["score"] = total, ["game_result"] = picks, ["veggies_object"] = new JArray(board) },
+                    ["step_two"] = new JObject { ["multiple"] = mul },
+                    ["last_score"] = total * mul,
+                };
+                win += total * mul * bet;
+            }
             if (Take(s, "ext") is string ex)
                 ext.Merge(JObject.Parse(ex));
             u.coin += win;
@@ -113,6 +148,8 @@ namespace GameServer
             int g = System.Array.FindIndex(mult, k => win >= bet * k);
             if (g >= 0)
                 popup["good_score"] = new JObject { ["type"] = goods[g], ["coin"] = win };
+            if (Take(s, "popup") is string pp)
+                popup.Merge(JObject.Parse(pp));
             if (popup.Count > 0)
                 popup["isPopUp"] = true;
             return s.Common(u, new JObject

@@ -9,11 +9,11 @@ namespace Game.Tests
 {
     public class SlotTests : GameTest
     {
-        const string Win = "[[\"M1\",\"M1\",\"M1\",\"F5\",\"F6\"],[\"F5\",\"F6\",\"F7\",\"F8\",\"M2\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
+        internal const string Win = "[[\"M1\",\"M1\",\"M1\",\"F5\",\"F6\"],[\"F5\",\"F6\",\"F7\",\"F8\",\"M2\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
 
-        const string NoWin = "[[\"M1\",\"F5\",\"M2\",\"F6\",\"M3\"],[\"F5\",\"M1\",\"F6\",\"M2\",\"F7\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
+        internal const string NoWin = "[[\"M1\",\"F5\",\"M2\",\"F6\",\"M3\"],[\"F5\",\"M1\",\"F6\",\"M2\",\"F7\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
 
-        protected static SlotManager Open(string scene)
+        internal static SlotManager Open(string scene)
         {
             SV.MY_INFO.id = "slots" + scene;
             Server.users.Remove(SV.MY_INFO.id);
@@ -27,7 +27,7 @@ namespace Game.Tests
             return m;
         }
 
-        protected static void Press(SlotManager m)
+        internal static void Press(SlotManager m)
         {
             Host.Program.Call("SlotController.OnBtnSpin_Down");
             Host.Program.Call("SlotController.OnBtnSpin_Up");
@@ -35,17 +35,17 @@ namespace Game.Tests
             Idle(m);
         }
 
-        protected static void Idle(SlotManager m)
+        internal static void Idle(SlotManager m)
         {
             Assert.True(Engine.RunUntil(() => m.actCommon.GetStep == StepActionType.Ready || m.actCommon.GetStep == StepActionType.PayLine, 60f), "spin did not end: " + m.actCommon.GetStep);
         }
 
-        protected static string Shown(SlotManager m, int x, int y)
+        internal static string Shown(SlotManager m, int x, int y)
         {
             return m.resultSymbols[m.reelSetSize.y * x + y].sprite.name;
         }
 
-        protected static int Spins()
+        internal static int Spins()
         {
             return Server.requests.Count(r => (string)r["msgid"] == "50040");
         }

@@ -1,0 +1,137 @@
+using System.Linq;
+using NewInGame;
+using UnityEngine;
+using Xunit;
+using ZALDAREX.Casino;
+using static Game.Tests.SlotTests;
+
+namespace Game.Tests
+{
+    public class ThemeTests : GameTest
+    {
+        static void Down(SlotManager m)
+        {
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+        }
+
+        static string Anim(SlotSpineAni a)
+        {
+            return a._SkeletonGraphic.AnimationState.GetCurrent(0).Animation.Name;
+        }
+
+        [Fact]
+        public void T22SpinsAndItsWildSpinsKeepTheirTotal()
+        {
+            SlotManager m = Open("t22");
+            SlotActCommon_t22 a = (SlotActCommon_t22)m.actCommon;
+            SlotController_t22 c = (SlotController_t22)m.ctrl;
+            Server.options["matrix"] = Win;
+            Press(m);
+            Assert.Equal("M1 M1 M1 0-0-0 $300 $300", string.Join(" ", Shown(m, 0, 0), Shown(m, 1, 0), Shown(m, 2, 0), a.payLine.txtLines.text, a.lblIncScore.text, c.txtWinCoin.text));
+            Server.options["status"] = "WS";
+            Server.options["count"] = "2";
+            Server.options["matrix"] = NoWin;
+            Down(m);
+            Assert.True(Engine.RunUntil(() => a.wildSpinPopUp.gameObject.activeSelf, 20f));
+            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+            Idle(m);
+            Assert.True(c.bntSpin_WS.gameObject.activeSelf && !c.btnSpin.gameObject.activeSelf && c.spinTextObject.activeSelf && !c.winTextObject.activeSelf);
+            Assert.Equal("2", c.szBtnCount_WS.text);
+            Assert.True(a.szWildCoinTotal.gameObject.activeSelf && !c.txtWinCoin.gameObject.activeSelf);
+            Server.options["matrix"] = Win;
+            Press(m);
+            Assert.Equal("1 $300", c.szBtnCount_WS.text + " " + a.szWildCoinTotal.text);
+            Press(m);
+            Assert.True(c.btnSpin.gameObject.activeSelf && !c.bntSpin_WS.gameObject.activeSelf && c.winTextObject.activeSelf);
+            Assert.True(c.txtWinCoin.gameObject.activeSelf && !a.szWildCoinTotal.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void T22BonusPicksVeggiesAndAChickenAndCountsToItsCoin()
+        {
+            SlotManager m = Open("t22");
+            SlotActCommon_t22 a = (SlotActCommon_t22)m.actCommon;
+            a.veggiesOpenTime = 0.3f;
+            Server.options["status"] = "BN";
+            Server.options["matrix"] = NoWin;
+            Down(m);
+            Assert.True(Engine.RunUntil(() => a.bounsGameTitle.gameObject.activeSelf, 20f));
+            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+            Assert.True(Engine.RunUntil(() => a.basketObject.activeSelf, 5f));
+            var ext = a.Get_ResSpinData<SlotActCommon_t22.Spin_Matrix_Ext_T22>("matrix").ext;
+            Host.Program.Call("SlotActCommon_t22.OnClickVeggiesObejct", "0");
+            Assert.True(a.bounsGameReusltObject[0].gameObject.activeSelf);
+            // the rest are picked after the idle time, up to the "E" entry; all slots open
+            Assert.True(Engine.RunUntil(() => !a.basketObject.activeSelf, 3000f));
+            Assert.True(Engine.RunUntil(() => a.bounsGameTitle.gameObject.activeSelf, 20f));
+            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+            Assert.True(Engine.RunUntil(() => a.chickenObject[2].gameObject.activeSelf, 20f));
+            Host.Program.Call("SlotActCommon_t22.OnClickChickenObject", "2");
+            Assert.True(Engine.RunUntil(() => a.shareFB.gameObject.activeSelf, 20f));
+            int score = ext.minigame.step_one.score, mul = ext.minigame.step_two.multiple;
+            Assert.Equal((mul - 1).ToString(), Anim(a.chickenResultObject[2]));
+            Assert.Equal($"{score:n0} X {mul} X 100 $ {ext.coin:###,##0}", a.gameResultValue.text + " " + a.gameResultTotalValue.text);
+            Host.Program.Call("SlotActCommon_t22.OnWildShare");
+            Assert.False(a.gameResultPopUp.gameObject.activeSelf);
+            Idle(m);
+            Assert.EndsWith("bonus_game " + ext.coin.ToString("n0") + " coins at level 1 (slot 22)", Facebook.Unity.FB.StandIn.Shares[^1]);
+        }
+
+        [Fact]
+        public void T23SpinIntoWildSpinsHasNoStartSound()
+        {
+            SlotManager m = Open("t23");
+            int Starts() => m.ctrl_sound.played.Count(s => s == SoundCtrlType.spin_start);
+            Server.options["status"] = "WS";
+            Server.options["count"] = "1";
+            Server.options["matrix"] = NoWin;
+            Press(m);
+            int n = Starts();
+            Server.options["matrix"] = Win;
+            Press(m);
+            Assert.Equal(n, Starts());
+            // CtrlPopup_t23 leaves its popups open
+            Assert.Equal("Congratulation $300", m.ctrl_pop.view.popWin.text);
+            Assert.True(m.ctrl_pop.view.popWin.gameObject.activeSelf);
+            Press(m);
+            Assert.Equal(n + 1, Starts());
+        }
+
+        [Fact]
+        public void T26ReelsShowTheRowsOfTheirGroup()
+        {
+            SlotManager m = Open("t26");
+            Server.options["matrix"] = "[" + string.Join(",", new[] { "F5", "F6", "M1" }.SelectMany(k => Enumerable.Repeat($"[\"{k}\",\"{k}\",\"{k}\"]", 5))) + "]";
+            Press(m);
+            Assert.Equal("F5 F6 M12", string.Join(" ", Shown(m, 1, 2), Shown(m, 4, 2), Shown(m, 7, 4)));
+            Assert.Equal("F6 M12", m.GetResultSymbolSprite(4, 2).name + " " + m.GetResultSymbolSprite(8, 0).name);
+        }
+
+        [Fact]
+        public void T30PopupsAndBonusReels()
+        {
+            SlotManager m = Open("t30");
+            SlotActCommon_t30 a = (SlotActCommon_t30)m.actCommon;
+            Server.users[SV.MY_INFO.id].exp = 995;
+            Server.options["matrix"] = "[" + string.Join(",", Enumerable.Repeat("[\"WD\",\"WD\",\"WD\",\"WD\",\"WD\"]", 3)) + "]";
+            Down(m);
+            // five of a kind first, then the level-up and the big win
+            Assert.True(Engine.RunUntil(() => m.ctrl_pop.view.popWin.text.StartsWith("BigWin"), 20f));
+            Assert.Equal("BigWin $1,500 2", m.ctrl_pop.view.popWin.text + " " + LobbySystemManager.instance.myLabels.h_level.text);
+            Idle(m);
+            Server.options["status"] = "WS";
+            Server.options["count"] = "2";
+            Server.options["matrix"] = NoWin;
+            Down(m);
+            Assert.True(Engine.RunUntil(() => a.bonusSpinStartBtn.activeSelf, 20f));
+            Host.Program.Call("SlotActCommon_t30.OnBonusSpinStart");
+            Idle(m);
+            Server.options["matrix"] = NoWin;
+            Press(m);
+            var reel = a.Get_ResSpinData<SlotActCommon_t30.BonusSpinMatrix>("matrix").ext.bonus_reel;
+            string[] w = { "W1", "W2", "W3", "W5", "W8" };
+            Assert.Equal(reel.Select(r => (System.Array.IndexOf(w, r) + 1).ToString()), a.bonusSpinSp.Select(Anim));
+        }
+    }
+}
