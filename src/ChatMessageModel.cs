@@ -15,4 +15,14 @@ public static class ChatMessageModel
 	{
 		filterWords = new List<string>(text.Split(new[] { '\n', '\r', ',' }, StringSplitOptions.RemoveEmptyEntries));
 	}
+
+	/// <summary>
+	/// The message with every filter word (any case) covered by as many '*'.
+	/// </summary>
+	public static string FilterString(string message)
+	{
+		foreach (string word in filterWords)
+			message = System.Text.RegularExpressions.Regex.Replace(message, System.Text.RegularExpressions.Regex.Escape(word.Trim()), m => new string('*', m.Length), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+		return message;
+	}
 }

@@ -53,6 +53,7 @@ namespace Host
             l.myGameObjects.bt_spin.AddComponent<BoxCollider>();
             l.myGameObjects.bt_spin.AddComponent<UIButton>();
             Popup<Lotto_JackpotPopup>(p.lotto_jackpot).lotto = l;
+            FriendsPopups(p.sendgiftstofriends.transform.parent);
         }
 
         static T Popup<T>(GameObject go) where T : Component

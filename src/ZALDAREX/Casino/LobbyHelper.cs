@@ -52,6 +52,14 @@ namespace ZALDAREX.Casino
 		}
 
 		/// <summary>
+		/// The picture frame sprite of a grade code, e.g. "V1" gives "frame_v1".
+		/// </summary>
+		public static string GetGradeFrameNameByAType(string grade)
+		{
+			return "frame_" + (grade ?? "").ToLower();
+		}
+
+		/// <summary>
 		/// 1,234,567 gives "1.23M"; under 1,000 the plain number.
 		/// </summary>
 		public static string GetAmountInKMBForm(long amount)
