@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace ZALDAREX.Casino {
 	//
-	// 앱 친구 초기화 (페이스북 세션)
+	// App friends init (Facebook session)
 	//
 	public class P_Req_App_friends_Init : P_Req_Common
 	{
@@ -17,7 +17,7 @@ namespace ZALDAREX.Casino {
 	}
 
 	//
-	// 친구 목록 (페이지)
+	// Friends list (one page)
 	//
 	public class P_Req_App_friends_List : P_Req_Common
 	{
@@ -32,7 +32,7 @@ namespace ZALDAREX.Casino {
 	public class P_Res_App_Friends_List : P_Common_Info
 	{
 		public List<obj_app_friends_list> friend_list = new List<obj_app_friends_list>();
-		public int friend_cnt;		// 전체 수
+		public int friend_cnt;		// total count
 	}
 
 	public class obj_app_friends_list
@@ -41,13 +41,13 @@ namespace ZALDAREX.Casino {
 		public string nick;
 		public long coin;
 		public string grade;
-		public int online;		// 1: 접속중
-		public string pic;		// url 또는 프로필 번호
-		public bool isSelected;	// 클라이언트
+		public int online;		// 1: online
+		public string pic;		// url or profile number
+		public bool isSelected;	// client side only
 	}
 
 	//
-	// 나를 팔로우한 친구 목록
+	// Friends who follow me
 	//
 	public class P_Req_Friends_Request_List : P_Req_Common
 	{
@@ -63,7 +63,7 @@ namespace ZALDAREX.Casino {
 	}
 
 	//
-	// 팔로우('Y') 또는 해제
+	// Follow ('Y') or unfollow
 	//
 	public class P_Req_Set_Or_Block_Friends : P_Req_Common
 	{
@@ -117,7 +117,7 @@ namespace ZALDAREX.Casino {
 	}
 
 	//
-	// 친구에게 선물하는 코인팩
+	// Coin packs to give a friend
 	//
 	public class P_Req_Coinpack_List : P_Req_Common
 	{
@@ -152,7 +152,7 @@ namespace ZALDAREX.Casino {
 	}
 
 	//
-	// 접속중인 유저
+	// Online users
 	//
 	public class P_Req_Online_User : P_Req_Common
 	{

@@ -99,7 +99,7 @@ namespace ZALDAREX.Casino
 
 	public class P_Req_Inbox_List : P_Req_Common
 	{
-		public char inbox_type;	// 선물함 분류 (p_cate)
+		public char inbox_type;	// inbox category (p_cate)
 		public P_Req_Inbox_List() {
 			msgid = "30010";
 		}
@@ -113,10 +113,10 @@ namespace ZALDAREX.Casino
 	public class obj_inbox
 	{
 		public int idx;
-		public string fid;		// 보낸 사람
+		public string fid;		// sender
 		public string nick;
 		public char p_cate;
-		public string p_type;	// C: 코인
+		public string p_type;	// C: coins
 		public long p_amount;
 	}
 
@@ -143,7 +143,7 @@ namespace ZALDAREX.Casino
 
 	public class P_Res_Gift_Open : P_Common_Info
 	{
-		public long coin;		// 받은 코인
+		public long coin;		// coins received
 	}
 
 	/// <summary>
