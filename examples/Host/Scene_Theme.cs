@@ -37,6 +37,37 @@ namespace Host
                 g.SetActive(false);
         }
 
+        [Scene("t12")]
+        static void T12()
+        {
+            SlotManager_t12 m = (SlotManager_t12)Theme<SlotManager_t12, SlotController_t12, SlotActCommon_t12, CtrlPopup_t12>(12);
+            m.ctrl12 = (SlotController_t12)m.ctrl;
+            m.actCommon12 = (SlotActCommon_t12)m.actCommon;
+            m.symbolPool = Pool(Handlers_Slots.Machines[12].codes.Concat(Handlers_Slots.SubCodes12));
+            // the wheel: three sub reels of three cells
+            m.actCommon12.subReels = Many<SlotReel>("subReel", 3, m.actCommon12.transform);
+            m.actCommon12.subResultSymbols = new Image[9];
+            for (int x = 0; x < 3; x++)
+            {
+                m.actCommon12.subReels[x].mgr = m;
+                m.actCommon12.subReels[x].reelNo = x;
+                for (int y = 0; y < 3; y++)
+                    m.actCommon12.subResultSymbols[3 * x + y] = Make<Image>("cell " + y, m.actCommon12.subReels[x].transform);
+            }
+        }
+
+        [Scene("t15")]
+        static void T15()
+        {
+            SlotManager m = Theme<SlotManager, SlotController, SlotActCommon_t15, CtrlPopup_t15>(15);
+            CtrlPopup_t15 p = (CtrlPopup_t15)m.ctrl_pop;
+            p.actCommon15 = (SlotActCommon_t15)m.actCommon;
+            p.jackpotResultPopup = Many<SlotSpineAni>("jackpotResult", 2, p.transform);
+        }
+
+        [Scene("t24")] static void T24() { Theme<SlotManager, SlotController, SlotActCommon, CtrlPopup_t24>(24); }
+        [Scene("t27")] static void T27() { Theme<SlotManager, SlotController, SlotActCommon, CtrlPopup_t27>(27); }
+
         static SlotManager Theme<M, C, A>(int mt) where M : SlotManager where C : SlotController where A : SlotActCommon
         {
             return Theme<M, C, A, SlotPopupController>(mt, false);

@@ -15,7 +15,13 @@ namespace GameServer
             [12] = ("W5,W3,WD,RD,M2,M3,F5,F6,F7".Split(','), 3, 5),
             [13] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
             [14] = ("WD,M1,F5,M2,M3,M4,F6,F7,F8".Split(','), 3, 5),
+            [15] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
+            [24] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
+            [27] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
         };
+
+        /// <summary>The sub reels' codes of m_type 12: its wheel mode (WS) draws from them.</summary>
+        public static readonly string[] SubCodes12 = "R1,R2,R3,R4,R5".Split(',');
 
         /// <summary>The mode a player is in on one machine.</summary>
         class SlotState { public string mode = "NM"; public int left; public long total; }
@@ -54,6 +60,8 @@ namespace GameServer
             var (codes, rows, cols) = Machines[mt];
             // the spin that carries a bonus game (BN) is played in it
             string mode = m.mode, opt = Take(s, "status") ?? "", now = opt == "BN" ? opt : mode, next = mode;
+            if (mt == 12 && mode == "WS")
+                codes = SubCodes12;
             var fin = Take(s, "matrix") is string mx ? JArray.Parse(mx)
                 : new JArray(Enumerable.Range(0, rows).Select(y => new JArray(Enumerable.Range(0, cols).Select(x => codes[s.rnd.Next(codes.Length)]))));
             var pays = new JArray();

@@ -37,7 +37,10 @@ namespace Game.Tests
 
         protected static void Idle(SlotManager m)
         {
-            Assert.True(Engine.RunUntil(() => m.actCommon.GetStep == StepActionType.Ready || m.actCommon.GetStep == StepActionType.PayLine, 60f), "spin did not end: " + m.actCommon.GetStep);
+            System.Func<bool> idle = () => m.actCommon.GetStep == StepActionType.Ready || m.actCommon.GetStep == StepActionType.PayLine;
+            Assert.True(Engine.RunUntil(idle, 60f), "spin did not end: " + m.actCommon.GetStep);
+            Engine.RunFor(0.2f);
+            Assert.True(idle());
         }
 
         protected static string Shown(SlotManager m, int x, int y)
@@ -172,6 +175,75 @@ namespace Game.Tests
             Assert.False(m.isSpining);
             Press(m);
             Assert.Equal(2, Spins());
+        }
+
+        [Fact]
+        public void Theme12SpinsMainAndSubReelsAndGivesTheButtonsBack()
+        {
+            SlotManager_t12 m = (SlotManager_t12)Open("t12");
+            SlotController_t12 c = m.ctrl12;
+            Assert.All(m.reels, r => Assert.Contains("SP", r.strip));
+            Server.options["matrix"] = "[[\"M2\",\"M2\",\"M2\",\"F5\",\"F6\"],[\"F5\",\"F6\",\"F7\",\"M3\",\"F5\"],[\"F6\",\"F7\",\"XX\",\"M3\",\"M2\"]]";
+            // a long minimum spin time: the second press cuts it
+            m.SpinMinSec = 600;
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Assert.True(Engine.RunUntil(() => m.actCommon.GetStep == StepActionType.Spin && WWW.InFlight == 0, 5f));
+            Engine.RunFor(1f);
+            Assert.Equal(StepActionType.Spin, m.actCommon.GetStep);
+            Assert.False(c.bntSpin_Stop.interactable || c.bntBet_M.interactable || c.bntInfo.interactable);
+            Press(m);
+            m.SpinMinSec = 0;
+            Assert.True(c.btnSpin.interactable && c.bntSpin_Stop.interactable && c.bntBet_M.interactable && c.bntInfo.interactable);
+            Assert.Equal("M2 M3", Shown(m, 0, 0) + " " + Shown(m, 3, 1));
+            // XX is in neither pool: a random symbol of the pool
+            Assert.Contains(m.symbolPool, p => p.sprite_normal == m.resultSymbols[3 * 2 + 2].sprite);
+            Server.options["status"] = "WS";
+            Server.options["count"] = "1";
+            Press(m);
+            Assert.True(c.bntSpin_WS.gameObject.activeSelf);
+            string main = string.Join(" ", m.resultSymbols.Select(i => i.sprite.name));
+            Press(m);
+            Assert.All(m.actCommon12.subReels, r => Assert.False(r.isSpin));
+            Assert.All(m.actCommon12.subResultSymbols, i => Assert.StartsWith("R", i.sprite.name));
+            Assert.Equal(main, string.Join(" ", m.resultSymbols.Select(i => i.sprite.name)));
+            Assert.True(c.btnSpin.gameObject.activeSelf && !c.bntSpin_WS.gameObject.activeSelf);
+            Host.Program.Call("SlotController.BetButtonMax");
+            Assert.Equal("$1,000", c.txtTotalBet.text);
+            Host.Program.Call("SlotController.OnBtn_InfoPopUp");
+            Assert.False(c.btnSpin.interactable || c.bntBet_M.interactable);
+            Host.Program.Call("SlotController.OnBtn_InfoPopUp");
+            Assert.True(c.btnSpin.interactable && c.bntBet_M.interactable);
+            m.useBlurSymbol = true;
+            for (int i = 0; i < 20; i++)
+                Assert.Matches("^[WMF].*_blur$", m.GetRandomSymbol(2).name);
+        }
+
+        [Fact]
+        public void Theme15SharesTheTotalAndClosesTheJackpot()
+        {
+            SlotManager m = Open("t15");
+            CtrlPopup_t15 p = (CtrlPopup_t15)m.ctrl_pop;
+            m.actCommon.SetCoins_Congratulation(700);
+            p.jackpotResultPopup[0].gameObject.SetActive(true);
+            Host.Program.Call("CtrlPopup_t15.OnWildShare");
+            Assert.NotEmpty(FacebookManager.instance.lastPostId);
+            Assert.False(p.jackpotResultPopup[0].gameObject.activeSelf || p.bg.activeSelf);
+            p.bg.SetActive(true);
+            Host.Program.Call("CtrlPopup_t15.OnCloseWild");
+            Assert.False(p.bg.activeSelf);
+        }
+
+        [Theory]
+        [InlineData("t24")]
+        [InlineData("t27")]
+        public void PopupsStayAsTheyAreWhenClosed(string scene)
+        {
+            SlotManager m = Open(scene);
+            Host.Program.Call("SlotPopupController.ShowPopUp", "BigWin", "5000", "1");
+            Engine.RunFor(2f);
+            Assert.True(m.ctrl_pop.view.popWin.gameObject.activeSelf);
+            Assert.Equal("BigWin $5,000", m.ctrl_pop.view.popWin.text);
         }
     }
 }
