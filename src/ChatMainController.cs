@@ -13,4 +13,13 @@ public class ChatMainController : MonoSingleton<ChatMainController>
 		obj.transform.SetParent(host.transform, false);
 		obj.AddComponent<ChatMainController>();
 	}
+
+	/// <summary>A new, hidden emotion (emoji) object of the id; the chat row shows and places it.</summary>
+	public GameObject CreateEmotionObject(int id)
+	{
+		var obj = new GameObject("Emotion" + id);
+		obj.AddComponent<UnityEngine.UI.Image>();
+		obj.SetActive(false);
+		return obj;
+	}
 }

@@ -32,6 +32,7 @@ namespace Host
             Popup<PurchaseFailed>(p.purchasefailed);
             Popup<RewardCollect>(p.rewardcollect);
             Popup<MergeNotification>(p.mergenoti);
+            Popup<MergeCompare>(p.mergecompare);
             Membership m = Popup<Membership>(p.membership);
             m.lb_titles = Many<UILabel>(p.membership, "lb_titles", 6);
             m.lb_contents = Many<UILabel>(p.membership, "lb_contents", 6);
@@ -52,6 +53,7 @@ namespace Host
             l.myGameObjects.bt_spin.AddComponent<BoxCollider>();
             l.myGameObjects.bt_spin.AddComponent<UIButton>();
             Popup<Lotto_JackpotPopup>(p.lotto_jackpot).lotto = l;
+            FriendsPopups(p.sendgiftstofriends.transform.parent);
         }
 
         static T Popup<T>(GameObject go) where T : Component

@@ -110,7 +110,7 @@ namespace Game.Tests
             // CtrlPopup_t13 leaves its popups open
             Assert.Equal("Congratulation $300", m.ctrl_pop.view.popWin.text);
             Host.Program.Call("SlotManager.OnBtn_FacebookShare_WildPopup", "300");
-            Assert.NotEmpty(FacebookManager.instance.lastPostId);
+            Assert.EndsWith("bonus_spin 300 coins at level 1 (slot 13)", Facebook.Unity.FB.StandIn.Shares[^1]);
         }
 
         [Fact]
@@ -152,7 +152,7 @@ namespace Game.Tests
             Host.Program.Call("SlotActCommon_t14.OnBtn_BN_Share");
             Idle(m);
             Assert.False(a.aniPopupResult_BN.gameObject.activeSelf);
-            Assert.NotEmpty(FacebookManager.instance.lastPostId);
+            Assert.EndsWith("bonus_game " + money.ToString("n0") + " coins at level 1 (slot 14)", Facebook.Unity.FB.StandIn.Shares[^1]);
         }
 
         [Fact]

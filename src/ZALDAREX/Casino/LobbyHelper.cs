@@ -52,19 +52,27 @@ namespace ZALDAREX.Casino
 		}
 
 		/// <summary>
+		/// The picture frame sprite of a grade code, e.g. "V1" gives "frame_v1".
+		/// </summary>
+		public static string GetGradeFrameNameByAType(string grade)
+		{
+			return "frame_" + (grade ?? "").ToLower();
+		}
+
+		/// <summary>
 		/// 1,234,567 gives "1.23M"; under 1,000 the plain number.
 		/// </summary>
 		public static string GetAmountInKMBForm(long amount)
 		{
 			string[] units = { "", "K", "M", "B" };
 			int u = 0;
-			double value = amount;
-			while (value >= 1000 && u < units.Length - 1)
+			long div = 1;
+			while (amount >= div * 1000 && u < units.Length - 1)
 			{
-				value /= 1000;
+				div *= 1000;
 				u++;
 			}
-			return u == 0 ? amount.ToString() : Math.Floor(value * 100) / 100 + units[u];
+			return u == 0 ? amount.ToString() : ((decimal)(amount / (div / 100)) / 100).ToString("0.##") + units[u];
 		}
 
 		/// <summary>
