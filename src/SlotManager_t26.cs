@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using NewInGame;
-using TouchScript;
-using TouchScript.Gestures;
-using TouchScript.Hit;
 using DG.Tweening;
 
 #region SlotManager_t[0]
@@ -101,7 +98,9 @@ public class SlotManager_t26 : SlotManager
 		// Computed but not used in this method.
 		int i = reelSetSize.y * _x + _y;
 
-		string key = actCommon.GetMatrix()[_y][x];
+		// Mended: the row lacked the group offset GetResultSymbol adds, so reels 3-8 returned a
+		// symbol of group 0 instead of the one they show.
+		string key = actCommon.GetMatrix()[_y + (_x / 3) * 5][x];
 		if (key.Equals("M1"))
 			key += (_x / 3);		//M31 처럼 모두 표시 체크.
 

@@ -68,18 +68,59 @@ namespace Host
         [Scene("t24")] static void T24() { Theme<SlotManager, SlotController, SlotActCommon, CtrlPopup_t24>(24); }
         [Scene("t27")] static void T27() { Theme<SlotManager, SlotController, SlotActCommon, CtrlPopup_t27>(27); }
 
-        static SlotManager Theme<M, C, A>(int mt) where M : SlotManager where C : SlotController where A : SlotActCommon
+        [Scene("t22")]
+        static void T22()
         {
-            return Theme<M, C, A, SlotPopupController>(mt, false);
+            SlotActCommon_t22 a = (SlotActCommon_t22)Theme<SlotManager_t22, SlotController_t22, SlotActCommon_t22>(22).actCommon;
+            a.bounsGameVeggiesObject = Many<SlotSpineAni>("veggie", 20, a.transform);
+            a.bounsGameReusltObject = Many<SlotSpineAni>("veggieResult", 20, a.transform);
+            a.veggiesPos = Many<Image>("veggiePos", 20, a.transform).Select(i => i.transform).ToArray();
+            a.chickenObject = Many<SlotSpineAni>("chicken", 5, a.transform);
+            a.chickenResultObject = Many<SlotSpineAni>("egg", 5, a.transform);
+            a.veggiesOpenTime = 10f;
+            a.resultCoinTime = 3f;
+            foreach (Component v in a.bounsGameVeggiesObject.Concat(a.bounsGameReusltObject).Concat(a.chickenObject).Concat(a.chickenResultObject)
+                .Concat(new Component[] { a.wildSpinPopUp, a.bounsGameStartPopup, a.bounsGameTitle, a.gameResultPopUp, a.szWildCoinTotal }))
+                v.gameObject.SetActive(false);
+            a.basketObject.SetActive(false);
         }
 
-        /// <summary>A machine of m_type mt; withPop: the theme's popup controller is set as ctrl_pop.</summary>
-        static SlotManager Theme<M, C, A, P>(int mt, bool withPop = true) where M : SlotManager where C : SlotController where A : SlotActCommon where P : SlotPopupController
+        [Scene("t23")] static void T23() { Theme<SlotManager_t23, SlotController, SlotActCommon, CtrlPopup_t23>(23); }
+
+        [Scene("t26")]
+        static void T26()
+        {
+            SlotManager m = Theme<SlotManager_t26, SlotController, SlotActCommon>(26, 9, 5);
+            // M1 shows as M1<group>
+            m.symbolPool = Pool(m.symbolPool.Select(p => p.key).Where(k => k != "M1").Concat(new[] { "M10", "M11", "M12" }));
+        }
+
+        [Scene("t30")]
+        static void T30()
+        {
+            SlotActCommon_t30 a = (SlotActCommon_t30)Theme<SlotManager, SlotController, SlotActCommon_t30>(30).actCommon;
+            a.bonusSpinSp = Many<SlotSpineAni>("bonusReel", 3, a.transform);
+            a.bonusSpinStartPopUp.gameObject.SetActive(false);
+            a.bonusSpinStartBtn.SetActive(false);
+        }
+
+        static SlotManager Theme<M, C, A>(int mt, int reels = 0, int rows = 0) where M : SlotManager where C : SlotController where A : SlotActCommon
+        {
+            return Theme<M, C, A, SlotPopupController>(mt, false, reels, rows);
+        }
+
+        /// <summary>
+        /// A machine of m_type mt (reels x rows as its matrix unless given); withPop: the theme's
+        /// popup controller is set as ctrl_pop.
+        /// </summary>
+        static SlotManager Theme<M, C, A, P>(int mt, bool withPop = true, int reels = 0, int rows = 0) where M : SlotManager where C : SlotController where A : SlotActCommon where P : SlotPopupController
         {
             Lobby();
             if (!DownloadManager.Instance.ConfigLoaded)
                 DownloadManager.SetManualUrl(HttpManager.ServerUrl + "assets/");
-            var (codes, rows, cols) = Handlers_Slots.Machines[mt];
+            var (codes, mrows, mcols) = Handlers_Slots.Machines[mt];
+            int cols = reels > 0 ? reels : mcols;
+            rows = rows > 0 ? rows : mrows;
             Transform root = new GameObject("Slot t" + mt).transform;
             M mgr = Make<M>("SlotManager", root);
             mgr.Dev_m_Type = mt;

@@ -18,6 +18,11 @@ namespace GameServer
             [15] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
             [24] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
             [27] = ("WD,M1,M2,M3,M4,F5,F6,F7,F8".Split(','), 3, 5),
+            [22] = ("W1,M1,M2,M3,F5,F6,F7,F8".Split(','), 3, 5),
+            [23] = ("W1,M1,M2,M3,F5,F6,F7,F8".Split(','), 3, 5),
+            // 9 reels in 3 groups of 3 columns: each group has its 5 rows of the matrix
+            [26] = ("W1,W10,M1,M2,F5,F6,F7,F8".Split(','), 15, 3),
+            [30] = ("W1,M1,M2,M3,F5,F6,F7,F8".Split(','), 3, 5),
         };
 
         /// <summary>The sub reels' codes of m_type 12: its wheel mode (WS) draws from them.</summary>
@@ -38,8 +43,9 @@ namespace GameServer
         /// <summary>
         /// A spin: a random matrix (or options "matrix"), a line pays when 3+ equal codes (W* is
         /// wild) lead a row; options "status" starts a mode (FS/WS/WW with options "count", or BN),
-        /// options "ext" is merged into matrix.ext, options "spin_err" answers with that error. A
-        /// request whose spin_idx is not the server's gets the server's index back and no result.
+        /// options "ext" is merged into matrix.ext, options "popup" into popup, options "spin_err"
+        /// answers with that error. A request whose spin_idx is not the server's gets the server's
+        /// index back and no result.
         /// </summary>
         [Msg("50040")]
         static JObject Spin(Server s, User u, JObject req)
@@ -67,7 +73,7 @@ namespace GameServer
             var pays = new JArray();
             var cells = new JArray();
             long win = 0;
-            for (int y = 0; y < fin.Count; y++)
+            for (int y = 0; y < fin.Count && y < 5; y++)   // of 26 only the first group pays
             {
                 string first = (string)fin[y][0];
                 int n = 1;
@@ -104,8 +110,30 @@ namespace GameServer
                 ext["BN"] = new JObject { ["effection"] = eff, ["last_score"] = score, ["money"] = bet * score };
                 win += bet * score;
             }
+            if (opt == "BN" && mt == 22)
+            {
+                // veggie picks: some coins ("C"), then the end ("E"); the other slots hold the rest
+                int[] coins = { 10, 50, 100, 200, 500 };
+                var order = Enumerable.Range(1, 20).OrderBy(i => s.rnd.Next()).ToArray();
+                int picks = s.rnd.Next(2, 6), total = 0, egg = s.rnd.Next(1, 6);
+                var objs = order.Select((idx, i) => new JArray(idx, i == picks || i > picks && s.rnd.Next(4) == 0 ? "E" : "C", coins[s.rnd.Next(coins.Length)])).ToArray();
+                var result = new JArray();
+                for (int i = 0; i <= picks; i++)
+                {
+                    if ((string)objs[i][1] == "C")
+                        total += (int)objs[i][2];
+                    result.Add(new JArray(objs[i][0], objs[i][1], objs[i][2], total));
+                }
+                int won = (int)(total * egg * bet);
+                ext["coin"] = won;
+                ext["minigame"] = new JObject { ["step_one"] = new JObject { ["score"] = total, ["game_result"] = result, ["veggies_object"] = new JArray(objs.OrderBy(o => (int)o[0])) },
+                    ["step_two"] = new JObject { ["multiple"] = egg }, ["last_score"] = total * egg };
+                win += won;
+            }
+            if (mode == "WS" && (mt == 30 || mt == 23))
+                ext["bonus_reel"] = new JArray(Enumerable.Range(0, 3).Select(i => new[] { "W1", "W2", "W3", "W5", "W8" }[s.rnd.Next(5)]));
             if (Take(s, "ext") is string ex)
-                ext.Merge(JObject.Parse(ex));
+                ext.Merge(JObject.Parse(ex), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
             u.coin += win;
             u.exp += bet / 10;
             var popup = new JObject();
@@ -121,6 +149,8 @@ namespace GameServer
             int g = System.Array.FindIndex(mult, k => win >= bet * k);
             if (g >= 0)
                 popup["good_score"] = new JObject { ["type"] = goods[g], ["coin"] = win };
+            if (Take(s, "popup") is string pp)
+                popup.Merge(JObject.Parse(pp));
             if (popup.Count > 0)
                 popup["isPopUp"] = true;
             return s.Common(u, new JObject

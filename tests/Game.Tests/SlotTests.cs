@@ -245,5 +245,118 @@ namespace Game.Tests
             Assert.True(m.ctrl_pop.view.popWin.gameObject.activeSelf);
             Assert.Equal("BigWin $5,000", m.ctrl_pop.view.popWin.text);
         }
+
+        static bool Until(System.Func<bool> cond, float sec = 30f) { return Engine.RunUntil(cond, sec); }
+
+        [Fact]
+        public void Theme22SpinsWildSpinsAndPlaysItsTwoStageBonus()
+        {
+            SlotManager m = Open("t22");
+            SlotActCommon_t22 a = (SlotActCommon_t22)m.actCommon;
+            SlotController_t22 c = (SlotController_t22)m.ctrl;
+            Server.options["matrix"] = Win;
+            Press(m);
+            Assert.Equal("$300 $300", c.txtWinCoin.text + " " + a.lblIncScore.text);
+            // wild spins: the popup (skipped), the WS face, the total, back to normal
+            Server.options["status"] = "WS";
+            Server.options["count"] = "1";
+            Server.options["matrix"] = NoWin;
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Assert.True(Until(() => a.wildSpinPopUp.gameObject.activeSelf));
+            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+            Idle(m);
+            Assert.True(c.bntSpin_WS.gameObject.activeSelf && c.spinTextObject.activeSelf && !c.winTextObject.activeSelf);
+            Assert.Equal("1", c.szBtnCount_WS.text);
+            Server.options["matrix"] = Win;
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Assert.True(Until(() => m.ctrl_pop.view.popWin.gameObject.activeSelf));
+            Assert.Equal("Congratulation $300", m.ctrl_pop.view.popWin.text);
+            Idle(m);
+            Assert.True(c.btnSpin.gameObject.activeSelf && c.txtWinCoin.gameObject.activeSelf && !a.szWildCoinTotal.gameObject.activeSelf);
+            // the bonus: veggie picks until "E", a chicken, the result popup, share
+            Server.options["status"] = "BN";
+            Server.options["matrix"] = NoWin;
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Assert.True(Until(() => a.bounsGameTitle.gameObject.activeSelf));
+            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+            Assert.True(Until(() => a.basketObject.activeSelf));
+            SlotActCommon_t22.Spin_Matrix_Ext_T22 bn = a.Get_ResSpinData<SlotActCommon_t22.Spin_Matrix_Ext_T22>("matrix");
+            // picks after the "E" are ignored
+            for (int i = 0; i < 20; i++)
+                Host.Program.Call("SlotActCommon_t22.OnClickVeggiesObejct", i.ToString());
+            Assert.True(Until(() => a.bounsGameTitle.gameObject.activeSelf));
+            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+            Assert.True(Until(() => a.chickenObject[0].gameObject.activeSelf));
+            Host.Program.Call("SlotActCommon_t22.OnClickChickenObject", "2");
+            string won = "$ " + bn.ext.coin.ToString("###,##0");
+            Assert.True(Until(() => a.gameResultTotalValue.text == won));
+            Assert.Equal(bn.ext.minigame.step_one.game_result.Last()[3] + " X " + bn.ext.minigame.step_two.multiple + " X 100", a.gameResultValue.text);
+            Host.Program.Call("SlotActCommon_t22.OnWildShare");
+            Idle(m);
+            Assert.False(a.gameResultPopUp.gameObject.activeSelf);
+            Assert.NotEmpty(FacebookManager.instance.lastPostId);
+        }
+
+        [Fact]
+        public void Theme23EntersWildSpinsWithoutTheStartSound()
+        {
+            SlotManager m = Open("t23");
+            Press(m);
+            Assert.Contains(SoundCtrlType.spin_start, m.ctrl_sound.played);
+            Server.options["status"] = "WS";
+            Press(m);
+            m.ctrl_sound.played.Clear();
+            Press(m);
+            Assert.DoesNotContain(SoundCtrlType.spin_start, m.ctrl_sound.played);
+            Assert.Equal(SoundCtrlType.bgm_spin, m.ctrl_sound.bgm);
+        }
+
+        [Fact]
+        public void Theme26ShowsEachGroupsRows()
+        {
+            SlotManager m = Open("t26");
+            string[] codes = { "F5", "F6", "F7", "F8", "M2", "W1", "W10", "M1" };
+            // row r holds codes[r % 8] in all three columns
+            Server.options["matrix"] = new Newtonsoft.Json.Linq.JArray(Enumerable.Range(0, 15).Select(r => new Newtonsoft.Json.Linq.JArray(codes[r % 8], codes[r % 8], codes[r % 8]))).ToString();
+            Press(m);
+            Assert.Equal("F5 F7", Shown(m, 0, 0) + " " + Shown(m, 2, 2));
+            Assert.Equal("W1 M11", Shown(m, 4, 0) + " " + Shown(m, 5, 2));
+            Assert.Equal("F7 F8", Shown(m, 8, 0) + " " + Shown(m, 7, 1));
+            for (int x = 0; x < 9; x++)
+                for (int y = 0; y < 5; y++)
+                    Assert.Same(m.resultSymbols[5 * x + y].sprite, m.GetResultSymbolSprite(x, y));
+        }
+
+        [Fact]
+        public void Theme30RevealsBonusReelsAndShowsItsPopups()
+        {
+            SlotManager m = Open("t30");
+            SlotActCommon_t30 a = (SlotActCommon_t30)m.actCommon;
+            Server.options["popup"] = "{\"levelup\":{\"coin\":1000,\"on_event\":1}}";
+            Press(m);
+            Assert.True(LobbySystemManager.instance.go_inboxAlarm.activeSelf);
+            Assert.Equal("levelup", LobbySystemManager.instance.spine_levelUp.state.GetCurrent(0).Animation.Name);
+            Server.options["popup"] = "{\"good_score\":{\"type\":\"bigwin\",\"coin\":5000}}";
+            Server.options["matrix"] = NoWin;
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Assert.True(Until(() => m.ctrl_pop.view.popWin.gameObject.activeSelf));
+            Assert.Equal("BigWin $5,000", m.ctrl_pop.view.popWin.text);
+            Idle(m);
+            Server.options["status"] = "WS";
+            Server.options["count"] = "2";
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Assert.True(Until(() => a.bonusSpinStartBtn.activeSelf));
+            Host.Program.Call("SlotActCommon_t30.OnBonusSpinStart");
+            Idle(m);
+            Server.options["matrix"] = NoWin;
+            Server.options["ext"] = "{\"bonus_reel\":[\"W2\",\"W5\",\"W8\"]}";
+            Press(m);
+            Assert.Equal("2 4 5", string.Join(" ", a.bonusSpinSp.Select(b => b._SkeletonGraphic.AnimationState.GetCurrent(0).Animation.Name)));
+        }
     }
 }

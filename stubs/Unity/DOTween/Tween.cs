@@ -41,6 +41,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal bool relative;
         internal bool autoKill = true;
+        private bool killing;
         internal bool playing = true;
         internal bool started;
         internal bool complete;
@@ -118,10 +119,12 @@ namespace DG.Tweening
 
         public void Kill(bool complete = false)
         {
-            if (killed)
+            // a Kill from the tween's own callbacks while it completes is ignored
+            if (killed || killing)
             {
                 return;
             }
+            killing = true;
             if (complete && loops >= 0)
             {
                 Goto(FullDuration);
