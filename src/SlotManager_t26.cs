@@ -98,9 +98,7 @@ public class SlotManager_t26 : SlotManager
 		// Computed but not used in this method.
 		int i = reelSetSize.y * _x + _y;
 
-		// Mended: the row lacked the group offset GetResultSymbol adds, so reels 3-8 returned a
-		// symbol of group 0 instead of the one they show.
-		string key = actCommon.GetMatrix()[_y + (_x / 3) * 5][x];
+		string key = actCommon.GetMatrix()[_y + (_x / 3) * 5][x];	// mended: read row _y without the group offset GetResultSymbol adds, so reels 3-8 returned a group-0 symbol
 		if (key.Equals("M1"))
 			key += (_x / 3);		//M31 처럼 모두 표시 체크.
 

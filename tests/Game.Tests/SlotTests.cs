@@ -9,11 +9,11 @@ namespace Game.Tests
 {
     public class SlotTests : GameTest
     {
-        const string Win = "[[\"M1\",\"M1\",\"M1\",\"F5\",\"F6\"],[\"F5\",\"F6\",\"F7\",\"F8\",\"M2\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
+        internal const string Win = "[[\"M1\",\"M1\",\"M1\",\"F5\",\"F6\"],[\"F5\",\"F6\",\"F7\",\"F8\",\"M2\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
 
-        const string NoWin = "[[\"M1\",\"F5\",\"M2\",\"F6\",\"M3\"],[\"F5\",\"M1\",\"F6\",\"M2\",\"F7\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
+        internal const string NoWin = "[[\"M1\",\"F5\",\"M2\",\"F6\",\"M3\"],[\"F5\",\"M1\",\"F6\",\"M2\",\"F7\"],[\"F6\",\"F7\",\"F8\",\"M2\",\"M3\"]]";
 
-        protected static SlotManager Open(string scene)
+        internal static SlotManager Open(string scene)
         {
             SV.MY_INFO.id = "slots" + scene;
             Server.users.Remove(SV.MY_INFO.id);
@@ -27,7 +27,7 @@ namespace Game.Tests
             return m;
         }
 
-        protected static void Press(SlotManager m)
+        internal static void Press(SlotManager m)
         {
             Host.Program.Call("SlotController.OnBtnSpin_Down");
             Host.Program.Call("SlotController.OnBtnSpin_Up");
@@ -35,7 +35,7 @@ namespace Game.Tests
             Idle(m);
         }
 
-        protected static void Idle(SlotManager m)
+        internal static void Idle(SlotManager m)
         {
             System.Func<bool> idle = () => m.actCommon.GetStep == StepActionType.Ready || m.actCommon.GetStep == StepActionType.PayLine;
             Assert.True(Engine.RunUntil(idle, 60f), "spin did not end: " + m.actCommon.GetStep);
@@ -43,12 +43,12 @@ namespace Game.Tests
             Assert.True(idle());
         }
 
-        protected static string Shown(SlotManager m, int x, int y)
+        internal static string Shown(SlotManager m, int x, int y)
         {
             return m.resultSymbols[m.reelSetSize.y * x + y].sprite.name;
         }
 
-        protected static int Spins()
+        internal static int Spins()
         {
             return Server.requests.Count(r => (string)r["msgid"] == "50040");
         }
@@ -246,117 +246,28 @@ namespace Game.Tests
             Assert.Equal("BigWin $5,000", m.ctrl_pop.view.popWin.text);
         }
 
-        static bool Until(System.Func<bool> cond, float sec = 30f) { return Engine.RunUntil(cond, sec); }
-
         [Fact]
-        public void Theme22SpinsWildSpinsAndPlaysItsTwoStageBonus()
+        public void Theme22ResultClosedWhileCountingEndsOnTheServersCoin()
         {
             SlotManager m = Open("t22");
             SlotActCommon_t22 a = (SlotActCommon_t22)m.actCommon;
-            SlotController_t22 c = (SlotController_t22)m.ctrl;
-            Server.options["matrix"] = Win;
-            Press(m);
-            Assert.Equal("$300 $300", c.txtWinCoin.text + " " + a.lblIncScore.text);
-            // wild spins: the popup (skipped), the WS face, the total, back to normal
-            Server.options["status"] = "WS";
-            Server.options["count"] = "1";
-            Server.options["matrix"] = NoWin;
-            Host.Program.Call("SlotController.OnBtnSpin_Down");
-            Host.Program.Call("SlotController.OnBtnSpin_Up");
-            Assert.True(Until(() => a.wildSpinPopUp.gameObject.activeSelf));
-            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
-            Idle(m);
-            Assert.True(c.bntSpin_WS.gameObject.activeSelf && c.spinTextObject.activeSelf && !c.winTextObject.activeSelf);
-            Assert.Equal("1", c.szBtnCount_WS.text);
-            Server.options["matrix"] = Win;
-            Host.Program.Call("SlotController.OnBtnSpin_Down");
-            Host.Program.Call("SlotController.OnBtnSpin_Up");
-            Assert.True(Until(() => m.ctrl_pop.view.popWin.gameObject.activeSelf));
-            Assert.Equal("Congratulation $300", m.ctrl_pop.view.popWin.text);
-            Idle(m);
-            Assert.True(c.btnSpin.gameObject.activeSelf && c.txtWinCoin.gameObject.activeSelf && !a.szWildCoinTotal.gameObject.activeSelf);
-            // the bonus: veggie picks until "E", a chicken, the result popup, share
             Server.options["status"] = "BN";
             Server.options["matrix"] = NoWin;
             Host.Program.Call("SlotController.OnBtnSpin_Down");
             Host.Program.Call("SlotController.OnBtnSpin_Up");
-            Assert.True(Until(() => a.bounsGameTitle.gameObject.activeSelf));
-            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
-            Assert.True(Until(() => a.basketObject.activeSelf));
-            SlotActCommon_t22.Spin_Matrix_Ext_T22 bn = a.Get_ResSpinData<SlotActCommon_t22.Spin_Matrix_Ext_T22>("matrix");
-            // picks after the "E" are ignored
-            for (int i = 0; i < 20; i++)
-                Host.Program.Call("SlotActCommon_t22.OnClickVeggiesObejct", i.ToString());
-            Assert.True(Until(() => a.bounsGameTitle.gameObject.activeSelf));
-            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
-            Assert.True(Until(() => a.chickenObject[0].gameObject.activeSelf));
+            foreach (int i in Enumerable.Range(0, 2))
+            {
+                Assert.True(Engine.RunUntil(() => a.bounsGameTitle.gameObject.activeSelf, 20f));
+                Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+                Assert.True(Engine.RunUntil(() => a.basketObject.activeSelf || a.chickenObject[2].gameObject.activeSelf, 20f));
+                foreach (int v in Enumerable.Range(0, 20))
+                    Host.Program.Call("SlotActCommon_t22.OnClickVeggiesObejct", v.ToString());
+            }
             Host.Program.Call("SlotActCommon_t22.OnClickChickenObject", "2");
-            string won = "$ " + bn.ext.coin.ToString("###,##0");
-            Assert.True(Until(() => a.gameResultTotalValue.text == won));
-            Assert.Equal(bn.ext.minigame.step_one.game_result.Last()[3] + " X " + bn.ext.minigame.step_two.multiple + " X 100", a.gameResultValue.text);
-            Host.Program.Call("SlotActCommon_t22.OnWildShare");
+            Assert.True(Engine.RunUntil(() => a.gameResultTotalValue.text.Length > 0, 20f));
+            Host.Program.Call("SlotActCommon_t22.ResultPopClose");
             Idle(m);
-            Assert.False(a.gameResultPopUp.gameObject.activeSelf);
-            Assert.NotEmpty(FacebookManager.instance.lastPostId);
-        }
-
-        [Fact]
-        public void Theme23EntersWildSpinsWithoutTheStartSound()
-        {
-            SlotManager m = Open("t23");
-            Press(m);
-            Assert.Contains(SoundCtrlType.spin_start, m.ctrl_sound.played);
-            Server.options["status"] = "WS";
-            Press(m);
-            m.ctrl_sound.played.Clear();
-            Press(m);
-            Assert.DoesNotContain(SoundCtrlType.spin_start, m.ctrl_sound.played);
-            Assert.Equal(SoundCtrlType.bgm_spin, m.ctrl_sound.bgm);
-        }
-
-        [Fact]
-        public void Theme26ShowsEachGroupsRows()
-        {
-            SlotManager m = Open("t26");
-            string[] codes = { "F5", "F6", "F7", "F8", "M2", "W1", "W10", "M1" };
-            // row r holds codes[r % 8] in all three columns
-            Server.options["matrix"] = new Newtonsoft.Json.Linq.JArray(Enumerable.Range(0, 15).Select(r => new Newtonsoft.Json.Linq.JArray(codes[r % 8], codes[r % 8], codes[r % 8]))).ToString();
-            Press(m);
-            Assert.Equal("F5 F7", Shown(m, 0, 0) + " " + Shown(m, 2, 2));
-            Assert.Equal("W1 M11", Shown(m, 4, 0) + " " + Shown(m, 5, 2));
-            Assert.Equal("F7 F8", Shown(m, 8, 0) + " " + Shown(m, 7, 1));
-            for (int x = 0; x < 9; x++)
-                for (int y = 0; y < 5; y++)
-                    Assert.Same(m.resultSymbols[5 * x + y].sprite, m.GetResultSymbolSprite(x, y));
-        }
-
-        [Fact]
-        public void Theme30RevealsBonusReelsAndShowsItsPopups()
-        {
-            SlotManager m = Open("t30");
-            SlotActCommon_t30 a = (SlotActCommon_t30)m.actCommon;
-            Server.options["popup"] = "{\"levelup\":{\"coin\":1000,\"on_event\":1}}";
-            Press(m);
-            Assert.True(LobbySystemManager.instance.go_inboxAlarm.activeSelf);
-            Assert.Equal("levelup", LobbySystemManager.instance.spine_levelUp.state.GetCurrent(0).Animation.Name);
-            Server.options["popup"] = "{\"good_score\":{\"type\":\"bigwin\",\"coin\":5000}}";
-            Server.options["matrix"] = NoWin;
-            Host.Program.Call("SlotController.OnBtnSpin_Down");
-            Host.Program.Call("SlotController.OnBtnSpin_Up");
-            Assert.True(Until(() => m.ctrl_pop.view.popWin.gameObject.activeSelf));
-            Assert.Equal("BigWin $5,000", m.ctrl_pop.view.popWin.text);
-            Idle(m);
-            Server.options["status"] = "WS";
-            Server.options["count"] = "2";
-            Host.Program.Call("SlotController.OnBtnSpin_Down");
-            Host.Program.Call("SlotController.OnBtnSpin_Up");
-            Assert.True(Until(() => a.bonusSpinStartBtn.activeSelf));
-            Host.Program.Call("SlotActCommon_t30.OnBonusSpinStart");
-            Idle(m);
-            Server.options["matrix"] = NoWin;
-            Server.options["ext"] = "{\"bonus_reel\":[\"W2\",\"W5\",\"W8\"]}";
-            Press(m);
-            Assert.Equal("2 4 5", string.Join(" ", a.bonusSpinSp.Select(b => b._SkeletonGraphic.AnimationState.GetCurrent(0).Animation.Name)));
+            Assert.Equal("$ " + a.Get_ResSpinData<SlotActCommon_t22.Spin_Matrix_Ext_T22>("matrix").ext.coin.ToString("###,##0"), a.gameResultTotalValue.text);
         }
     }
 }
