@@ -245,5 +245,29 @@ namespace Game.Tests
             Assert.True(m.ctrl_pop.view.popWin.gameObject.activeSelf);
             Assert.Equal("BigWin $5,000", m.ctrl_pop.view.popWin.text);
         }
+
+        [Fact]
+        public void Theme22ResultClosedWhileCountingEndsOnTheServersCoin()
+        {
+            SlotManager m = Open("t22");
+            SlotActCommon_t22 a = (SlotActCommon_t22)m.actCommon;
+            Server.options["status"] = "BN";
+            Server.options["matrix"] = NoWin;
+            Host.Program.Call("SlotController.OnBtnSpin_Down");
+            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            foreach (int i in Enumerable.Range(0, 2))
+            {
+                Assert.True(Engine.RunUntil(() => a.bounsGameTitle.gameObject.activeSelf, 20f));
+                Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+                Assert.True(Engine.RunUntil(() => a.basketObject.activeSelf || a.chickenObject[2].gameObject.activeSelf, 20f));
+                foreach (int v in Enumerable.Range(0, 20))
+                    Host.Program.Call("SlotActCommon_t22.OnClickVeggiesObejct", v.ToString());
+            }
+            Host.Program.Call("SlotActCommon_t22.OnClickChickenObject", "2");
+            Assert.True(Engine.RunUntil(() => a.gameResultTotalValue.text.Length > 0, 20f));
+            Host.Program.Call("SlotActCommon_t22.ResultPopClose");
+            Idle(m);
+            Assert.Equal("$ " + a.Get_ResSpinData<SlotActCommon_t22.Spin_Matrix_Ext_T22>("matrix").ext.coin.ToString("###,##0"), a.gameResultTotalValue.text);
+        }
     }
 }
