@@ -117,12 +117,17 @@ namespace GameServer
                 ext["bonus_reel"] = new JArray(bonus);
             if (opt == "BN" && mt == 22)
             {
-                // the veggie board: 20 slots, "C" with a coin or (every fifth) "E"; picks in random order up to the first "E"
+                // the veggie board: 20 slots, "C" with a coin or (every fifth) "E"; picks in random order
+                // up to the first "E", the first pick always a coin
                 int[] coins = { 10, 50, 100, 200, 500 };
                 var board = Enumerable.Range(1, 20).Select(i => new JArray(i, i % 5 == 0 ? "E" : "C", i % 5 == 0 ? 0 : coins[s.rnd.Next(5)])).ToList();
                 var picks = new JArray();
                 int total = 0;
-                foreach (JArray v in board.OrderBy(_ => s.rnd.Next()))
+                var order = board.OrderBy(_ => s.rnd.Next()).ToList();
+                JArray firstCoin = order.First(v => (string)v[1] == "C");
+                order.Remove(firstCoin);
+                order.Insert(0, firstCoin);
+                foreach (JArray v in order)
                 {
                     total += (int)v[2];
                     picks.Add(new JArray(v[0], v[1], v[2], total));
