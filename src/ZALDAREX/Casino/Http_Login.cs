@@ -1,38 +1,13 @@
 namespace ZALDAREX.Casino
 {
-	using Game.Net;
-	using Newtonsoft.Json;
-	using System;
 	using System.Collections;
 
 	/// <summary>
-	/// The login group: each request waits until a good reply is stored, then one more frame. An
-	/// error reply is not stored and the wait goes on (the common checker handles the error).
+	/// The login group: each request waits until a good reply is stored, then one more frame
+	/// (Http_Default.Send).
 	/// </summary>
 	public class Http_Login : Http_Default
 	{
-		static IEnumerator Send<T>(P_Req_Common req, Action<T> store) where T : P_err_msg
-		{
-			bool loaded = false;
-			req.mdev = 'A';
-			req.mver = "23";
-			if (req.uid == null)
-				req.uid = SV.MY_INFO.id;
-			req.actoken = SV.MY_INFO.accessToken;
-			HttpManager.instance.SetRequest(req, "get", m =>
-			{
-				T res = JsonConvert.DeserializeObject<T>(m.ToString(), jsonSettings);
-				if (string.IsNullOrEmpty(res.err_msg))
-				{
-					store(res);
-					loaded = true;
-				}
-			});
-			while (!loaded)
-				yield return null;
-			yield return null;
-		}
-
 		/// <summary>
 		/// The logins are the only replies that say who the player is.
 		/// </summary>

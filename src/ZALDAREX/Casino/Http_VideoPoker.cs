@@ -2,7 +2,6 @@ namespace ZALDAREX.Casino
 {
 	using System;
 	using System.Collections.Generic;
-	using Game.Net;
 	using Newtonsoft.Json;
 
 	/// <summary>
@@ -23,20 +22,13 @@ namespace ZALDAREX.Casino
 
 		static HttpResponseManager hrm { get { return HttpResponseManager.instance; } }
 
+		/// <summary>No wait here (VideoPokerManager polls the flags); a good reply's header goes into my_common first.</summary>
 		static void Send<T>(P_Req_Common req, Action<T, string> store) where T : P_Common_Info
 		{
-			req.mdev = 'A';
-			req.mver = "23";
-			req.uid = SV.MY_INFO.id;
-			req.actoken = SV.MY_INFO.accessToken;
-			HttpManager.instance.SetRequest(req, "get", m =>
+			Request<T>(req, (r, m) =>
 			{
-				T res = JsonConvert.DeserializeObject<T>(m.ToString(), jsonSettings);
-				if (string.IsNullOrEmpty(res.err_msg))
-				{
-					hrm.my_common = res;
-					store(res, m.ToString());
-				}
+				hrm.my_common = r;
+				store(r, m);
 			});
 		}
 
