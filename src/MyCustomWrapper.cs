@@ -7,15 +7,12 @@ using UnityEngine;
 /// </summary>
 public class MyCustomWrapper : UIWrapContent
 {
-	/// <summary>The row shown in the first child.</summary>
-	public int firstRow;
-
 	public void Refresh()
 	{
 		bool vertical = minIndex < 0;
 		for (int i = 0; i < transform.childCount; i++)
 		{
-			int realIndex = vertical ? -(firstRow + i) : firstRow + i;
+			int realIndex = vertical ? -i : i;
 			if (onInitializeItem != null && realIndex >= minIndex && realIndex <= maxIndex)
 				onInitializeItem(transform.GetChild(i).gameObject, i, realIndex);
 		}
@@ -24,7 +21,6 @@ public class MyCustomWrapper : UIWrapContent
 	/// <summary>Puts the rows back one item size apart from the top, showing the first rows.</summary>
 	public void ResetChildPosition()
 	{
-		firstRow = 0;
 		for (int i = 0; i < transform.childCount; i++)
 			transform.GetChild(i).localPosition = minIndex < 0 ? new Vector3(0, -i * itemSize, 0) : new Vector3(i * itemSize, 0, 0);
 	}

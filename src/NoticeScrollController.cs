@@ -4,7 +4,6 @@
 public class NoticeScrollController : MonoSingleton<NoticeScrollController>
 {
 	public int spinCount;
-	public bool inGame;
 
 	public void AddSpinCount()
 	{
@@ -13,7 +12,6 @@ public class NoticeScrollController : MonoSingleton<NoticeScrollController>
 
 	public void PlayInGame()
 	{
-		inGame = true;
 		gameObject.SetActive(true);
 	}
 }
