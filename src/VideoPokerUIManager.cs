@@ -63,15 +63,10 @@ public class VideoPokerUIManager : MonoBehaviour
 		public UIButton gambleCollect;
 		public UIButton currentBetLevel;
 
-		UIButton[] All()
-		{
-			return foot.Concat(betLevel).Concat(hold).Concat(speed).Concat(gambleSelect).Concat(new[] { gambleCollect, currentBetLevel }).ToArray();
-		}
-
 		/// <summary>Every button gets the collider that takes its clicks.</summary>
 		public void SetColliders()
 		{
-			foreach (UIButton b in All())
+			foreach (UIButton b in foot.Concat(betLevel).Concat(hold).Concat(speed).Concat(gambleSelect).Concat(new[] { gambleCollect, currentBetLevel }))
 				if (b.GetComponent<Collider>() == null)
 					b.gameObject.AddComponent<BoxCollider>();
 		}
