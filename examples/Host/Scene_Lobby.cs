@@ -34,22 +34,22 @@ namespace Host
             Popup<MergeNotification>(p.mergenoti);
             Popup<MergeCompare>(p.mergecompare);
             Membership m = Popup<Membership>(p.membership);
-            m.lb_titles = Many<UILabel>(p.membership, "lb_titles", 6);
-            m.lb_contents = Many<UILabel>(p.membership, "lb_contents", 6);
+            m.lb_titles = Many<UILabel>("lb_titles", 6, p.membership.transform);
+            m.lb_contents = Many<UILabel>("lb_contents", 6, p.membership.transform);
             Popup<RouletteShop>(p.rouletteshop);
             Roulette r = Popup<Roulette>(p.roulette);
-            r.myGameObjects.knifeBGs = Many<UISprite>(p.roulette, "knifeBG", 3).Select(t => t.gameObject).ToArray();
-            r.mini_game.bt_holes = Many<UIButton>(p.roulette, "bt_hole", GameServer.Handlers_Bonus.Holes);
+            r.myGameObjects.knifeBGs = Many<UISprite>("knifeBG", 3, p.roulette.transform).Select(t => t.gameObject).ToArray();
+            r.mini_game.bt_holes = Many<UIButton>("bt_hole", GameServer.Handlers_Bonus.Holes, p.roulette.transform);
             foreach (UIButton b in r.mini_game.bt_holes)
                 b.gameObject.AddComponent<BoxCollider>();
-            r.mini_game.spine_knives = Many<SkeletonAnimation>(p.roulette, "spine_knife", GameServer.Handlers_Bonus.Holes);
-            r.mini_game.spine_holeLights = Many<SkeletonAnimation>(p.roulette, "spine_holeLight", GameServer.Handlers_Bonus.Holes);
+            r.mini_game.spine_knives = Many<SkeletonAnimation>("spine_knife", GameServer.Handlers_Bonus.Holes, p.roulette.transform);
+            r.mini_game.spine_holeLights = Many<SkeletonAnimation>("spine_holeLight", GameServer.Handlers_Bonus.Holes, p.roulette.transform);
             Lotto l = Popup<Lotto>(p.lotto);
-            l.myLabels.item_prices = Many<UILabel>(p.lotto, "item_price", 3);
-            l.myLabels.item_tickectsQuantity = Many<UILabel>(p.lotto, "item_tickets", 3);
-            l.myGameObjects.j_badge1 = Many<UISprite>(p.lotto, "j_badge1_", 3).Select(t => t.gameObject).ToArray();
-            l.myGameObjects.j_badge2 = Many<UISprite>(p.lotto, "j_badge2_", 3).Select(t => t.gameObject).ToArray();
-            l.myGameObjects.j_badge3 = Many<UISprite>(p.lotto, "j_badge3_", 3).Select(t => t.gameObject).ToArray();
+            l.myLabels.item_prices = Many<UILabel>("item_price", 3, p.lotto.transform);
+            l.myLabels.item_tickectsQuantity = Many<UILabel>("item_tickets", 3, p.lotto.transform);
+            l.myGameObjects.j_badge1 = Many<UISprite>("j_badge1", 3, p.lotto.transform).Select(t => t.gameObject).ToArray();
+            l.myGameObjects.j_badge2 = Many<UISprite>("j_badge2", 3, p.lotto.transform).Select(t => t.gameObject).ToArray();
+            l.myGameObjects.j_badge3 = Many<UISprite>("j_badge3", 3, p.lotto.transform).Select(t => t.gameObject).ToArray();
             l.myGameObjects.bt_spin.AddComponent<BoxCollider>();
             l.myGameObjects.bt_spin.AddComponent<UIButton>();
             Popup<Lotto_JackpotPopup>(p.lotto_jackpot).lotto = l;
@@ -61,14 +61,6 @@ namespace Host
             T c = go.AddComponent<T>();
             Engine.Wire(go);
             return c;
-        }
-
-        static T[] Many<T>(GameObject parent, string name, int count) where T : Component
-        {
-            T[] items = new T[count];
-            for (int i = 0; i < count; i++)
-                items[i] = Make<T>(name + i, parent.transform);
-            return items;
         }
     }
 }
