@@ -155,12 +155,11 @@ namespace NewInGame
 				SetStep(StepActionType.Wait);
 				return;
 			}
-			HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Common_Info>(m.ToString());
+			HttpResponseManager.instance.my_common = data_spin;
 			P_Res_Select_Slots sel = HttpResponseManager.instance.res_select_slots;
-			long idx = long.Parse(Get_ResSpinData("spin_idx"));
-			if (idx != sel.spin_idx)
+			if (data_spin.spin_idx != sel.spin_idx)
 			{
-				sel.spin_idx = idx;
+				sel.spin_idx = data_spin.spin_idx;
 				mgr.retryRequestSpin();
 				return;
 			}
@@ -183,7 +182,7 @@ namespace NewInGame
 		public virtual IEnumerator SetSpinData()
 		{
 			isResultFlow = true;
-			while (bMinLimitSpinTime && DateTime.Now.Ticks < mgr.nMinimum_TimeTick)
+			while (bMinLimitSpinTime && SlotSetting.GetNowTimeTick() < mgr.nMinimum_TimeTick)
 				yield return null;
 			SetStep(StepActionType.SpinReelEffection);
 			ChangeButton(SpinButtonStatus.S03_STOP);
@@ -330,9 +329,7 @@ namespace NewInGame
 		/// <summary>Lights reel _reel when a special symbol landed on it; true when it did.</summary>
 		public bool SetReelEffection_Highlight(int _reel, int _effIdx)
 		{
-			bool any = false;
-			foreach (int i in SpecialCells(_reel, _effIdx))
-				any = true;
+			bool any = System.Linq.Enumerable.Any(SpecialCells(_reel, _effIdx));
 			if (any && _reel < reelHighlight.Length)
 				reelHighlight[_reel].SetActive(true);
 			return any;
@@ -372,23 +369,23 @@ namespace NewInGame
 		{
 			if (stDimmed != null)
 				stDimmed.SetActive(true);
-			List<string>[] fin = GetMatrix();
-			for (int y = 0; y < mgr.reelSetSize.y && y < fin.Length; y++)
-				for (int x = 0; x < mgr.reelSetSize.x && x < fin[y].Count; x++)
-					if (WinSymblos[y, x] == 0)
-						SelectSymbol_Dimmed(fin[y][x], mgr.GetSymbolIndex(y, x));
 			payLine.ShowPayLine_All();
 			foreach (Spin_pay_res p in data_spin.pay_res)
 				WinPayTotal += p.reward;
+			List<string>[] fin = GetMatrix();
 			for (int y = 0; y < mgr.reelSetSize.y && y < fin.Length; y++)
 				for (int x = 0; x < mgr.reelSetSize.x && x < fin[y].Count; x++)
-					if (WinSymblos[y, x] == 1)
+				{
+					int i = mgr.GetSymbolIndex(y, x);
+					if (WinSymblos[y, x] == 0)
+						SelectSymbol_Dimmed(fin[y][x], i);
+					else
 					{
-						int i = mgr.GetSymbolIndex(y, x);
 						if (i < winBox.Length)
 							winBox[i].SetActive(true);
 						SelectSymbol_Highlight(fin[y][x], i);
 					}
+				}
 			if (isFiveOfKind && mgr.ctrl_pop != null)
 				yield return StartCoroutine(mgr.ctrl_pop.ShowPopUp(WinPopUpType.FiveOfAKind));
 		}

@@ -83,7 +83,7 @@ namespace NewInGame
 			}
 			for (int i = 0; i < reels.Length; i++)
 				reels[i].StartTween();
-			nMinimum_TimeTick = DateTime.Now.Ticks + (long)(SpinMinSec * 10000000f);
+			nMinimum_TimeTick = SlotSetting.GetAddTimeTick(SpinMinSec);
 			_requestSpin();
 		}
 
@@ -144,7 +144,7 @@ namespace NewInGame
 
 		public virtual void GetResultSymbol(int _x, int _y)
 		{
-			int i = reelSetSize.y * _x + _y;
+			int i = GetSymbolIndex(_y, _x);
 			if (i < resultSymbols.Length)
 				resultSymbols[i].sprite = GetResultSymbolSprite(_x, _y);
 		}
