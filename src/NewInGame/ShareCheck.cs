@@ -11,10 +11,5 @@ namespace NewInGame
 		{
 			isCheck = true;
 		}
-
-		public void OnToggle()
-		{
-			isCheck = !isCheck;
-		}
 	}
 }
