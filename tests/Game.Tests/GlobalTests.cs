@@ -21,13 +21,6 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectOfType<AlertMessageController>();
         }
 
-        static void CloseAlertAndReload(LoginSceneManager first)
-        {
-            Host.Program.Call("AlertMessageController.OnClick_Close");
-            Engine.RunFor(0.2f);
-            Assert.True(first == null && LoginSceneManager.Instance != null);
-        }
-
         [Fact]
         public void CheckerCountsAndTracksSpinsOnceLoggedIn()
         {

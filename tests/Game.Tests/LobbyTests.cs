@@ -18,8 +18,8 @@ namespace Game.Tests
             PlayerPrefs.DeleteAll();
             SceneManager.LoadScene("2 Login");
             Land();
-            Call("LoginSceneManager.GuestLoginClick");
-            Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "3 LobbyLoading", 10f));
+            LoginTests.Click("GuestLoginClick");
+            Assert.True(LoginTests.ReachesLobby());
             Server.requests.Clear();
             if (!welcome)
                 SV.LOBBY_ENTER_POPUPS.Clear();

@@ -32,6 +32,14 @@ namespace Game.Tests
             return Engine.RunUntil(() => SceneManager.GetActiveScene().name == "3 LobbyLoading", 10f);
         }
 
+        /// <summary>Closes the alert; the login scene is loaded again.</summary>
+        internal static void CloseAlertAndReload(LoginSceneManager first)
+        {
+            Host.Program.Call("AlertMessageController.OnClick_Close");
+            Engine.RunFor(0.2f);
+            Assert.True(first == null && LoginSceneManager.Instance != null);
+        }
+
         [Fact]
         public void NewGuestIsRegisteredStoredAndWelcomed()
         {
@@ -126,9 +134,8 @@ namespace Game.Tests
             Assert.StartsWith("You have been disconnected", alert.lbMessage.text);
             Assert.False(first.go_bts.activeSelf);
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            Host.Program.Call("AlertMessageController.OnClick_Close");
-            Engine.RunFor(0.2f);
-            Assert.True(first == null && LoginSceneManager.Instance.go_bts.activeSelf);
+            CloseAlertAndReload(first);
+            Assert.True(LoginSceneManager.Instance.go_bts.activeSelf);
             Assert.False(Game.Net.HttpManager.isLock);
         }
 

@@ -27,10 +27,16 @@ namespace Game.Tests
             return m;
         }
 
-        internal static void Press(SlotManager m)
+        /// <summary>Presses the spin button (down, then up).</summary>
+        internal static void Spin()
         {
             Host.Program.Call("SlotController.OnBtnSpin_Down");
             Host.Program.Call("SlotController.OnBtnSpin_Up");
+        }
+
+        internal static void Press(SlotManager m)
+        {
+            Spin();
             Assert.True(Engine.RunUntil(() => m.actCommon.GetStep != StepActionType.Ready, 2f), "no spin");
             Idle(m);
         }
@@ -45,7 +51,7 @@ namespace Game.Tests
 
         internal static string Shown(SlotManager m, int x, int y)
         {
-            return m.resultSymbols[m.reelSetSize.y * x + y].sprite.name;
+            return m.resultSymbols[m.GetSymbolIndex(y, x)].sprite.name;
         }
 
         internal static int Spins()
@@ -122,8 +128,7 @@ namespace Game.Tests
             Server.options["status"] = "WS";
             Server.options["count"] = "10";
             Server.options["matrix"] = NoWin;
-            Host.Program.Call("SlotController.OnBtnSpin_Down");
-            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Spin();
             Assert.True(Engine.RunUntil(() => a.AniCard[0].gameObject.activeSelf, 20f));
             Host.Program.Call("SlotActCommon_t14.OnBtn_WS_SelectCard", "2");
             Assert.True(Engine.RunUntil(() => a.stBtn_WsStart.activeSelf, 10f));
@@ -142,8 +147,7 @@ namespace Game.Tests
             SlotActCommon_t14 a = (SlotActCommon_t14)m.actCommon;
             Server.options["status"] = "BN";
             Server.options["matrix"] = NoWin;
-            Host.Program.Call("SlotController.OnBtnSpin_Down");
-            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Spin();
             Assert.True(Engine.RunUntil(() => a.stStartButton.activeSelf, 20f));
             Host.Program.Call("SlotActCommon_t14.OnBtn_BN_StartGame");
             long money = a.Get_ResSpinData<Spin_matrix_ext_t14>("matrix").ext.BN.money;
@@ -186,8 +190,7 @@ namespace Game.Tests
             Server.options["matrix"] = "[[\"M2\",\"M2\",\"M2\",\"F5\",\"F6\"],[\"F5\",\"F6\",\"F7\",\"M3\",\"F5\"],[\"F6\",\"F7\",\"XX\",\"M3\",\"M2\"]]";
             // a long minimum spin time: the second press cuts it
             m.SpinMinSec = 600;
-            Host.Program.Call("SlotController.OnBtnSpin_Down");
-            Host.Program.Call("SlotController.OnBtnSpin_Up");
+            Spin();
             Assert.True(Engine.RunUntil(() => m.actCommon.GetStep == StepActionType.Spin && WWW.InFlight == 0, 5f));
             Engine.RunFor(1f);
             Assert.Equal(StepActionType.Spin, m.actCommon.GetStep);
@@ -246,28 +249,5 @@ namespace Game.Tests
             Assert.Equal("BigWin $5,000", m.ctrl_pop.view.popWin.text);
         }
 
-        [Fact]
-        public void Theme22ResultClosedWhileCountingEndsOnTheServersCoin()
-        {
-            SlotManager m = Open("t22");
-            SlotActCommon_t22 a = (SlotActCommon_t22)m.actCommon;
-            Server.options["status"] = "BN";
-            Server.options["matrix"] = NoWin;
-            Host.Program.Call("SlotController.OnBtnSpin_Down");
-            Host.Program.Call("SlotController.OnBtnSpin_Up");
-            foreach (int i in Enumerable.Range(0, 2))
-            {
-                Assert.True(Engine.RunUntil(() => a.bounsGameTitle.gameObject.activeSelf, 20f));
-                Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
-                Assert.True(Engine.RunUntil(() => a.basketObject.activeSelf || a.chickenObject[2].gameObject.activeSelf, 20f));
-                foreach (int v in Enumerable.Range(0, 20))
-                    Host.Program.Call("SlotActCommon_t22.OnClickVeggiesObejct", v.ToString());
-            }
-            Host.Program.Call("SlotActCommon_t22.OnClickChickenObject", "2");
-            Assert.True(Engine.RunUntil(() => a.gameResultTotalValue.text.Length > 0, 20f));
-            Host.Program.Call("SlotActCommon_t22.ResultPopClose");
-            Idle(m);
-            Assert.Equal("$ " + a.Get_ResSpinData<SlotActCommon_t22.Spin_Matrix_Ext_T22>("matrix").ext.coin.ToString("###,##0"), a.gameResultTotalValue.text);
-        }
     }
 }

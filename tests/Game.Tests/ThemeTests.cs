@@ -9,12 +9,6 @@ namespace Game.Tests
 {
     public class ThemeTests : GameTest
     {
-        static void Down(SlotManager m)
-        {
-            Host.Program.Call("SlotController.OnBtnSpin_Down");
-            Host.Program.Call("SlotController.OnBtnSpin_Up");
-        }
-
         static string Anim(SlotSpineAni a)
         {
             return a._SkeletonGraphic.AnimationState.GetCurrent(0).Animation.Name;
@@ -32,7 +26,7 @@ namespace Game.Tests
             Server.options["status"] = "WS";
             Server.options["count"] = "2";
             Server.options["matrix"] = NoWin;
-            Down(m);
+            Spin();
             Assert.True(Engine.RunUntil(() => a.wildSpinPopUp.gameObject.activeSelf, 20f));
             Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
             Idle(m);
@@ -55,7 +49,7 @@ namespace Game.Tests
             a.veggiesOpenTime = 0.3f;
             Server.options["status"] = "BN";
             Server.options["matrix"] = NoWin;
-            Down(m);
+            Spin();
             Assert.True(Engine.RunUntil(() => a.bounsGameTitle.gameObject.activeSelf, 20f));
             Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
             Assert.True(Engine.RunUntil(() => a.basketObject.activeSelf, 5f));
@@ -76,6 +70,29 @@ namespace Game.Tests
             Assert.False(a.gameResultPopUp.gameObject.activeSelf);
             Idle(m);
             Assert.EndsWith("bonus_game " + ext.coin.ToString("n0") + " coins at level 1 (slot 22)", Facebook.Unity.FB.StandIn.Shares[^1]);
+        }
+
+        [Fact]
+        public void T22ResultClosedWhileCountingEndsOnTheServersCoin()
+        {
+            SlotManager m = Open("t22");
+            SlotActCommon_t22 a = (SlotActCommon_t22)m.actCommon;
+            Server.options["status"] = "BN";
+            Server.options["matrix"] = NoWin;
+            Spin();
+            foreach (int i in Enumerable.Range(0, 2))
+            {
+                Assert.True(Engine.RunUntil(() => a.bounsGameTitle.gameObject.activeSelf, 20f));
+                Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+                Assert.True(Engine.RunUntil(() => a.basketObject.activeSelf || a.chickenObject[2].gameObject.activeSelf, 20f));
+                foreach (int v in Enumerable.Range(0, 20))
+                    Host.Program.Call("SlotActCommon_t22.OnClickVeggiesObejct", v.ToString());
+            }
+            Host.Program.Call("SlotActCommon_t22.OnClickChickenObject", "2");
+            Assert.True(Engine.RunUntil(() => a.gameResultTotalValue.text.Length > 0, 20f));
+            Host.Program.Call("SlotActCommon_t22.ResultPopClose");
+            Idle(m);
+            Assert.Equal("$ " + a.Get_ResSpinData<SlotActCommon_t22.Spin_Matrix_Ext_T22>("matrix").ext.coin.ToString("###,##0"), a.gameResultTotalValue.text);
         }
 
         [Fact]
@@ -115,7 +132,7 @@ namespace Game.Tests
             SlotActCommon_t30 a = (SlotActCommon_t30)m.actCommon;
             Server.users[SV.MY_INFO.id].exp = 995;
             Server.options["matrix"] = "[" + string.Join(",", Enumerable.Repeat("[\"WD\",\"WD\",\"WD\",\"WD\",\"WD\"]", 3)) + "]";
-            Down(m);
+            Spin();
             // five of a kind first, then the level-up and the big win
             Assert.True(Engine.RunUntil(() => m.ctrl_pop.view.popWin.text.StartsWith("BigWin"), 20f));
             Assert.Equal("BigWin $1,500 2", m.ctrl_pop.view.popWin.text + " " + LobbySystemManager.instance.myLabels.h_level.text);
@@ -123,7 +140,7 @@ namespace Game.Tests
             Server.options["status"] = "WS";
             Server.options["count"] = "2";
             Server.options["matrix"] = NoWin;
-            Down(m);
+            Spin();
             Assert.True(Engine.RunUntil(() => a.bonusSpinStartBtn.activeSelf, 20f));
             Host.Program.Call("SlotActCommon_t30.OnBonusSpinStart");
             Idle(m);

@@ -28,14 +28,20 @@ namespace Game.Tests
             Host.Program.Call("VideoPokerManager." + handler, args);
         }
 
-        /// <summary>Deals the cards given (then any draw cards), holds as the server suggests, draws.</summary>
-        void Play(string cards, float drawTime = 5f)
+        /// <summary>Deals the cards given (then any draw cards); the server suggests the holds.</summary>
+        static void Deal(string cards)
         {
             Server.options["vp_cards"] = cards;
             Press("OnDealClick");
             Engine.RunFor(4f);
+        }
+
+        /// <summary>Deals, holds as the server suggests, draws.</summary>
+        static void Play(string cards)
+        {
+            Deal(cards);
             Press("OnDrawClick");
-            Engine.RunFor(drawTime);
+            Engine.RunFor(5f);
         }
 
         string[] Texts(params UILabel[] labels) { return labels.Select(l => l.text).ToArray(); }
@@ -62,9 +68,7 @@ namespace Game.Tests
         {
             NewPlayer();
             Enter();
-            Server.options["vp_cards"] = "HA,HK,HQ,HJ,HT";
-            Press("OnDealClick");
-            Engine.RunFor(4f);
+            Deal("HA,HK,HQ,HJ,HT");
             Enter();
             Assert.Equal("HT", ui.mySprites.card[4].sp_mainCard.spriteName);
             Assert.All(ui.myButtons.hold, b => Assert.Equal(UIButtonColor.State.Pressed, b.state));
@@ -109,9 +113,7 @@ namespace Game.Tests
         {
             GameServer.User p = NewPlayer();
             Enter();
-            Server.options["vp_cards"] = "S2,H5,D9,CJ,S7,D3";
-            Press("OnDealClick");
-            Engine.RunFor(4f);
+            Deal("S2,H5,D9,CJ,S7,D3");
             Assert.Equal("CJ", ui.mySprites.card[3].sp_mainCard.spriteName);
             Assert.All(ui.myButtons.hold, b => Assert.Equal(UIButtonColor.State.Normal, b.state));
             for (int i = 0; i < 5; i++)
