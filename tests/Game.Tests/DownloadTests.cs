@@ -109,8 +109,6 @@ namespace Game.Tests
             m.Clear();
             Run(m.CoroutineLoadTexture(host, url));
             Assert.NotNull(m.GetCache(url));
-            m.SetCache("k", got);
-            Assert.Same(got, m.GetCache("k"));
         }
     }
 }

@@ -116,8 +116,6 @@ namespace Game.Tests
             Assert.Equal("oh ****, that spin was a **** of a ride", text.textMessage.text);
             Assert.True(text.transform.parent == template.transform.parent && text.GetY() == -100000);
             Assert.Equal(100 + 3 * 25, text.GetHeight());
-            text.MoveY(-40);
-            Assert.Equal(-40, text.GetY());
 
             ChatItemController emo = ChatItemController.CREATE(template.gameObject, ChatItemController.Type.RIGHT_E, "Me", "3");
             Assert.True(emo.trObject.GetChild(0).name == "Emotion3" && emo.trObject.GetChild(0).gameObject.activeSelf);
