@@ -20,11 +20,6 @@ namespace DG.Tweening
             return Add(new ValueTweener<float>(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b));
         }
 
-        public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
-        {
-            return Add(new ValueTweener<int>(getter, setter, endValue, duration, (a, b, t) => (int)System.Math.Round(a + (b - a) * (double)t), (a, b) => a + b));
-        }
-
         public static Tweener To(DOGetter<long> getter, DOSetter<long> setter, long endValue, float duration)
         {
             return Add(new ValueTweener<long>(getter, setter, endValue, duration, (a, b, t) => (long)System.Math.Round(a + (b - a) * (double)t), (a, b) => a + b));
@@ -38,21 +33,6 @@ namespace DG.Tweening
         public static Sequence Sequence()
         {
             return Add(new Sequence());
-        }
-
-        /// Kills every live tween whose target or id is the given object; returns how many.
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            int n = 0;
-            foreach (Tween t in live.ToArray())
-            {
-                if (Equals(t.target, targetOrId) || Equals(t.id, targetOrId))
-                {
-                    t.Kill(complete);
-                    n++;
-                }
-            }
-            return n;
         }
 
         internal static T Add<T>(T t) where T : Tween
@@ -82,7 +62,7 @@ namespace DG.Tweening
         {
             foreach (Tween t in DOTween.live.ToArray())
             {
-                if (t.killed || !t.playing)
+                if (t.killed)
                 {
                     continue;
                 }
@@ -92,7 +72,7 @@ namespace DG.Tweening
                     continue;
                 }
                 t.Goto(t.elapsed + Time.deltaTime);
-                if (t.complete && t.autoKill)
+                if (t.complete)
                 {
                     t.Kill();
                 }

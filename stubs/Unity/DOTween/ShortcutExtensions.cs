@@ -22,11 +22,6 @@ namespace DG.Tweening
             return DOTween.To(() => target.position.y, y => { Vector3 p = target.position; p.y = y; target.position = p; }, endValue, duration).SetTarget(target);
         }
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
-        {
-            return DOTween.To(() => target.localPosition, v => target.localPosition = v, endValue, duration).SetTarget(target);
-        }
-
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
         {
             return DOTween.To(() => target.localPosition.x, x => { Vector3 p = target.localPosition; p.x = x; target.localPosition = p; }, endValue, duration).SetTarget(target);
@@ -42,11 +37,6 @@ namespace DG.Tweening
             return DOTween.To(() => target.eulerAngles, v => target.eulerAngles = v, endValue, duration).SetTarget(target);
         }
 
-        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
-        {
-            return DOTween.To(() => target.localScale, v => target.localScale = v, endValue, duration).SetTarget(target);
-        }
-
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)
         {
             return DOTween.To(() => target.localScale.y, y => { Vector3 s = target.localScale; s.y = y; target.localScale = s; }, endValue, duration).SetTarget(target);
@@ -54,7 +44,7 @@ namespace DG.Tweening
 
         /// Moves along straight lines from the current local position through the points, at even speed
         /// (CatmullRom paths are drawn straight too; the path mode and resolution change nothing here).
-        public static Tweener DOLocalPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10)
+        public static Tweener DOLocalPath(this Transform target, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution)
         {
             List<Vector3> points = new List<Vector3> { target.localPosition };
             points.AddRange(path);

@@ -21,67 +21,51 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+    public enum LogBehaviour { ErrorsOnly }
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
 
-    public enum Ease { Linear, InQuad, OutQuad, InOutQuad, InBack, OutBack }
+    public enum Ease { Linear, OutQuad }
 
-    public enum PathType { Linear, CatmullRom }
+    public enum PathType { Linear }
 
-    public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+    public enum PathMode { TopDown2D }
 
     /// A tween plays from its start to its end over its duration, loop by loop, on the engine clock.
     public abstract class Tween
     {
         internal float duration;
-        internal float delay;
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
         internal bool relative;
-        internal bool autoKill = true;
         private bool killing;
-        internal bool playing = true;
         internal bool started;
         internal bool complete;
         internal bool killed;
         internal float elapsed;
         internal object target;
-        internal object id;
-        internal Sequence parent;
-        internal TweenCallback onStart, onUpdate, onComplete, onKill;
-
-        internal float FullDuration
-        {
-            get { return loops < 0 ? float.PositiveInfinity : delay + duration * Math.Max(loops, 1); }
-        }
+        internal TweenCallback onUpdate, onComplete;
 
         /// Takes the start values when the tween first plays.
         internal abstract void Startup();
 
-        /// Sets the values at eased position t of a loop; loop counts the finished incremental loops.
-        internal abstract void Apply(float t, int loop);
+        /// Sets the values at eased position t of a loop.
+        internal abstract void Apply(float t);
 
-        /// Puts the tween at time t since it began (its delay included).
-        internal void Goto(float t)
+        /// Puts the tween at time p since it began.
+        internal void Goto(float p)
         {
             if (killed)
             {
                 return;
             }
-            elapsed = t;
-            if (t < delay)
-            {
-                return;
-            }
+            elapsed = p;
             if (!started)
             {
                 started = true;
                 Startup();
-                if (onStart != null) onStart();
             }
-            float p = t - delay;
             int n = loops < 0 ? int.MaxValue : Math.Max(loops, 1);
             bool done = loops >= 0 && p >= duration * n;
             int loop = done ? n - 1 : (duration > 0 ? (int)(p / duration) : 0);
@@ -90,7 +74,7 @@ namespace DG.Tweening
             {
                 local = 1f - local;
             }
-            Apply(Evaluate(ease, local), loopType == LoopType.Incremental ? loop : 0);
+            Apply(Evaluate(ease, local));
             if (onUpdate != null) onUpdate();
             if (done && !complete)
             {
@@ -105,16 +89,7 @@ namespace DG.Tweening
 
         internal static float Evaluate(Ease ease, float t)
         {
-            const float s = 1.70158f;
-            switch (ease)
-            {
-                case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-                case Ease.InBack: return t * t * ((s + 1) * t - s);
-                case Ease.OutBack: t -= 1; return t * t * ((s + 1) * t + s) + 1;
-                default: return 1 - (1 - t) * (1 - t);
-            }
+            return ease == Ease.Linear ? t : 1 - (1 - t) * (1 - t);
         }
 
         public void Kill(bool complete = false)
@@ -127,32 +102,17 @@ namespace DG.Tweening
             killing = true;
             if (complete && loops >= 0)
             {
-                Goto(FullDuration);
+                Goto(Duration());
             }
             killed = true;
-            playing = false;
             DOTween.live.Remove(this);
-            if (onKill != null) onKill();
         }
 
-        public void Complete()
-        {
-            if (loops >= 0)
-            {
-                Goto(FullDuration);
-                if (autoKill) Kill();
-            }
-        }
-
-        public void Pause() { playing = false; }
-        public void Play() { playing = !killed; }
-        public bool IsPlaying() { return playing && !complete; }
         public bool IsComplete() { return complete; }
-        public float Elapsed() { return elapsed; }
 
-        public float Duration(bool includeLoops = true)
+        public float Duration()
         {
-            return includeLoops ? FullDuration - delay : duration;
+            return loops < 0 ? float.PositiveInfinity : duration * Math.Max(loops, 1);
         }
     }
 
@@ -186,9 +146,9 @@ namespace DG.Tweening
             end = relative ? add(start, endValue) : endValue;
         }
 
-        internal override void Apply(float t, int loop)
+        internal override void Apply(float t)
         {
-            setter(lerp(start, end, t + loop));
+            setter(lerp(start, end, t));
         }
     }
 
@@ -206,10 +166,9 @@ namespace DG.Tweening
         public Sequence Insert(float atPosition, Tween t)
         {
             DOTween.live.Remove(t);
-            t.parent = this;
             items.Add(new KeyValuePair<float, Tween>(atPosition, t));
             lastStart = atPosition;
-            duration = Math.Max(duration, atPosition + t.FullDuration);
+            duration = Math.Max(duration, atPosition + t.Duration());
             return this;
         }
 
@@ -220,42 +179,23 @@ namespace DG.Tweening
 
         public Sequence Join(Tween t)
         {
-            float at = lastStart;
-            Insert(at, t);
-            return this;
-        }
-
-        public Sequence AppendInterval(float interval)
-        {
-            duration += interval;
-            return this;
-        }
-
-        public Sequence AppendCallback(TweenCallback callback)
-        {
-            return Insert(duration, new CallbackTween { onStart = callback });
+            return Insert(lastStart, t);
         }
 
         internal override void Startup()
         {
         }
 
-        internal override void Apply(float t, int loop)
+        internal override void Apply(float t)
         {
             float at = t * duration;
             foreach (KeyValuePair<float, Tween> item in items)
             {
                 if (item.Value.started || at >= item.Key)
                 {
-                    item.Value.Goto(Math.Clamp(at - item.Key, 0f, item.Value.FullDuration));
+                    item.Value.Goto(Math.Clamp(at - item.Key, 0f, item.Value.Duration()));
                 }
             }
-        }
-
-        private sealed class CallbackTween : Tween
-        {
-            internal override void Startup() { }
-            internal override void Apply(float t, int loop) { }
         }
     }
 
@@ -264,13 +204,8 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
         public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween { t.relative = isRelative; return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
         public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
     }
 }
