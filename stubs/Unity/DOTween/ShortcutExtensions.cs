@@ -43,7 +43,7 @@ namespace DG.Tweening
         }
 
         /// Moves along straight lines from the current local position through the points, at even speed
-        /// (CatmullRom paths are drawn straight too; the path mode and resolution change nothing here).
+        /// (the path type, mode and resolution change nothing here).
         public static Tweener DOLocalPath(this Transform target, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution)
         {
             List<Vector3> points = new List<Vector3> { target.localPosition };

@@ -15,7 +15,6 @@ public class UIPanel : MonoBehaviour
 public class UIScrollView : MonoBehaviour
 {
     public bool disableDragIfFits;
-    public bool isPressed;
 
     public void DisableSpring()
     {
@@ -32,7 +31,6 @@ public class UIScrollView : MonoBehaviour
 
     public void Press(bool pressed)
     {
-        isPressed = pressed;
     }
 }
 
@@ -41,7 +39,7 @@ public class UIDragScrollView : MonoBehaviour
     public UIScrollView scrollView;
 }
 
-/// Children are items; WrapContent hands each one to onInitializeItem with its index.
+/// Children are items; a wrapper (MyCustomWrapper) hands each one to onInitializeItem with its index.
 public class UIWrapContent : MonoBehaviour
 {
     public delegate void OnInitializeItem(GameObject go, int wrapIndex, int realIndex);
@@ -50,17 +48,6 @@ public class UIWrapContent : MonoBehaviour
     public int minIndex;
     public int maxIndex;
     public OnInitializeItem onInitializeItem;
-
-    public virtual void WrapContent()
-    {
-        for (int i = 0; i < transform.childCount; i++)
-        {
-            if (onInitializeItem != null)
-            {
-                onInitializeItem(transform.GetChild(i).gameObject, i, i);
-            }
-        }
-    }
 }
 
 public class UIProgressBar : MonoBehaviour
