@@ -12,33 +12,19 @@ namespace Spine
         }
 
         public string Name { get; private set; }
-        public float Duration { get; set; }
-
-        public override string ToString()
-        {
-            return Name;
-        }
+        public float Duration { get; private set; }
     }
 
     public class TrackEntry
     {
         public Animation Animation { get; internal set; }
-        public int TrackIndex { get; internal set; }
         public bool Loop { get; set; }
-        public float TimeScale { get; set; } = 1f;
         public float Delay { get; set; }
         public float TrackTime { get; set; }
 
-        public event AnimationState.TrackEntryDelegate Start, End, Complete;
+        public event AnimationState.TrackEntryDelegate Complete;
 
-        internal void OnStart() { if (Start != null) Start(this); }
-        internal void OnEnd() { if (End != null) End(this); }
         internal void OnComplete() { if (Complete != null) Complete(this); }
-
-        public override string ToString()
-        {
-            return Animation.Name;
-        }
     }
 
     /// Plays named animations per track. Every animation lasts SkeletonAnimation.DefaultDuration seconds;
@@ -48,9 +34,7 @@ namespace Spine
     {
         public delegate void TrackEntryDelegate(TrackEntry trackEntry);
 
-        public event TrackEntryDelegate Start, End, Complete;
-
-        public float TimeScale { get; set; } = 1f;
+        public event TrackEntryDelegate Complete;
 
         /// Stand-in only: the component that made this state (a cloned component makes its own).
         internal object owner;
@@ -66,14 +50,14 @@ namespace Spine
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             Track(trackIndex).Clear();
-            TrackEntry entry = NewEntry(trackIndex, animationName, loop);
+            TrackEntry entry = NewEntry(animationName, loop);
             Begin(trackIndex, entry);
             return entry;
         }
 
         public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
         {
-            TrackEntry entry = NewEntry(trackIndex, animationName, loop);
+            TrackEntry entry = NewEntry(animationName, loop);
             entry.Delay = delay;
             if (GetCurrent(trackIndex) == null)
             {
@@ -92,14 +76,6 @@ namespace Spine
             Begin(trackIndex, null);
         }
 
-        public void ClearTracks()
-        {
-            for (int i = 0; i < current.Count; i++)
-            {
-                ClearTrack(i);
-            }
-        }
-
         public void Update(float delta)
         {
             for (int i = 0; i < current.Count; i++)
@@ -111,7 +87,7 @@ namespace Spine
                 }
                 float duration = entry.Animation.Duration;
                 float before = entry.TrackTime;
-                entry.TrackTime += delta * entry.TimeScale * TimeScale;
+                entry.TrackTime += delta;
                 if (duration > 0 && (entry.Loop || before < duration))
                 {
                     int cycles = (int)(entry.TrackTime / duration) - (int)(before / duration);
@@ -144,12 +120,11 @@ namespace Spine
             return queued[trackIndex];
         }
 
-        private TrackEntry NewEntry(int trackIndex, string animationName, bool loop)
+        private TrackEntry NewEntry(string animationName, bool loop)
         {
             return new TrackEntry
             {
                 Animation = new Animation(animationName, Unity.SkeletonAnimation.DefaultDuration),
-                TrackIndex = trackIndex,
                 Loop = loop,
             };
         }
@@ -157,18 +132,7 @@ namespace Spine
         private void Begin(int trackIndex, TrackEntry entry)
         {
             Track(trackIndex);
-            TrackEntry old = current[trackIndex];
             current[trackIndex] = entry;
-            if (old != null)
-            {
-                old.OnEnd();
-                if (End != null) End(old);
-            }
-            if (entry != null)
-            {
-                entry.OnStart();
-                if (Start != null) Start(entry);
-            }
         }
     }
 }

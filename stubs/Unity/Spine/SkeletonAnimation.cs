@@ -14,10 +14,6 @@ namespace Spine.Unity
         /// How long every animation lasts, in seconds of engine time.
         public static float DefaultDuration = 1f;
 
-        public SkeletonDataAsset skeletonDataAsset;
-        public bool loop;
-        public float timeScale = 1f;
-
         private Spine.AnimationState _state;
         [SerializeField] private string _animationName = "";
 
@@ -30,7 +26,7 @@ namespace Spine.Unity
             }
         }
 
-        /// Setting plays the animation on track 0 (looping when loop is set); empty clears the track.
+        /// Setting plays the animation on track 0, once; empty clears the track.
         public string AnimationName
         {
             get
@@ -64,13 +60,13 @@ namespace Spine.Unity
             }
             else
             {
-                state.SetAnimation(0, _animationName, loop);
+                state.SetAnimation(0, _animationName, false);
             }
         }
 
         private void Update()
         {
-            state.Update(Time.deltaTime * timeScale);
+            state.Update(Time.deltaTime);
         }
 
         public override string Describe()
@@ -81,9 +77,6 @@ namespace Spine.Unity
 
     public class SkeletonGraphic : MaskableGraphic
     {
-        public SkeletonDataAsset skeletonDataAsset;
-        public float timeScale = 1f;
-
         private Spine.AnimationState _state;
 
         public Spine.AnimationState AnimationState
@@ -93,11 +86,6 @@ namespace Spine.Unity
                 Initialize(false);
                 return _state;
             }
-        }
-
-        public Spine.AnimationState state
-        {
-            get { return AnimationState; }
         }
 
         public void Initialize(bool overwrite)
@@ -110,7 +98,7 @@ namespace Spine.Unity
 
         private void Update()
         {
-            AnimationState.Update(Time.deltaTime * timeScale);
+            AnimationState.Update(Time.deltaTime);
         }
 
         public override string Describe()
