@@ -6,13 +6,11 @@ public static class AppsFlyer
     /// Stand-in only: every event sent, in order (the launch as "app_launch").
     public static readonly List<KeyValuePair<string, Dictionary<string, string>>> Events = new List<KeyValuePair<string, Dictionary<string, string>>>();
 
-    public static string DevKey;
     public static string AppId;
-    public static string GcmProjectNumber;
 
+    /// The dev key and the GCM project number change nothing here.
     public static void init(string devKey)
     {
-        DevKey = devKey;
     }
 
     public static void setAppID(string appId)
@@ -22,7 +20,6 @@ public static class AppsFlyer
 
     public static void setGCMProjectNumber(string projectNumber)
     {
-        GcmProjectNumber = projectNumber;
     }
 
     public static void trackAppLaunch()

@@ -6,31 +6,17 @@ using UnityEngine;
 namespace Facebook.Unity
 {
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
-    public delegate void InitDelegate();
-    public delegate void HideUnityDelegate(bool isUnityShown);
 
     public interface IResult
     {
         string Error { get; }
         bool Cancelled { get; }
         string RawResult { get; }
-        IDictionary<string, object> ResultDictionary { get; }
-    }
-
-    public interface ILoginResult : IResult
-    {
-        AccessToken AccessToken { get; }
-    }
-
-    public interface IAccessTokenRefreshResult : IResult
-    {
-        AccessToken AccessToken { get; }
     }
 
     public interface IAppLinkResult : IResult
     {
         string Url { get; }
-        string TargetUrl { get; }
     }
 
     public interface IShareResult : IResult
@@ -39,21 +25,13 @@ namespace Facebook.Unity
     }
 
     /// One result type for every call.
-    public class ResultBase : ILoginResult, IAccessTokenRefreshResult, IAppLinkResult, IShareResult
+    public class ResultBase : IAppLinkResult, IShareResult
     {
         public string PostId { get; set; }
         public string Error { get; set; }
         public bool Cancelled { get; set; }
         public string RawResult { get; set; }
-        public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
-        public AccessToken AccessToken { get; set; }
         public string Url { get; set; }
-        public string TargetUrl { get; set; }
-
-        public override string ToString()
-        {
-            return RawResult ?? Error;
-        }
     }
 
     public class AccessToken
@@ -62,8 +40,6 @@ namespace Facebook.Unity
 
         public string TokenString { get; internal set; }
         public string UserId { get; internal set; }
-        public DateTime ExpirationTime { get; internal set; }
-        public IEnumerable<string> Permissions { get; internal set; }
     }
 
     public static class AppEventName
@@ -100,24 +76,13 @@ namespace Facebook.Unity
         private static int issued;
 
         public static string AppId { get; set; } = "";
-        public static bool IsInitialized { get; private set; }
 
         public static bool IsLoggedIn
         {
             get { return AccessToken.CurrentAccessToken != null; }
         }
 
-        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
-        {
-            IsInitialized = true;
-            if (onInitComplete != null) onInitComplete();
-        }
-
-        public static void ActivateApp()
-        {
-        }
-
-        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<IResult> callback = null)
         {
             ResultBase result = new ResultBase();
             if (StandIn.RefuseLogin)
@@ -128,17 +93,8 @@ namespace Facebook.Unity
             else
             {
                 int n = ++issued;
-                AccessToken.CurrentAccessToken = new AccessToken
-                {
-                    TokenString = "fb-token-" + n,
-                    UserId = "fb" + n,
-                    ExpirationTime = DateTime.Now.AddDays(60),
-                    Permissions = new List<string>(permissions ?? new string[0]),
-                };
-                result.AccessToken = AccessToken.CurrentAccessToken;
-                result.ResultDictionary["access_token"] = result.AccessToken.TokenString;
-                result.ResultDictionary["user_id"] = result.AccessToken.UserId;
-                result.RawResult = "{\"access_token\":\"" + result.AccessToken.TokenString + "\",\"user_id\":\"" + result.AccessToken.UserId + "\"}";
+                AccessToken token = AccessToken.CurrentAccessToken = new AccessToken { TokenString = "fb-token-" + n, UserId = "fb" + n };
+                result.RawResult = "{\"access_token\":\"" + token.TokenString + "\",\"user_id\":\"" + token.UserId + "\"}";
             }
             if (callback != null) callback(result);
         }
@@ -174,7 +130,7 @@ namespace Facebook.Unity
         public static class Mobile
         {
             /// Gives the signed-in user a new token; without one, an error.
-            public static void RefreshCurrentAccessToken(FacebookDelegate<IAccessTokenRefreshResult> callback = null)
+            public static void RefreshCurrentAccessToken(FacebookDelegate<IResult> callback = null)
             {
                 ResultBase result = new ResultBase();
                 AccessToken old = AccessToken.CurrentAccessToken;
@@ -184,15 +140,8 @@ namespace Facebook.Unity
                 }
                 else
                 {
-                    AccessToken.CurrentAccessToken = new AccessToken
-                    {
-                        TokenString = "fb-token-" + (++issued),
-                        UserId = old.UserId,
-                        ExpirationTime = DateTime.Now.AddDays(60),
-                        Permissions = old.Permissions,
-                    };
-                    result.AccessToken = AccessToken.CurrentAccessToken;
-                    result.RawResult = "{\"access_token\":\"" + result.AccessToken.TokenString + "\"}";
+                    AccessToken.CurrentAccessToken = new AccessToken { TokenString = "fb-token-" + (++issued), UserId = old.UserId };
+                    result.RawResult = "{\"access_token\":\"" + AccessToken.CurrentAccessToken.TokenString + "\"}";
                 }
                 if (callback != null) callback(result);
             }
@@ -212,8 +161,6 @@ namespace Facebook.Unity.Example
     {
         private static readonly List<string> pressed = new List<string>();
 
-        public static string LastResponse = "";
-
         protected string Status { get; set; } = "Ready";
 
         /// Stand-in only: the Host presses a menu button by its label.
@@ -231,26 +178,27 @@ namespace Facebook.Unity.Example
 
         protected void HandleResult(IResult result)
         {
+            string response;
             if (result == null)
             {
-                LastResponse = "Null Response";
+                response = "Null Response";
             }
             else if (!string.IsNullOrEmpty(result.Error))
             {
                 Status = "Error - Check log for details";
-                LastResponse = "Error Response:\n" + result.Error;
+                response = "Error Response:\n" + result.Error;
             }
             else if (result.Cancelled)
             {
                 Status = "Cancelled - Check log for details";
-                LastResponse = "Cancelled Response:\n" + result.RawResult;
+                response = "Cancelled Response:\n" + result.RawResult;
             }
             else
             {
                 Status = "Success - Check log for details";
-                LastResponse = "Success Response:\n" + result.RawResult;
+                response = "Success Response:\n" + result.RawResult;
             }
-            LogView.AddLog(LastResponse);
+            LogView.AddLog(response);
         }
 
         private void Update()

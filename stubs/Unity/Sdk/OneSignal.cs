@@ -6,11 +6,6 @@ public static class OneSignal
     /// Stand-in only: the tags sent so far.
     public static readonly Dictionary<string, string> Tags = new Dictionary<string, string>();
 
-    public static void SendTag(string key, string value)
-    {
-        Tags[key] = value;
-    }
-
     public static void SendTags(Dictionary<string, string> tags)
     {
         foreach (KeyValuePair<string, string> tag in tags)
