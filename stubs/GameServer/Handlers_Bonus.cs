@@ -26,7 +26,7 @@ namespace GameServer
             public DateTime refillAt = DateTime.UtcNow;
         }
 
-        static float Left(DateTime at)
+        internal static float Left(DateTime at)
         {
             return (float)Math.Max(0, (at - DateTime.UtcNow).TotalSeconds);
         }

@@ -26,12 +26,10 @@ namespace GameServer
             return s.Common(u);
         }
 
-        static float Left(DateTime at) { return (float)Math.Max(0, (at - DateTime.UtcNow).TotalSeconds); }
-
         [Msg("20010")]
         static JObject Lounge(Server s, User u, JObject req)
         {
-            return s.Common(u, new JObject { ["roulette"] = Left(u.Get<Handlers_Bonus.RouletteBoard>("roulette").refillAt), ["lotto"] = Left(u.Get<Handlers_Bonus.LottoMachine>("lotto").refillAt) });
+            return s.Common(u, new JObject { ["roulette"] = Handlers_Bonus.Left(u.Get<Handlers_Bonus.RouletteBoard>("roulette").refillAt), ["lotto"] = Handlers_Bonus.Left(u.Get<Handlers_Bonus.LottoMachine>("lotto").refillAt) });
         }
 
         [Msg("20020")]

@@ -21,22 +21,25 @@ namespace GameServer
         static readonly (string name, long coin, int diamond)[] packs = { ("coinpack_1", 10000, 1), ("coinpack_2", 50000, 4), ("coinpack_3", 200000, 12) };
 
         internal static Social So(User u) { return u.Get<Social>("social"); }
-        static string[] Fids(JObject req) { return ((string)req["fid_list"] ?? "").Split('|').Where(f => f != "").ToArray(); }
+        internal static string[] Fids(JObject req) { return ((string)req["fid_list"] ?? "").Split('|').Where(f => f != "").ToArray(); }
 
         /// <summary>Puts an item into a player's inbox, from the sender.</summary>
-        internal static void Give(Server s, User to, User from, string cate, string type, long amount)
+        internal static void Give(User to, User from, string cate, string type, long amount)
         {
             So(to).inbox.Add(new JObject { ["idx"] = nextIdx++, ["fid"] = from.uid, ["nick"] = from.nick, ["p_cate"] = cate, ["p_type"] = type, ["p_amount"] = amount });
         }
 
-        /// <summary>A player as a friends-list row: online once they have sent a request; even uids have a picture url, odd ones a profile number.</summary>
+        /// <summary>A player is online once they have sent a request.</summary>
+        static bool IsOnline(Server s, User f) { return s.requests.Any(r => (string)r["uid"] == f.uid); }
+
+        /// <summary>A player as a friends-list row: even uids have a picture url, odd ones a profile number.</summary>
         internal static JObject Row(Server s, User f)
         {
             int n = int.TryParse(f.uid, out int v) ? v : 0;
             return new JObject
             {
                 ["fid"] = f.uid, ["nick"] = f.nick, ["coin"] = f.coin, ["grade"] = "V1",
-                ["online"] = s.requests.Any(r => (string)r["uid"] == f.uid) ? 1 : 0,
+                ["online"] = IsOnline(s, f) ? 1 : 0,
                 ["pic"] = n % 2 == 0 ? s.Url + "assets/blank.png" : (n % 4 + 1).ToString("D2"),
             };
         }
@@ -83,7 +86,7 @@ namespace GameServer
         [Msg("40050")]
         static JObject Invite(Server s, User u, JObject req)
         {
-            foreach (string f in Fids(req)) Give(s, s.UserOf(f), u, "I", "T", (int?)req["m_type"] ?? 0);
+            foreach (string f in Fids(req)) Give(s.UserOf(f), u, "I", "T", (int?)req["m_type"] ?? 0);
             return s.Common(u);
         }
 
@@ -114,14 +117,14 @@ namespace GameServer
             if (p.name == null) return Server.Error("9200", "unknown product");
             if (u.diamond < p.diamond) return Server.Error("9201", "not enough diamonds");
             u.diamond -= p.diamond;
-            Give(s, s.UserOf((string)req["fid"]), u, "F", "C", p.coin);
+            Give(s.UserOf((string)req["fid"]), u, "F", "C", p.coin);
             return s.Common(u);
         }
 
         [Msg("40100")]
         static JObject Online(Server s, User u, JObject req)
         {
-            return Page(s, u, s.users.Values.Where(f => f != u && s.requests.Any(r => (string)r["uid"] == f.uid)), new JObject { ["limit"] = 100 });
+            return Page(s, u, s.users.Values.Where(f => f != u && IsOnline(s, f)), new JObject { ["limit"] = 100 });
         }
     }
 }

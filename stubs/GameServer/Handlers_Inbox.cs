@@ -18,8 +18,8 @@ namespace GameServer
         [Msg("30020")]
         static JObject Send(Server s, User u, JObject req)
         {
-            foreach (string f in ((string)req["fid_list"] ?? "").Split('|').Where(f => f != ""))
-                Handlers_Friends.Give(s, s.UserOf(f), u, (string)req["p_cate"], "C", GIFT);
+            foreach (string f in Handlers_Friends.Fids(req))
+                Handlers_Friends.Give(s.UserOf(f), u, (string)req["p_cate"], "C", GIFT);
             return s.Common(u);
         }
 

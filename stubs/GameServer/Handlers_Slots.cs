@@ -57,17 +57,17 @@ namespace GameServer
                 st[mt] = m = new SlotState();
             // every spin reply carries a status: the common checker reads it
             var still = new JObject { ["now_status"] = m.mode, ["new_status"] = "", ["next_status"] = m.mode, ["next_spincnt"] = m.left };
-            if (Take(s, "spin_err") is string err)
+            if (s.Take("spin_err") is string err)
                 return new JObject { ["err_code"] = err, ["err_msg"] = "spin refused", ["status"] = still };
             if ((long)req["spin_idx"] != u.spin_idx)
                 return new JObject { ["spin_idx"] = u.spin_idx, ["status"] = still };
             u.spin_idx++;
             var (codes, rows, cols) = Machines[mt];
             // the spin that carries a bonus game (BN) is played in it
-            string mode = m.mode, opt = Take(s, "status") ?? "", now = opt == "BN" ? opt : mode, next = mode;
+            string mode = m.mode, opt = s.Take("status") ?? "", now = opt == "BN" ? opt : mode, next = mode;
             if (mt == 12 && mode == "WS")
                 codes = SubCodes12;
-            var fin = Take(s, "matrix") is string mx ? JArray.Parse(mx)
+            var fin = s.Take("matrix") is string mx ? JArray.Parse(mx)
                 : new JArray(Enumerable.Range(0, rows).Select(y => new JArray(Enumerable.Range(0, cols).Select(x => codes[s.rnd.Next(codes.Length)]))));
             var pays = new JArray();
             var cells = new JArray();
@@ -100,7 +100,7 @@ namespace GameServer
             }
             if (mode == "NM" && (opt == "FS" || opt == "WS" || opt == "WW"))
             {
-                m.left = int.Parse(Take(s, "count") ?? (opt == "WS" && mt == 14 ? "10" : "3"));
+                m.left = int.Parse(s.Take("count") ?? (opt == "WS" && mt == 14 ? "10" : "3"));
                 m.total = win;
                 next = m.mode = opt;
                 if (opt == "WS" && mt == 14)
@@ -144,7 +144,7 @@ namespace GameServer
                 };
                 win += total * mul * bet;
             }
-            if (Take(s, "ext") is string ex)
+            if (s.Take("ext") is string ex)
                 ext.Merge(JObject.Parse(ex));
             u.coin += win;
             u.exp += bet / 10;
@@ -161,7 +161,7 @@ namespace GameServer
             int g = System.Array.FindIndex(mult, k => win >= bet * k);
             if (g >= 0)
                 popup["good_score"] = new JObject { ["type"] = goods[g], ["coin"] = win };
-            if (Take(s, "popup") is string pp)
+            if (s.Take("popup") is string pp)
                 popup.Merge(JObject.Parse(pp));
             if (popup.Count > 0)
                 popup["isPopUp"] = true;
@@ -178,14 +178,6 @@ namespace GameServer
                 ["jb_value"] = 1000000 + u.spin_idx * 100,
                 ["popup"] = popup.Count > 0 ? (JToken)popup : new JArray(),
             });
-        }
-
-        static string Take(Server s, string key)
-        {
-            if (!s.options.TryGetValue(key, out string v))
-                return null;
-            s.options.Remove(key);
-            return v;
         }
     }
 }

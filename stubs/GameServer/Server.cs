@@ -56,15 +56,9 @@ namespace GameServer
         public readonly Dictionary<string, string> options = new Dictionary<string, string>();
         /// <summary>Every request seen, newest last.</summary>
         public readonly List<JObject> requests = new List<JObject>();
-        public string AssetFolder;
+        private readonly string assetFolder = Path.Combine(AppContext.BaseDirectory, "Bundles");
         public string Url { get; private set; }
-        public int Port { get; private set; }
         private int nextUid = 1000;
-
-        public Server(string assetFolder = null)
-        {
-            AssetFolder = assetFolder ?? Path.Combine(AppContext.BaseDirectory, "Bundles");
-        }
 
         public Server Start(int port = 0)
         {
@@ -75,7 +69,6 @@ namespace GameServer
                 port = ((IPEndPoint)probe.LocalEndpoint).Port;
                 probe.Stop();
             }
-            Port = port;
             Url = "http://127.0.0.1:" + port + "/";
             listener.Prefixes.Add(Url);
             listener.Start();
@@ -107,7 +100,7 @@ namespace GameServer
                 string path = ctx.Request.Url.AbsolutePath;
                 if (path.StartsWith("/assets/"))
                 {
-                    string file = Path.Combine(AssetFolder, Uri.UnescapeDataString(path.Substring(8)));
+                    string file = Path.Combine(assetFolder, Uri.UnescapeDataString(path.Substring(8)));
                     if (File.Exists(file)) body = File.ReadAllBytes(file);
                     else { status = 404; body = Encoding.UTF8.GetBytes("not found"); }
                 }
@@ -140,9 +133,8 @@ namespace GameServer
             {
                 requests.Add(req);
                 User u = UserOf((string)req["uid"]);
-                if (options.TryGetValue("err_code", out string forced))
+                if (Take("err_code") is string forced)
                 {
-                    options.Remove("err_code");
                     reply = Error(forced, forced == "9999" ? "The server is under maintenance." : "Your session has ended.");
                 }
                 else if (handlers.TryGetValue(msgid, out MethodInfo h))
@@ -153,6 +145,15 @@ namespace GameServer
             if (int.TryParse(msgid, out int id)) reply["msgid"] = (id + 1).ToString();
             if (reply["err_code"] == null) reply["err_code"] = "NONE";
             return reply.ToString(Formatting.None);
+        }
+
+        /// <summary>Takes a one-time steering option: its value, or null when it is not set.</summary>
+        public string Take(string key)
+        {
+            if (!options.TryGetValue(key, out string v))
+                return null;
+            options.Remove(key);
+            return v;
         }
 
         public static JObject Error(string code, string msg)
