@@ -27,14 +27,12 @@ namespace UnityEngine
 
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        readonly double start = Engine.realTime;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting { get { return Engine.realTime < start + waitTime - 1e-6; } }
+        readonly double end;
+        public WaitForSecondsRealtime(float time) { end = Engine.realTime + time; }
+        public override bool keepWaiting { get { return Engine.realTime < end - 1e-6; } }
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -44,28 +42,8 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
-        internal bool done;
-        public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1f : 0.9f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
-        internal void Finish() { done = true; completed?.Invoke(this); }
+        public bool isDone { get; internal set; }
     }
 }

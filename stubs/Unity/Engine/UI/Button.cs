@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.UI (Selectable, Button): only the members this project calls.
-using UnityEngine.Events;
-
 namespace UnityEngine.UI
 {
     public class Selectable : MonoBehaviour
@@ -29,12 +27,6 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-
         public override string Describe()
         {
             return interactable ? "interactable" : "not interactable";
