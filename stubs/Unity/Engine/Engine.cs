@@ -13,7 +13,8 @@ namespace UnityEngine
     public static class Engine
     {
         public const float FrameTime = 1f / 30f;
-        internal static double time, unscaledTime, realTime, levelTime;
+        internal static double time, realTime;
+        internal static int frame;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> live = new List<Component>();
         internal static readonly List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
@@ -178,7 +179,7 @@ namespace UnityEngine
                 var y = top.Current;
                 if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { co.stack.Push(nested); continue; }
                 co.wait = y;
-                co.waitFrame = inFrame ? Time.frameCount : Time.frameCount - 1;
+                co.waitFrame = inFrame ? frame : frame - 1;
                 co.waitTick = tick;
                 if (y is WaitForSeconds ws) co.wake = time + ws.seconds;
                 return;
@@ -189,7 +190,7 @@ namespace UnityEngine
         {
             var y = co.wait;
             if (y is WaitForEndOfFrame) return false;
-            if (co.waitFrame >= Time.frameCount) return false;
+            if (co.waitFrame >= frame) return false;
             if (y is WaitForSeconds) return time >= co.wake - 1e-6;
             if (y is CustomYieldInstruction cy) return !cy.keepWaiting;
             if (y is AsyncOperation op) return op.isDone;
@@ -227,8 +228,7 @@ namespace UnityEngine
             var sw = Stopwatch.StartNew();
             bool net = WWW.InFlight > 0;
             if (net) WWW.WaitIdle(FrameTime);
-            Time.deltaTime = Time.smoothDeltaTime = FrameTime * Time.timeScale;
-            Time.unscaledDeltaTime = FrameTime;
+            Time.deltaTime = FrameTime * Time.timeScale;
             Input.BeginFrame(pendingKeys);
             pendingKeys.Clear();
             inFrame = true;
@@ -258,9 +258,9 @@ namespace UnityEngine
             live.RemoveAll(c => c.destroyed);
             Input.EndFrame();
             inFrame = false;
-            time += Time.deltaTime; levelTime += Time.deltaTime;
-            unscaledTime += FrameTime; realTime += FrameTime;
-            Time.frameCount++;
+            time += Time.deltaTime;
+            realTime += FrameTime;
+            frame++;
             if (net)
             {
                 int rest = (int)(FrameTime * 1000 - sw.ElapsedMilliseconds);
@@ -271,10 +271,10 @@ namespace UnityEngine
         /// <summary>Steps until cond() holds (checked before each step) or maxSeconds of simulated time pass.</summary>
         public static bool RunUntil(Func<bool> cond, float maxSeconds = 60f)
         {
-            double end = unscaledTime + maxSeconds;
+            double end = realTime + maxSeconds;
             while (!cond())
             {
-                if (unscaledTime >= end - 1e-6) return cond();
+                if (realTime >= end - 1e-6) return cond();
                 Step();
             }
             return true;
@@ -282,15 +282,15 @@ namespace UnityEngine
 
         public static void RunFor(float seconds)
         {
-            double end = unscaledTime + seconds;
-            while (unscaledTime < end - 1e-6) Step();
+            double end = realTime + seconds;
+            while (realTime < end - 1e-6) Step();
         }
 
         /// <summary>The app goes to the background for that long and comes back.</summary>
         public static void Pause(float seconds)
         {
             SendAll("OnApplicationPause", true);
-            time += seconds; unscaledTime += seconds; realTime += seconds; levelTime += seconds;
+            time += seconds; realTime += seconds;
             SendAll("OnApplicationPause", false);
         }
 
@@ -333,12 +333,11 @@ namespace UnityEngine
             objects.Clear(); live.Clear(); pendingDestroy.Clear(); invokes.Clear();
             foreach (var co in coroutines) co.done = true;
             coroutines.Clear(); pendingKeys.Clear();
-            time = unscaledTime = realTime = levelTime = 0;
-            Time.frameCount = 0; Time.timeScale = 1f;
+            time = realTime = 0;
+            frame = 0; Time.timeScale = 1f;
             Input.BeginFrame(pendingKeys); Input.EndFrame();
             SceneManagement.SceneManager.ResetState();
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            Application.QuitRequested = false;
             Application.ClearLogHandlers();
             Screen.width = 1280; Screen.height = 720;
             Resources.cache.Clear();
