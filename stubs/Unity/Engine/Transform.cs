@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine.Transform and RectTransform: parent/child tree and plain position state
 // (world position = parent world position + local position; rotation and scale are not applied to it).
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform _parent;
         internal List<Transform> children = new List<Transform>();
@@ -49,8 +48,6 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string n) { return Find(n); }
-        public bool IsChildOf(Transform p) { for (var t = this; !(t is null); t = t._parent) if (ReferenceEquals(t, p)) return true; return false; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Vector3 position
         {
@@ -63,29 +60,17 @@ namespace UnityEngine
             set { localRotation = _parent is null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 lossyScale { get { return _parent is null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
-        public void Translate(Vector3 translation) { position += translation; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
-        List<Transform> Siblings { get { return _parent is null ? null : _parent.children; } }
-        public int GetSiblingIndex() { return Siblings?.IndexOf(this) ?? 0; }
         public void SetSiblingIndex(int index)
         {
-            var s = Siblings; if (s == null) return;
+            var s = _parent?.children; if (s == null) return;
             s.Remove(this); s.Insert(Mathf.Clamp(index, 0, s.Count), this);
         }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
     }
 
     public sealed class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
     }
