@@ -1,7 +1,7 @@
 // Stand-in for Unity's assets, Resources and AssetBundle. Art is blank; prefabs and bundles are JSON specs:
 // bundle = {"name":"b","assets":{"<asset>": spec}}; spec = {"type":"GameObject","name":"N","active":true,
-// "components":["Full.Type.Name"],"children":[spec]} | {"type":"Texture2D"|"Sprite","name":"N"}
-// | {"type":"AudioClip","name":"N","length":1.5} | {"type":"TextAsset","text":"..."}.
+// "components":["Full.Type.Name"],"children":[spec]} | {"type":"Texture2D","name":"N"}
+// | {"type":"AudioClip","name":"N","length":1.5}.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,8 +11,6 @@ using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-
     public class Texture : Object
     {
         public virtual int width { get; set; }
@@ -22,7 +20,6 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         public bool LoadImage(byte[] data)
         {
             if (data != null && data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
@@ -32,33 +29,15 @@ namespace UnityEngine
             }
             return true;
         }
-        public void Apply() { }
-        public void SetPixel(int x, int y, Color color) { }
     }
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name ?? "" };
+            return new Sprite { rect = rect, name = texture?.name ?? "" };
         }
-    }
-
-    public sealed class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
-
-    public class Material : Object
-    {
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
-        public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
     }
 
     public sealed class AudioClip : Object
@@ -66,29 +45,10 @@ namespace UnityEngine
         public float length { get; internal set; }
     }
 
-    public class TextAsset : Object
-    {
-        readonly string content;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { content = text; }
-        public string text { get { return content; } }
-        public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
-    }
-
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-        public static ScriptableObject CreateInstance(System.Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
-    }
-
-    public class Font : Object { }
-    public class RuntimeAnimatorController : Object { }
+    public class ScriptableObject : Object { }
 
     internal static class AssetSpec
     {
-        static readonly string[] kinds = { "GameObject", "Texture2D", "Sprite", "AudioClip", "TextAsset" };
-        internal static bool IsSpec(JToken t) { return t is JObject o && o["type"]?.Type == JTokenType.String && kinds.Contains((string)o["type"]); }
-
         internal static Object Build(JToken spec, string defName)
         {
             var name = (string)spec["name"] ?? defName;
@@ -96,9 +56,7 @@ namespace UnityEngine
             {
                 case "GameObject": var g = BuildGo(spec, defName, null); Engine.Wire(g); return g;
                 case "Texture2D": return new Texture2D(2, 2) { name = name };
-                case "Sprite": return Sprite.Create(new Texture2D(2, 2) { name = name }, new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
                 case "AudioClip": return new AudioClip { name = name, length = (float?)spec["length"] ?? 1f };
-                case "TextAsset": return new TextAsset((string)spec["text"] ?? "") { name = name };
             }
             return null;
         }
@@ -118,30 +76,11 @@ namespace UnityEngine
             return g;
         }
 
-        internal static Object FromFile(string file, Type type)
-        {
-            var name = Path.GetFileNameWithoutExtension(file);
-            switch (Path.GetExtension(file).ToLowerInvariant())
-            {
-                case ".png": case ".jpg": case ".jpeg":
-                    var tex = new Texture2D(2, 2) { name = name };
-                    tex.LoadImage(File.ReadAllBytes(file));
-                    return type == typeof(Sprite) ? Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f)) : tex;
-                case ".txt": case ".bytes": case ".json": case ".xml": case ".csv":
-                    return new TextAsset(File.ReadAllText(file)) { name = name };
-                case ".wav": case ".ogg": case ".mp3":
-                    return new AudioClip { name = name, length = 1f };
-            }
-            return null;
-        }
-
         /// <summary>The asset as the asked type: a GameObject asset gives its component.</summary>
         internal static Object As(Object raw, Type type)
         {
-            if (raw is null || type == null || type.IsInstanceOfType(raw)) return raw;
-            if (raw is GameObject g && typeof(Component).IsAssignableFrom(type)) return g.GetComponent(type);
-            if (raw is Texture2D t && type == typeof(Sprite)) return Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f));
-            return null;
+            if (raw is null || type.IsInstanceOfType(raw)) return raw;
+            return raw is GameObject g && typeof(Component).IsAssignableFrom(type) ? g.GetComponent(type) : null;
         }
     }
 
@@ -155,45 +94,26 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
-            var key = path + (systemTypeInstance == typeof(Sprite) ? "#sprite" : "");
-            if (!cache.TryGetValue(key, out var raw) || raw.destroyed)
+            if (!cache.TryGetValue(path, out var raw) || raw.destroyed)
             {
-                raw = Read(path, systemTypeInstance);
+                raw = Read(path);
                 if (raw is null) return null;
-                cache[key] = raw;
+                cache[path] = raw;
             }
             return AssetSpec.As(raw, systemTypeInstance);
         }
 
-        static Object Read(string path, Type type)
+        static Object Read(string path)
         {
-            var full = Path.Combine(Root, path);
-            var dir = Path.GetDirectoryName(full);
-            if (File.Exists(full + ".json"))
-            {
-                var tok = JToken.Parse(File.ReadAllText(full + ".json"));
-                if (AssetSpec.IsSpec(tok)) return AssetSpec.Build(tok, Path.GetFileName(path));
-            }
-            if (!Directory.Exists(dir)) return null;
-            var file = Directory.GetFiles(dir, Path.GetFileName(full) + ".*").OrderBy(f => f).FirstOrDefault();
-            return file == null ? null : AssetSpec.FromFile(file, type);
-        }
-
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path, Type type)
-        {
-            var dir = Path.Combine(Root, path);
-            if (!Directory.Exists(dir)) return new Object[0];
-            return Directory.GetFiles(dir).Select(f => Path.GetFileNameWithoutExtension(f)).Distinct()
-                .Select(n => Load(path.TrimEnd('/') + "/" + n, type)).Where(o => !(o is null)).ToArray();
+            var file = Path.Combine(Root, path) + ".json";
+            if (!File.Exists(file)) return null;
+            return AssetSpec.Build(JToken.Parse(File.ReadAllText(file)), Path.GetFileName(path));
         }
 
         public static void UnloadAsset(Object assetToUnload)
         {
             foreach (var k in cache.Where(p => ReferenceEquals(p.Value, assetToUnload)).Select(p => p.Key).ToList()) cache.Remove(k);
         }
-
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
     }
 
     public class AssetBundle : Object
@@ -210,34 +130,13 @@ namespace UnityEngine
             }
             catch (Exception e) { Debug.LogError("AssetBundle.LoadFromMemory failed: " + e.Message); return null; }
         }
-        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? LoadFromMemory(File.ReadAllBytes(path)) : null; }
-
-        string Key(string n)
-        {
-            if (assets == null || n == null) return null;
-            if (assets[n] != null) return n;
-            return assets.Properties().Select(p => p.Name).FirstOrDefault(k => string.Equals(k, n, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(Path.GetFileNameWithoutExtension(k), n, StringComparison.OrdinalIgnoreCase));
-        }
-
-        public bool Contains(string name) { return Key(name) != null; }
-        public string[] GetAllAssetNames() { return assets?.Properties().Select(p => p.Name).ToArray() ?? new string[0]; }
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public Object LoadAsset(string name, Type type)
         {
-            var k = Key(name);
-            if (k == null) return null;
-            if (!loaded.TryGetValue(k, out var raw)) loaded[k] = raw = AssetSpec.Build(assets[k], Path.GetFileNameWithoutExtension(k));
+            if (name == null || assets[name] == null) return null;
+            if (!loaded.TryGetValue(name, out var raw)) loaded[name] = raw = AssetSpec.Build(assets[name], Path.GetFileNameWithoutExtension(name));
             return AssetSpec.As(raw, type);
-        }
-        public Object[] LoadAllAssets() { return GetAllAssetNames().Select(n => LoadAsset(n)).Where(o => !(o is null)).ToArray(); }
-        public void Unload(bool unloadAllLoadedObjects)
-        {
-            if (unloadAllLoadedObjects) foreach (var o in loaded.Values) if (!(o is null)) o.destroyed = true;
-            loaded.Clear();
-            assets = null;
-            destroyed = true;
         }
     }
 }
