@@ -149,7 +149,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, root = routine, method = method };
+            var co = new Coroutine { owner = owner, method = method };
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
@@ -244,8 +244,7 @@ namespace UnityEngine
             foreach (var inv in invokes.Where(i => time >= i.due - 1e-6).ToList())
             {
                 if (!invokes.Contains(inv)) continue;
-                if (inv.repeat > 0) inv.due += inv.repeat; else invokes.Remove(inv);
-                if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
+                inv.due += inv.repeat;
                 var m = FindMethod(inv.owner.GetType(), inv.method, 0);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
                 else Invoke(inv.owner, m, null);
@@ -344,27 +343,15 @@ namespace UnityEngine
         }
 
         // ---------- Instantiate ----------
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        internal static Object Clone(Object original)
         {
             if (original is null || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
-            var srcGo = original as GameObject ?? (original as Component)?.gameObject;
-            if (srcGo is null)
-            {
-                var copy = (Object)CloneMember(original);
-                copy.NewId();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            var srcGo = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var root = CloneGo(srcGo, map);
             root.name = srcGo.name + "(Clone)";
-            foreach (var c in map.Values.OfType<Component>().ToList()) Remap(c, map, typeof(Component));
+            foreach (var c in map.Values.OfType<Component>().ToList()) Remap(c, map);
             foreach (var g in map.Values.OfType<GameObject>()) g.Register();
-            var t = root.transform;
-            t._parent = parent;
-            parent?.children.Add(t);
-            if (worldStays && !(parent is null)) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
-            if (pos.HasValue) { t.position = pos.Value; t.rotation = rot.Value; }
             if (root.activeInHierarchy) Activate(root);
             return (Object)map[original];
         }
@@ -373,12 +360,11 @@ namespace UnityEngine
 
         static GameObject CloneGo(GameObject src, Dictionary<object, object> map)
         {
-            var g = new GameObject(src.name, false, true) { tag = src.tag, layer = src.layer, hideFlags = src.hideFlags, active = src.activeSelf };
+            var g = new GameObject(src.name, false, true) { hideFlags = src.hideFlags, active = src.activeSelf };
             map[src] = g;
             foreach (var c in src.components)
             {
                 var n = (Component)CloneMember(c);
-                n.NewId();
                 n.awoken = n.enableCalled = n.started = false;
                 if (n is Transform tr) g.SetTransform(tr);
                 else { n.gameObject = g; g.components.Add(n); }
@@ -397,18 +383,18 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
-        static FieldInfo[] Fields(Type type, Type stop)
+        static FieldInfo[] Fields(Type type)
         {
             if (fieldCache.TryGetValue(type, out var fs)) return fs;
             var list = new List<FieldInfo>();
-            for (var t = type; t != null && t != typeof(object) && t != stop && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform) && t != typeof(RectTransform); t = t.BaseType)
+            for (var t = type; t != null && t != typeof(object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform) && t != typeof(RectTransform); t = t.BaseType)
                 list.AddRange(t.GetFields(Flags).Where(f => !f.IsStatic && !f.IsLiteral));
             return fieldCache[type] = list.ToArray();
         }
 
-        static void Remap(object target, Dictionary<object, object> map, Type stop)
+        static void Remap(object target, Dictionary<object, object> map)
         {
-            foreach (var f in Fields(target.GetType(), stop))
+            foreach (var f in Fields(target.GetType()))
             {
                 if (f.FieldType.IsPrimitive || f.FieldType.IsEnum) continue;
                 var v = f.GetValue(target);
@@ -445,7 +431,7 @@ namespace UnityEngine
             {
                 var copy = CloneMember(v);
                 map[v] = copy;
-                Remap(copy, map, typeof(object));
+                Remap(copy, map);
                 return copy;
             }
             return v;
@@ -455,10 +441,8 @@ namespace UnityEngine
         /// <summary>Fills null serialized fields of every component of root and its children with placeholders.</summary>
         public static void Wire(GameObject root)
         {
-            foreach (var c in root.Collect(typeof(Component), true).Cast<Component>().ToArray()) Wire(c);
+            foreach (var c in root.Collect(typeof(Component), true).Cast<Component>().ToArray()) WireFields(c, c.gameObject, new HashSet<Type> { c.GetType() });
         }
-
-        public static void Wire(Component c) { WireFields(c, c.gameObject, new HashSet<Type> { c.GetType() }); }
 
         static void WireFields(object target, GameObject owner, HashSet<Type> path)
         {

@@ -6,20 +6,16 @@ using System.Linq;
 namespace UnityEngine
 {
     [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { None = 0, HideInHierarchy = 1 }
 
     public class Object
     {
-        static int nextId;
-        internal int id = ++nextId;
         internal bool destroyed;
         string _name = "";
 
         public virtual string name { get { return _name; } set { _name = value; } }
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return id; }
-        internal void NewId() { id = ++nextId; }
         public override string ToString() { return name; }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override bool Equals(object other)
@@ -43,32 +39,21 @@ namespace UnityEngine
             if (obj is Transform) { Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead."); return; }
             Engine.pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Engine.time + t));
         }
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { if (!Dead(obj)) Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject g = target as GameObject ?? (target as Component)?.gameObject;
             if (!(g is null)) g.transform.root.gameObject.persistent = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(type: typeof(T)).Cast<T>().ToArray(); }
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectsOfType(typeof(T)).FirstOrDefault(); }
+        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
         public static Object[] FindObjectsOfType(Type type)
         {
             if (type == typeof(GameObject)) return Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy).ToArray();
             return Engine.live.Where(c => !c.destroyed && type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy).ToArray();
         }
 
-        public static Object Instantiate(Object original) { return Engine.Clone(original, null, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Engine.Clone(original, parent, instantiateInWorldSpace, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, null, false, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Engine.Clone(original, parent, false, position, rotation); }
+        public static Object Instantiate(Object original) { return Engine.Clone(original); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object { return (T)Instantiate((Object)original, parent, instantiateInWorldSpace); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
     }
 }
