@@ -86,8 +86,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        /// <summary>Stand-in only: the folder Resources.Load reads.</summary>
-        public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static readonly string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
