@@ -13,7 +13,8 @@ namespace UnityEngine
     public static class Engine
     {
         public const float FrameTime = 1f / 30f;
-        internal static double time, unscaledTime, realTime, levelTime;
+        internal static double time, realTime;
+        internal static int frame;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> live = new List<Component>();
         internal static readonly List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
@@ -148,7 +149,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, root = routine, method = method };
+            var co = new Coroutine { owner = owner, method = method };
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
@@ -178,7 +179,7 @@ namespace UnityEngine
                 var y = top.Current;
                 if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { co.stack.Push(nested); continue; }
                 co.wait = y;
-                co.waitFrame = inFrame ? Time.frameCount : Time.frameCount - 1;
+                co.waitFrame = inFrame ? frame : frame - 1;
                 co.waitTick = tick;
                 if (y is WaitForSeconds ws) co.wake = time + ws.seconds;
                 return;
@@ -189,7 +190,7 @@ namespace UnityEngine
         {
             var y = co.wait;
             if (y is WaitForEndOfFrame) return false;
-            if (co.waitFrame >= Time.frameCount) return false;
+            if (co.waitFrame >= frame) return false;
             if (y is WaitForSeconds) return time >= co.wake - 1e-6;
             if (y is CustomYieldInstruction cy) return !cy.keepWaiting;
             if (y is AsyncOperation op) return op.isDone;
@@ -227,8 +228,7 @@ namespace UnityEngine
             var sw = Stopwatch.StartNew();
             bool net = WWW.InFlight > 0;
             if (net) WWW.WaitIdle(FrameTime);
-            Time.deltaTime = Time.smoothDeltaTime = FrameTime * Time.timeScale;
-            Time.unscaledDeltaTime = FrameTime;
+            Time.deltaTime = FrameTime * Time.timeScale;
             Input.BeginFrame(pendingKeys);
             pendingKeys.Clear();
             inFrame = true;
@@ -244,8 +244,7 @@ namespace UnityEngine
             foreach (var inv in invokes.Where(i => time >= i.due - 1e-6).ToList())
             {
                 if (!invokes.Contains(inv)) continue;
-                if (inv.repeat > 0) inv.due += inv.repeat; else invokes.Remove(inv);
-                if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
+                inv.due += inv.repeat;
                 var m = FindMethod(inv.owner.GetType(), inv.method, 0);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
                 else Invoke(inv.owner, m, null);
@@ -258,9 +257,9 @@ namespace UnityEngine
             live.RemoveAll(c => c.destroyed);
             Input.EndFrame();
             inFrame = false;
-            time += Time.deltaTime; levelTime += Time.deltaTime;
-            unscaledTime += FrameTime; realTime += FrameTime;
-            Time.frameCount++;
+            time += Time.deltaTime;
+            realTime += FrameTime;
+            frame++;
             if (net)
             {
                 int rest = (int)(FrameTime * 1000 - sw.ElapsedMilliseconds);
@@ -271,10 +270,10 @@ namespace UnityEngine
         /// <summary>Steps until cond() holds (checked before each step) or maxSeconds of simulated time pass.</summary>
         public static bool RunUntil(Func<bool> cond, float maxSeconds = 60f)
         {
-            double end = unscaledTime + maxSeconds;
+            double end = realTime + maxSeconds;
             while (!cond())
             {
-                if (unscaledTime >= end - 1e-6) return cond();
+                if (realTime >= end - 1e-6) return cond();
                 Step();
             }
             return true;
@@ -282,15 +281,15 @@ namespace UnityEngine
 
         public static void RunFor(float seconds)
         {
-            double end = unscaledTime + seconds;
-            while (unscaledTime < end - 1e-6) Step();
+            double end = realTime + seconds;
+            while (realTime < end - 1e-6) Step();
         }
 
         /// <summary>The app goes to the background for that long and comes back.</summary>
         public static void Pause(float seconds)
         {
             SendAll("OnApplicationPause", true);
-            time += seconds; unscaledTime += seconds; realTime += seconds; levelTime += seconds;
+            time += seconds; realTime += seconds;
             SendAll("OnApplicationPause", false);
         }
 
@@ -333,39 +332,26 @@ namespace UnityEngine
             objects.Clear(); live.Clear(); pendingDestroy.Clear(); invokes.Clear();
             foreach (var co in coroutines) co.done = true;
             coroutines.Clear(); pendingKeys.Clear();
-            time = unscaledTime = realTime = levelTime = 0;
-            Time.frameCount = 0; Time.timeScale = 1f;
+            time = realTime = 0;
+            frame = 0; Time.timeScale = 1f;
             Input.BeginFrame(pendingKeys); Input.EndFrame();
             SceneManagement.SceneManager.ResetState();
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            Application.QuitRequested = false;
             Application.ClearLogHandlers();
             Screen.width = 1280; Screen.height = 720;
             Resources.cache.Clear();
         }
 
         // ---------- Instantiate ----------
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        internal static Object Clone(Object original)
         {
             if (original is null || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
-            var srcGo = original as GameObject ?? (original as Component)?.gameObject;
-            if (srcGo is null)
-            {
-                var copy = (Object)CloneMember(original);
-                copy.NewId();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            var srcGo = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var root = CloneGo(srcGo, map);
             root.name = srcGo.name + "(Clone)";
-            foreach (var c in map.Values.OfType<Component>().ToList()) Remap(c, map, typeof(Component));
+            foreach (var c in map.Values.OfType<Component>().ToList()) Remap(c, map);
             foreach (var g in map.Values.OfType<GameObject>()) g.Register();
-            var t = root.transform;
-            t._parent = parent;
-            parent?.children.Add(t);
-            if (worldStays && !(parent is null)) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
-            if (pos.HasValue) { t.position = pos.Value; t.rotation = rot.Value; }
             if (root.activeInHierarchy) Activate(root);
             return (Object)map[original];
         }
@@ -374,12 +360,11 @@ namespace UnityEngine
 
         static GameObject CloneGo(GameObject src, Dictionary<object, object> map)
         {
-            var g = new GameObject(src.name, false, true) { tag = src.tag, layer = src.layer, hideFlags = src.hideFlags, active = src.activeSelf };
+            var g = new GameObject(src.name, false, true) { hideFlags = src.hideFlags, active = src.activeSelf };
             map[src] = g;
             foreach (var c in src.components)
             {
                 var n = (Component)CloneMember(c);
-                n.NewId();
                 n.awoken = n.enableCalled = n.started = false;
                 if (n is Transform tr) g.SetTransform(tr);
                 else { n.gameObject = g; g.components.Add(n); }
@@ -398,18 +383,18 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
-        static FieldInfo[] Fields(Type type, Type stop)
+        static FieldInfo[] Fields(Type type)
         {
             if (fieldCache.TryGetValue(type, out var fs)) return fs;
             var list = new List<FieldInfo>();
-            for (var t = type; t != null && t != typeof(object) && t != stop && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform) && t != typeof(RectTransform); t = t.BaseType)
+            for (var t = type; t != null && t != typeof(object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform) && t != typeof(RectTransform); t = t.BaseType)
                 list.AddRange(t.GetFields(Flags).Where(f => !f.IsStatic && !f.IsLiteral));
             return fieldCache[type] = list.ToArray();
         }
 
-        static void Remap(object target, Dictionary<object, object> map, Type stop)
+        static void Remap(object target, Dictionary<object, object> map)
         {
-            foreach (var f in Fields(target.GetType(), stop))
+            foreach (var f in Fields(target.GetType()))
             {
                 if (f.FieldType.IsPrimitive || f.FieldType.IsEnum) continue;
                 var v = f.GetValue(target);
@@ -446,7 +431,7 @@ namespace UnityEngine
             {
                 var copy = CloneMember(v);
                 map[v] = copy;
-                Remap(copy, map, typeof(object));
+                Remap(copy, map);
                 return copy;
             }
             return v;
@@ -456,10 +441,8 @@ namespace UnityEngine
         /// <summary>Fills null serialized fields of every component of root and its children with placeholders.</summary>
         public static void Wire(GameObject root)
         {
-            foreach (var c in root.Collect(typeof(Component), true).Cast<Component>().ToArray()) Wire(c);
+            foreach (var c in root.Collect(typeof(Component), true).Cast<Component>().ToArray()) WireFields(c, c.gameObject, new HashSet<Type> { c.GetType() });
         }
-
-        public static void Wire(Component c) { WireFields(c, c.gameObject, new HashSet<Type> { c.GetType() }); }
 
         static void WireFields(object target, GameObject owner, HashSet<Type> path)
         {
