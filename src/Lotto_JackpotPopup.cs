@@ -53,6 +53,10 @@ public class Lotto_JackpotPopup : MonoBehaviour
     #endregion
     IEnumerator PlayAnim()
     {
+        // The opener enables the popup, then hands it its info (SetRewardInfo): the layout waits
+        // a frame for it.
+        yield return null;
+
         // reset
         isCheckClose = false;
         // is_btn picks between the close, share and button-animation set and the single back
@@ -91,8 +95,8 @@ public class Lotto_JackpotPopup : MonoBehaviour
 
     public void SetRewardInfo(string value)
     {
-        // SetRewardInfo must run before the next PlayAnim, because that coroutine reads is_btn
-        // from popupInfo; until then the default info hides the three buttons and shows back.
+        // SetRewardInfo must run in the frame the popup is enabled, before PlayAnim reads is_btn
+        // from popupInfo; without it the default info hides the three buttons and shows back.
         popupInfo = JsonConvert.DeserializeObject<JackpotPopupInfo>(value);
         lb_reward_coin.text = "$ " + popupInfo.jp_reward.ToString("n0");
     }

@@ -98,8 +98,8 @@ public class MoveFish : MonoBehaviour {
 			{
 				int rand = Random.Range(min, max);
 				path[i] = fishPoint[rand].point[i].localPosition;
-				// The next point comes from a neighbouring path list. max is an exclusive bound: it was
-				// clamped to Count - 1, which kept the last list out after the first pick; now Count.
+				// The next point comes from a neighbouring path list; max is an exclusive bound, so
+				// it is clamped to Count and the last list stays reachable.
 				min = rand - 1;
 				max = rand + 2;
 				if (min < 0)

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The recycled rows of a list: each child is a row; Refresh hands every row its list index (rows
-/// of a vertical list count down from 0, as NGUI's wrap content does) while it lies between
-/// minIndex and maxIndex.
+/// of a vertical list count down from 0, as NGUI's wrap content does), past the end too, so the
+/// list hides the rows it no longer fills.
 /// </summary>
 public class MyCustomWrapper : UIWrapContent
 {
@@ -13,7 +13,7 @@ public class MyCustomWrapper : UIWrapContent
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			int realIndex = vertical ? -i : i;
-			if (onInitializeItem != null && realIndex >= minIndex && realIndex <= maxIndex)
+			if (onInitializeItem != null)
 				onInitializeItem(transform.GetChild(i).gameObject, i, realIndex);
 		}
 	}

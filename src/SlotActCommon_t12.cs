@@ -13,10 +13,9 @@ public class SlotActCommon_t12 : SlotActCommon
 	/// <summary>The sub reels' cells, laid out as resultSymbols.</summary>
 	public Image[] subResultSymbols;
 
-	/// <summary>The main reels per the effect entry, then the sub reels still spinning.</summary>
-	public override IEnumerator OnStep_ReelEffection()
+	/// <summary>Once the main reels have stopped (with or without effect entries), the sub reels still spinning stop.</summary>
+	public override IEnumerator OnStep_Init_Result_AllPayLines()
 	{
-		yield return StartCoroutine(base.OnStep_ReelEffection());
 		foreach (SlotReel r in subReels)
 			if (r.isSpin)
 			{
@@ -24,6 +23,7 @@ public class SlotActCommon_t12 : SlotActCommon
 				mgr.ctrl_sound.Play(SoundCtrlType.spin_snap);
 				yield return new WaitForSeconds(Sec(mgr._NextStopDelay));
 			}
+		yield return StartCoroutine(base.OnStep_Init_Result_AllPayLines());
 	}
 
 	public override IEnumerator OnStep_PopUp()
@@ -32,11 +32,16 @@ public class SlotActCommon_t12 : SlotActCommon
 		((SlotController_t12)mgr.ctrl).SetActiveButton_Spin(true);
 	}
 
-	/// <summary>A reply that ends the spin at once (an error) gives the buttons back too.</summary>
+	/// <summary>A reply that ends the spin at once (an error) stops the sub reels and gives the buttons back too.</summary>
 	public override void Set_ResSpinData(object m)
 	{
 		base.Set_ResSpinData(m);
 		if (GetStep == StepActionType.Ready)
+		{
+			foreach (SlotReel r in subReels)
+				if (r.isSpin)
+					r.SnapTween();
 			((SlotController_t12)mgr.ctrl).SetActiveButton_Spin(true);
+		}
 	}
 }

@@ -98,7 +98,8 @@ public class SlotManager_t26 : SlotManager
 		// Computed but not used in this method.
 		int i = reelSetSize.y * _x + _y;
 
-		string key = actCommon.GetMatrix()[_y + (_x / 3) * 5][x];	// mended: read row _y without the group offset GetResultSymbol adds, so reels 3-8 returned a group-0 symbol
+		// Each group of three reels reads its own five matrix rows, as in GetResultSymbol.
+		string key = actCommon.GetMatrix()[_y + (_x / 3) * 5][x];
 		if (key.Equals("M1"))
 			key += (_x / 3);		//M31 처럼 모두 표시 체크.
 

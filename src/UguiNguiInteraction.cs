@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,6 +7,9 @@ using UnityEngine.UI;
 /// </summary>
 public class UguiNguiInteraction : Singleton<UguiNguiInteraction>
 {
+	/// <summary>Each button's state when they were switched off, given back when they are switched on.</summary>
+	readonly Dictionary<Button, bool> before = new Dictionary<Button, bool>();
+
 	/// <summary>
 	/// On entering a theme its UGUI buttons take the input.
 	/// </summary>
@@ -17,6 +21,13 @@ public class UguiNguiInteraction : Singleton<UguiNguiInteraction>
 	public void SetEnable_UguiButton(bool value)
 	{
 		foreach (var button in Object.FindObjectsOfType<Button>())
-			button.interactable = value;
+		{
+			bool had;
+			if (!value && !before.ContainsKey(button))
+				before[button] = button.interactable;
+			button.interactable = value && (!before.TryGetValue(button, out had) || had);
+		}
+		if (value)
+			before.Clear();
 	}
 }

@@ -279,7 +279,7 @@ public class VideoPokerManager : MonoBehaviour
                     uiManager.myLabels.paytable.count[j].transform.localPosition = new Vector3(0f, -margin * j, 0f);
                     uiManager.myLabels.paytable.count[j].text = "X 0";
                     uiManager.myLabels.paytable.count[j].fontSize = tempfont;
-                    uiManager.mySprites.payTableHighighlight[j].height = (int)margin; // was [i], always 0 here: only the first row got its height
+                    uiManager.mySprites.payTableHighighlight[j].height = (int)margin;
                 }
                 uiManager.myLabels.paytable.payTableBetLevels[i].betLevel[j].fontSize = tempfont;
                 uiManager.myLabels.paytable.payTableBetLevels[i].betLevel[j].transform.localPosition = new Vector3(0f, -margin * j, 0f);

@@ -7,7 +7,7 @@ public class ZALDAREXEndlessScrollView : MonoBehaviour
 {
     public enum Direction
     {
-        Horizontal,	// mend: was spelt "Horizoltal" here, while SV_Friends names Direction.Horizontal
+        Horizontal,
         Vertical
     }
     public Direction direction;

@@ -11,5 +11,15 @@ namespace NewInGame
 		{
 			isCheck = true;
 		}
+
+		public void OnToggle()
+		{
+			isCheck = !isCheck;
+		}
+
+		public override string Describe()
+		{
+			return isCheck ? "checked" : "unchecked";
+		}
 	}
 }

@@ -69,6 +69,17 @@ namespace NewInGame
 			return data_spin != null && data_spin.matrix != null && data_spin.matrix.fin != null ? data_spin.matrix.fin : new List<string>[0];
 		}
 
+		/// <summary>
+		/// The matrix's columns. A matrix narrower than the reels holds each group of that many reels
+		/// in its own block of rows: cell (row y, reel x) is matrix row y + x / columns * rows shown,
+		/// column x % columns (t26's three groups of three reels).
+		/// </summary>
+		int MatrixColumns()
+		{
+			List<string>[] fin = GetMatrix();
+			return fin.Length > 0 && fin[0].Count > 0 ? fin[0].Count : mgr.reelSetSize.x;
+		}
+
 		public T Get_ResSpinData<T>(string _key)
 		{
 			return JsonConvert.DeserializeObject<T>(dict_spin[_key].ToString());
@@ -164,9 +175,13 @@ namespace NewInGame
 				return;
 			}
 			sel.spin_idx++;
+			int cols = MatrixColumns();
 			foreach (Spin_pay_res p in data_spin.pay_res)
 				for (int x = 0; x < p.count && x < p.payline.Count; x++)
-					WinSymblos[int.Parse(p.payline[x]), x] = 1;
+				{
+					int row = int.Parse(p.payline[x]);
+					WinSymblos[row % mgr.reelSetSize.y, row / mgr.reelSetSize.y * cols + x] = 1;
+				}
 			SetCoins_Congratulation(data_spin.allget_money);
 			payLine.SetPayLines(data_spin.pay_res, paycolor);
 			isFiveOfKind = data_spin.pay_res.Exists(p => p.count == 5);
@@ -373,17 +388,21 @@ namespace NewInGame
 			foreach (Spin_pay_res p in data_spin.pay_res)
 				WinPayTotal += p.reward;
 			List<string>[] fin = GetMatrix();
-			for (int y = 0; y < mgr.reelSetSize.y && y < fin.Length; y++)
-				for (int x = 0; x < mgr.reelSetSize.x && x < fin[y].Count; x++)
+			int cols = MatrixColumns();
+			for (int y = 0; y < mgr.reelSetSize.y; y++)
+				for (int x = 0; x < mgr.reelSetSize.x; x++)
 				{
+					int row = y + x / cols * mgr.reelSetSize.y;
+					if (row >= fin.Length || x % cols >= fin[row].Count)
+						continue;
 					int i = mgr.GetSymbolIndex(y, x);
 					if (WinSymblos[y, x] == 0)
-						SelectSymbol_Dimmed(fin[y][x], i);
+						SelectSymbol_Dimmed(fin[row][x % cols], i);
 					else
 					{
 						if (i < winBox.Length)
 							winBox[i].SetActive(true);
-						SelectSymbol_Highlight(fin[y][x], i);
+						SelectSymbol_Highlight(fin[row][x % cols], i);
 					}
 				}
 			if (isFiveOfKind && mgr.ctrl_pop != null)

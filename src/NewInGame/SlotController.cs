@@ -134,6 +134,15 @@ namespace NewInGame
 			mgr.ctrl_sound.Play(SoundCtrlType.click);
 		}
 
+		/// <summary>Auto spin on or off; turning it on in Ready spins at once.</summary>
+		public void OnBtn_AutoSpin()
+		{
+			mgr.isAutoSpining = !mgr.isAutoSpining;
+			SetSpinBtnSprite_Normal();
+			if (mgr.isAutoSpining && mgr.actCommon.GetStep == StepActionType.Ready)
+				mgr.OnBtnSpin();
+		}
+
 		public virtual void OnBtn_InfoPopUp()
 		{
 			mgr.ctrl_sound.Play(SoundCtrlType.click);

@@ -1,10 +1,12 @@
 namespace NewInGame
 {
 	using UnityEngine;
+	using UnityEngine.UI;
 
 	/// <summary>
 	/// One reel: spins from StartTween until SnapTween, which stops it on the result (the manager's
-	/// GetResultSymbol for each of its rows).
+	/// GetResultSymbol for each of its rows). While it spins, its cells (its child images) show the
+	/// manager's random symbols for this reel.
 	/// </summary>
 	public class SlotReel : MonoBehaviour
 	{
@@ -32,6 +34,13 @@ namespace NewInGame
 		public void StartTween()
 		{
 			isSpin = true;
+		}
+
+		void Update()
+		{
+			if (isSpin)
+				foreach (Image cell in GetComponentsInChildren<Image>())
+					cell.sprite = mgr.GetRandomSymbol(reelNo);
 		}
 
 		public void SnapTween()

@@ -103,6 +103,30 @@ namespace Game.Tests
             Assert.DoesNotContain(Hrm.friend_list, f => f.isSelected);
         }
         [Fact]
+        public void ShowOthersFromMyFriendsListsOnlyTheOnlinePlayers()
+        {
+            Lobby(out SV_Friends sv, out _);
+            string me = SV.MY_INFO.id;
+            foreach (string f in new[] { "601", "602", "603" })
+            {
+                SV.MY_INFO.id = f;
+                Run(Http_Friends.IE_Req_Online_User());
+            }
+            SV.MY_INFO.id = me;
+            Call("Friends.OnMyFriendsClick");
+            Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
+            Settle();
+            Click(sv.transform.parent.parent, "bt_OnShowOthersClick");
+            int n = Hrm.res_online_user.friend_list.Count;
+            Assert.True(n >= 3 && n < 10 && sv.maxFriendCount == n);
+            Assert.Equal(sv.maxFriendCount.ToString("n0") + " Friends you have.", sv.lb_numOfFriends.text);
+            Assert.Equal(Hrm.res_online_user.friend_list.Select(f => f.nick), Enumerable.Range(0, n).Select(i => sv.scrollViewItem[i].lb_name.text));
+            Assert.All(sv.scrollViewItem.Skip(n), i => Assert.False(i.trans_container.gameObject.activeSelf));
+            Engine.RunFor(1f);
+            Assert.Equal(n, Hrm.friend_list.Count);
+        }
+
+        [Fact]
         public void ChatRowsFilterGrowAndHoldEmotions()
         {
             Host.Scenes.Persistent();

@@ -65,6 +65,8 @@ namespace Game.Tests
         {
             Open();
             Button button = new GameObject("Button").AddComponent<Button>();
+            Button off = new GameObject("Off").AddComponent<Button>();
+            off.interactable = false;
             bool closed = false;
             AlertMessageController.Show("hello", () => closed = true);
             AlertMessageController alert = Alert();
@@ -76,7 +78,7 @@ namespace Game.Tests
             Host.Program.Call("AlertMessageController.OnClick_Close");
             Assert.True(closed);
             Assert.True(ReachesLobby());
-            Assert.True(!HttpManager.isLock && button.interactable);
+            Assert.True(!HttpManager.isLock && button.interactable && !off.interactable);
         }
 
         static IEnumerator Throw()

@@ -95,6 +95,11 @@ namespace Game.Tests
             Engine.RunFor(1.1f);
             Assert.NotNull(FacebookManager.instance.lastPostId);
             Assert.False(LobbySystemManager.instance.IsThePopupOpened(PopUpType.Lotto_Jackpot));
+            // a J3 popup after it shows its own buttons
+            Call("LobbySystemManager.OpenPopup", "Lotto_Jackpot", "false", "SetRewardInfo", "{\"jp_reward\":100000000,\"is_btn\":true}");
+            Engine.RunFor(0.5f);
+            Assert.True(jp.btn_share.activeSelf && jp.btn_close.activeSelf && !jp.btn_Back.activeSelf);
+            Assert.Equal("$ 100,000,000", jp.lb_reward_coin.text);
         }
 
         [Fact]

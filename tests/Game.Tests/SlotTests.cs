@@ -170,15 +170,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoSpinSpinsUntilSwitchedOff()
+        {
+            SlotManager m = Open("t13");
+            SlotController_t13 c = (SlotController_t13)m.ctrl;
+            Host.Program.Call("SlotController.OnBtn_AutoSpin");
+            Assert.True(Engine.RunUntil(() => Spins() >= 3, 120f));
+            Assert.True(c.bntSpin_Auto.gameObject.activeSelf && !c.btnSpin.gameObject.activeSelf);
+            Host.Program.Call("SlotController.OnBtn_AutoSpin");
+            Idle(m);
+            int n = Spins();
+            Engine.RunFor(5f);
+            Assert.Equal(n, Spins());
+            Assert.Equal(c.spinSprite_Spin, c.btnSpin.image.sprite);
+        }
+
+        [Fact]
         public void AnErrorReplyStopsTheReelsAndWaits()
         {
-            SlotManager m = Open("t11");
+            SlotManager_t12 m = (SlotManager_t12)Open("t12");
+            Server.options["status"] = "WS";
+            Server.options["count"] = "2";
+            Press(m);
             Server.options["spin_err"] = "9100";
             Press(m);
-            Assert.All(m.reels, r => Assert.False(r.isSpin));
+            Assert.All(m.reels.Concat(m.actCommon12.subReels), r => Assert.False(r.isSpin));
             Assert.False(m.isSpining);
             Press(m);
-            Assert.Equal(2, Spins());
+            Assert.Equal(3, Spins());
         }
 
         [Fact]
@@ -190,10 +209,14 @@ namespace Game.Tests
             Server.options["matrix"] = "[[\"M2\",\"M2\",\"M2\",\"F5\",\"F6\"],[\"F5\",\"F6\",\"F7\",\"M3\",\"F5\"],[\"F6\",\"F7\",\"XX\",\"M3\",\"M2\"]]";
             // a long minimum spin time: the second press cuts it
             m.SpinMinSec = 600;
+            m.useBlurSymbol = true;
             Spin();
             Assert.True(Engine.RunUntil(() => m.actCommon.GetStep == StepActionType.Spin && WWW.InFlight == 0, 5f));
             Engine.RunFor(1f);
             Assert.Equal(StepActionType.Spin, m.actCommon.GetStep);
+            // spinning reels show the blurred pool symbols, reel 2 none of the R or SP ones
+            Assert.All(m.resultSymbols, i => Assert.EndsWith("_blur", i.sprite.name));
+            Assert.All(Enumerable.Range(0, 3), y => Assert.Matches("^[WMF].*_blur$", Shown(m, 2, y)));
             Assert.False(c.bntSpin_Stop.interactable || c.bntBet_M.interactable || c.bntInfo.interactable);
             Press(m);
             m.SpinMinSec = 0;
@@ -217,9 +240,6 @@ namespace Game.Tests
             Assert.False(c.btnSpin.interactable || c.bntBet_M.interactable);
             Host.Program.Call("SlotController.OnBtn_InfoPopUp");
             Assert.True(c.btnSpin.interactable && c.bntBet_M.interactable);
-            m.useBlurSymbol = true;
-            for (int i = 0; i < 20; i++)
-                Assert.Matches("^[WMF].*_blur$", m.GetRandomSymbol(2).name);
         }
 
         [Fact]

@@ -412,8 +412,7 @@ namespace ZALDAREX.Casino
         private void PlayFailEvent()
         {
             PlayCharacterIdleAnim();
-            // Mended: a losing draw left the machine on its ball clip and the spin button blocked
-            // behind bg until the screen was reopened.
+            // A losing draw readies the machine again: its idle clip, and bg off the spin button.
             PlayMachineIdleAnim();
             SetActiveBG(false);
         }

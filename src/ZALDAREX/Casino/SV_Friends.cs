@@ -314,8 +314,9 @@ namespace ZALDAREX.Casino{
 		{
 			LobbySystemManager.instance.SetActiveLoadingEffect(true);
 			yield return StartCoroutine(Http_Friends.IE_Req_Online_User());
-			// mend: the online users were never put into the list, so it kept showing the old rows.
-			_responseM.friend_list = _responseM.res_online_user.friend_list;
+			// The online users replace the list, with their own total for the count and paging.
+			_responseM.friend_list = new List<obj_app_friends_list>(_responseM.res_online_user.friend_list);
+			maxFriendCount = _responseM.res_online_user.friend_cnt;
 			SetItemCount(_responseM.friend_list.Count);
 			SetAllItemCheck(false);
 			_selectedFriends.Clear();
