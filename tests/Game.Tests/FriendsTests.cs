@@ -20,6 +20,18 @@ namespace Game.Tests
             return lsm;
         }
 
+        /// <summary>These players follow me (and so are online).</summary>
+        static void FollowedBy(params string[] players)
+        {
+            string me = SV.MY_INFO.id;
+            foreach (string f in players)
+            {
+                SV.MY_INFO.id = f;
+                Run(Http_Friends.IE_Req_Set_Or_Block_Friends(new[] { me }, 'Y'));
+            }
+            SV.MY_INFO.id = me;
+        }
+
         static void Click(Component popup, string path)
         {
             popup.transform.Find(path).GetComponent<UIButtonMessage>().OnClick();
@@ -72,12 +84,7 @@ namespace Game.Tests
         {
             Lobby(out SV_Friends sv, out _);
             string me = SV.MY_INFO.id;
-            foreach (string f in new[] { "701", "702", "703" })
-            {
-                SV.MY_INFO.id = f;
-                Run(Http_Friends.IE_Req_Set_Or_Block_Friends(new[] { me }, 'Y'));
-            }
-            SV.MY_INFO.id = me;
+            FollowedBy("701", "702", "703");
             Call("Friends.OnFollowersClick");
             Engine.RunUntil(() => Hrm.friend_list.Count == 3, 10f);
             Settle();
@@ -106,13 +113,7 @@ namespace Game.Tests
         public void ShowOthersFromMyFriendsListsOnlyTheOnlinePlayers()
         {
             Lobby(out SV_Friends sv, out _);
-            string me = SV.MY_INFO.id;
-            foreach (string f in new[] { "601", "602", "603" })
-            {
-                SV.MY_INFO.id = f;
-                Run(Http_Friends.IE_Req_Online_User());
-            }
-            SV.MY_INFO.id = me;
+            FollowedBy("701", "702", "703");
             Call("Friends.OnMyFriendsClick");
             Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
             Settle();
