@@ -37,7 +37,7 @@ namespace Host
         public static int Main(string[] args)
         {
             Boot();
-            Console.WriteLine("ready: call <Component>.<Method> [args] | key <KeyCode> | wait <s> | scene <name> | show | quit");
+            Console.WriteLine("ready: call [<Object>/]<Component>.<Method> [args] | key <KeyCode> | wait <s> | scene <name> | show | quit");
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -68,16 +68,18 @@ namespace Host
         /// What a button does: calls Component.Method on the first active component of that type
         /// (a static method needs none), with the words converted to the parameter types; an
         /// IEnumerator result is started as a coroutine. Returns the result text, if any.
+        /// "Object/Component.Method" takes the first one on or under the object of that name.
         /// </summary>
         public static string Call(string target, params string[] args)
         {
-            int dot = target.LastIndexOf('.');
-            string typeName = target.Substring(0, dot), method = target.Substring(dot + 1);
+            int dot = target.LastIndexOf('.'), slash = target.LastIndexOf('/', dot);
+            string under = slash < 0 ? null : target.Substring(0, slash);
+            string typeName = target.Substring(slash + 1, dot - slash - 1), method = target.Substring(dot + 1);
             Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException) { return new Type[0]; } })
                 .First(t => t.Name == typeName || t.FullName == typeName);
             MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy)
                 .First(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= args.Length && (x.GetParameters().Length >= args.Length || x.GetParameters().LastOrDefault()?.ParameterType == typeof(string)));
-            MonoBehaviour owner = m.IsStatic ? null : (MonoBehaviour)UnityEngine.Object.FindObjectsOfType(type).First();
+            Component owner = m.IsStatic ? null : UnityEngine.Object.FindObjectsOfType(type).Cast<Component>().First(c => under == null || Under(c.transform, under));
             ParameterInfo[] ps = m.GetParameters();
             if (args.Length > ps.Length) // the words left over make up the last (string) argument, e.g. a label with spaces
                 args = args.Take(ps.Length - 1).Append(string.Join(" ", args.Skip(ps.Length - 1))).ToArray();
@@ -85,10 +87,17 @@ namespace Host
             object result = m.Invoke(owner, values);
             if (result is IEnumerator routine)
             {
-                (owner ?? Game.Net.HttpManager.instance).StartCoroutine(routine);
+                (owner as MonoBehaviour ?? Game.Net.HttpManager.instance).StartCoroutine(routine);
                 return null;
             }
             return result?.ToString();
+        }
+
+        static bool Under(Transform t, string name)
+        {
+            for (; t != null; t = t.parent)
+                if (t.name == name) return true;
+            return false;
         }
 
         static object Convert(string word, Type t)

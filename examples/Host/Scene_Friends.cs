@@ -1,5 +1,6 @@
-// The friends popups the lobby holds: "Friends" (the tabs and a NORMAL list) and "InviteFriends"
-// (an INVITE list), each list a recycled NGUI list of rows with two friends per row.
+// The friends popups the lobby holds: "Friends" (the tabs, a NORMAL list and the bt_invite button that
+// opens the next) and "InviteFriends" (an INVITE list and bt_close; hidden until opened), each list a
+// recycled NGUI list of rows with two friends per row.
 using UnityEngine;
 using ZALDAREX.Casino;
 
@@ -13,7 +14,11 @@ namespace Host
         {
             Friends f = Make<Friends>("Friends", parent);
             f.sv_friends = FriendList(f.transform, SV_Friends.MODE.NORMAL);
-            FriendList(Make<InviteFriendController>("InviteFriends", parent).transform, SV_Friends.MODE.INVITE);
+            GameObject invite = Make<InviteFriendController>("InviteFriends", parent).gameObject;
+            invite.SetActive(false);
+            FriendList(invite.transform, SV_Friends.MODE.INVITE);
+            Make<UIButtonActivate>("bt_invite", f.transform).target = invite;
+            Make<UIButtonActivate>("bt_close", invite.transform, b => b.state = false).target = invite;
         }
 
         /// <summary>

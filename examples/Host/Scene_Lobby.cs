@@ -1,5 +1,6 @@
 // "4 Lobby": the lobby manager with its header and one object per popup, each popup holding the
-// component the scene gives it, hidden until opened.
+// component the scene gives it, hidden until opened (as are the loading effect, the inbox alarm and the
+// Vegas win card); the notice bar (kept into the games) and the in-game notices.
 using System.Linq;
 using Spine.Unity;
 using UnityEngine;
@@ -19,15 +20,22 @@ namespace Host
                 Make<FacebookManager>("FacebookManager");
             if (TimerManager.instance == null)
                 Make<TimerManager>("TimerManager");
+            if (NoticeScrollController.instance == null)
+                Make<NoticeScrollController>("NoticeScroll", null, n => n.isPersistant = true);
+            if (GameNotificationController.instance == null)
+                Make<GameNotificationController>("GameNotification");
             if (LobbySystemManager.instance != null)
                 return;
-            LobbySystemManager.Popups p = Make<LobbySystemManager>("LobbySystemManager").popupManager.myPopups;
+            LobbySystemManager lsm = Make<LobbySystemManager>("LobbySystemManager");
+            LobbySystemManager.Popups p = lsm.popupManager.myPopups;
             foreach (var f in typeof(LobbySystemManager.Popups).GetFields())
                 ((GameObject)f.GetValue(p)).SetActive(false);
+            foreach (GameObject g in new[] { lsm.go_loadingEffect, lsm.go_inboxAlarm, lsm.lb_vegasWinCard.gameObject })
+                g.SetActive(false);
             Popup<Welcome>(p.welcome);
             Popup<SalesPopup>(p.sales_popup);
             Popup<GiftBox>(p.giftbox);
-            Popup<Shop>(p.shop);
+            Popup<Shop>(p.shop).go_diamonds.SetActive(false);
             Popup<PurchaseConfirm>(p.purchaseconfirm);
             Popup<PurchaseFailed>(p.purchasefailed);
             Popup<RewardCollect>(p.rewardcollect);

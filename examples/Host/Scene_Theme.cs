@@ -1,10 +1,9 @@
 // The slot theme scenes ("t11", "t13", ...), entered from the lobby (made first if missing): the
-// manager, controller, act-common, sound and popup controllers, one reel per column with its cells,
-// and the symbol pools from the server stand-in's table of the theme.
+// manager, controller, act-common, sound and popup controllers, one reel per column with its cells and
+// its (hidden) highlight and overlight, and the symbol pools from the server stand-in's table of the theme.
 using System;
 using System.Linq;
 using System.Reflection;
-using Game.Net;
 using GameServer;
 using NewInGame;
 using UnityEngine;
@@ -26,11 +25,18 @@ namespace Host
             m.symbolPool_WX = Pool(m.symbolPool.Skip(3).Take(3).Select(s => s.key + "_W").Concat(m.symbolPool.Skip(3).Take(3).Select(s => s.key)));
             SlotActCommon_t14 a = (SlotActCommon_t14)m.actCommon;
             a.aniDice = Many<SlotSpineAni>("dice", m.resultSymbols.Length, a.transform);
-            a.AniCard = Many<SlotSpineAni>("card", 4, a.transform);
-            a.btnCard = Many<Button>("btnCard", 4, a.transform);
-            a.AniCardEffect = Many<SlotSpineAni>("cardEffect", 4, a.transform);
-            a.szWsCount = Many<Text>("wsCount", 4, a.transform);
-            Views(a);
+            // the cards, their counts and the start button lie on the wild-spin back; the dice bonus
+            // popups hold their start button, and result texts and share check
+            Transform ws = a.stWsBack.transform;
+            a.AniCard = Many<SlotSpineAni>("card", 4, ws);
+            a.btnCard = Many<Button>("btnCard", 4, ws);
+            a.AniCardEffect = Many<SlotSpineAni>("cardEffect", 4, ws);
+            a.szWsCount = Many<Text>("wsCount", 4, ws);
+            a.stBtn_WsStart.transform.SetParent(ws, false);
+            a.stStartButton.transform.SetParent(a.aniPopupStart_BN.transform, false);
+            a.szPopupResult_BN_TotalBet.transform.SetParent(a.aniPopupResult_BN.transform, false);
+            a.szPopupResult_BN_CoinCount.transform.SetParent(a.aniPopupResult_BN.transform, false);
+            a.shareFB.transform.SetParent(a.aniPopupResult_BN.transform, false);
             foreach (Component v in a.aniDice.Concat(a.AniCard).Concat(a.AniCardEffect).Concat<Component>(a.szWsCount).Concat(new Component[] { a.aniPopupStart_BN, a.aniPopupResult_BN }))
                 v.gameObject.SetActive(false);
             foreach (GameObject g in new[] { a.stWsBack, a.stBack_BN, a.stStartButton, a.stBtn_WsStart })
@@ -77,8 +83,6 @@ namespace Host
         static SlotManager Theme<M, C, A, P>(int mt, bool withPop = true, int groups = 1) where M : SlotManager where C : SlotController where A : SlotActCommon where P : SlotPopupController
         {
             Lobby();
-            if (!DownloadManager.Instance.ConfigLoaded)
-                DownloadManager.SetManualUrl(HttpManager.ServerUrl + "assets/");
             var (codes, rows, cols) = Handlers_Slots.Machines[mt];
             rows /= groups;
             cols *= groups;
@@ -105,7 +109,9 @@ namespace Host
             SlotActCommon act = mgr.actCommon;
             act.winBox = Many<Image>("winBox", cols * rows, act.transform).Select(i => i.gameObject).ToArray();
             act.aniBox = Many<SlotSpineAni>("aniBox", cols * rows, act.transform);
-            foreach (GameObject g in act.winBox.Concat(act.aniBox.Select(a => a.gameObject)))
+            act.reelHighlight = mgr.reels.Select(r => Many<Transform>(r.transform, "reelHighlight", 1)[0].gameObject).ToArray();
+            act.reelOverlight = mgr.reels.Select(r => Many<Transform>(r.transform, "reelOverlight", 1)[0].gameObject).ToArray();
+            foreach (GameObject g in act.winBox.Concat(act.aniBox.Select(a => a.gameObject)).Concat(act.reelHighlight).Concat(act.reelOverlight))
                 g.SetActive(false);
             Views(act);
             Views(mgr.ctrl);

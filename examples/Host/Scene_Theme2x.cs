@@ -1,6 +1,6 @@
 // The slot theme scenes "t22", "t23", "t26" and "t30", built as the t11-t14 ones (Scene_Theme.cs)
-// with each theme's own parts: t22's wild-spin popup and veggie/chicken bonus, t26's 9 reels in
-// 3 groups, t30's bonus reels.
+// with each theme's own parts: t22's wild-spin popup and veggie/chicken bonus (the share button on
+// its result popup), t26's 9 reels in 3 groups, t30's bonus reels and start popup with its button.
 using System.Linq;
 using NewInGame;
 using UnityEngine;
@@ -24,6 +24,7 @@ namespace Host
             a.veggiesOpenTime = 5;
             a.resultCoinTime = 2;
             Views(a);
+            a.shareFB.transform.SetParent(a.gameResultPopUp.transform, false);
             foreach (Component v in a.bounsGameVeggiesObject.Concat(a.bounsGameReusltObject).Concat(a.chickenObject).Concat(a.chickenResultObject)
                 .Concat(new Component[] { a.wildSpinPopUp, a.bounsGameStartPopup, a.bounsGameTitle, a.gameResultPopUp, a.shareFB, a.szWildCoinTotal }))
                 v.gameObject.SetActive(false);
@@ -44,6 +45,7 @@ namespace Host
             SlotActCommon_t30 a = (SlotActCommon_t30)Theme<SlotManager, SlotController, SlotActCommon_t30>(30).actCommon;
             a.bonusSpinSp = Many<SlotSpineAni>("bonusReel", 3, a.transform);
             Views(a);
+            a.bonusSpinStartBtn.transform.SetParent(a.bonusSpinStartPopUp.transform, false);
             a.bonusSpinStartPopUp.gameObject.SetActive(false);
             a.bonusSpinStartBtn.SetActive(false);
         }

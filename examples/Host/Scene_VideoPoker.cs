@@ -1,5 +1,6 @@
 // The video poker scene: its manager, sound manager and the table's widgets (5 cards, 10 pay table rows
-// in 5 bet level columns, 6 last gamble cards), with the lobby header and notice bar the lobby leaves.
+// in 5 bet level columns, 6 last gamble cards, Draw hidden beside Deal), with the lobby (its header,
+// popups and notice bar) that the lobby leaves, made first if missing.
 using System.Collections;
 using System.Linq;
 using UnityEngine;
@@ -23,11 +24,7 @@ namespace Host
         [Scene("Video Poker")]
         static void VideoPoker()
         {
-            Persistent();
-            if (NoticeScrollController.instance == null)
-                Make<NoticeScrollController>("NoticeScroll");
-            if (LobbySystemManager.instance == null)
-                Make<LobbySystemManager>("LobbySystemManager", null, l => l.popupManager.myPopups.giftbox.SetActive(false));
+            Lobby();
             LobbySystemManager.instance.SetHeaderCoin(0);
             LobbySystemManager.instance.SetHeaderDiamond(0);
             LobbySystemManager.instance.SetHeaderLevel(0);
@@ -51,7 +48,7 @@ namespace Host
                 u.myButtons.hold = Many<UIButton>(t, "hold", 5);
                 u.myButtons.speed = Many<UIButton>(u.handSpeedPopUp.transform, "speed", 4);
                 u.myButtons.gambleSelect = Many<UIButton>(u.gambleWindow.transform, "gamble", 6);
-                foreach (GameObject g in new[] { u.mySprites.gambleCard.effect, u.gambleWindow, u.maxBetPopup, u.handSpeedPopUp, u.shuffleNoti, u.gambleWin, u.gambleLose, u.betLevelPopUpList.container, u.myLabels.mainResult.gameObject })
+                foreach (GameObject g in new[] { u.myButtons.foot[7].gameObject, u.mySprites.gambleCard.effect, u.gambleWindow, u.maxBetPopup, u.handSpeedPopUp, u.shuffleNoti, u.gambleWin, u.gambleLose, u.betLevelPopUpList.container, u.myLabels.mainResult.gameObject })
                     g.SetActive(false);
             });
             Make<VideoPokerManager>("VideoPokerManager", null, m => m.uiManager = ui);

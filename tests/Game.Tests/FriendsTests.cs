@@ -10,13 +10,12 @@ namespace Game.Tests
     {
         static HttpResponseManager Hrm { get { return HttpResponseManager.instance; } }
 
-        /// <summary>A guest in the lobby following 25 players, with its friends popups.</summary>
-        static LobbySystemManager Lobby(out SV_Friends normal, out SV_Friends invite)
+        /// <summary>A guest in the lobby following 25 players, with its friends popup.</summary>
+        static LobbySystemManager Lobby(out SV_Friends normal)
         {
             var lsm = LobbyTests.Lobby();
             Run(Http_Friends.IE_Req_Set_Or_Block_Friends(Enumerable.Range(601, 25).Select(i => i.ToString()).ToArray(), 'Y'));
             normal = GameObject.Find("Friends").GetComponentInChildren<SV_Friends>();
-            invite = GameObject.Find("InviteFriends").GetComponentInChildren<SV_Friends>();
             return lsm;
         }
 
@@ -29,7 +28,7 @@ namespace Game.Tests
         [Fact]
         public void MyFriendsShowTwoPerRowAndLoadTheNextPage()
         {
-            var lsm = Lobby(out SV_Friends sv, out _);
+            var lsm = Lobby(out SV_Friends sv);
             Call("Friends.OnMyFriendsClick");
             Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
             Engine.RunFor(1f);
@@ -50,13 +49,13 @@ namespace Game.Tests
         [Fact]
         public void InviteSelectsOneOrAllAndInvites()
         {
-            Lobby(out SV_Friends sv, out SV_Friends invite);
+            Lobby(out _);
             Call("Friends.OnMyFriendsClick");
             Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f);
-            invite.gameObject.SetActive(false);
-            invite.gameObject.SetActive(true);
+            Call("bt_invite/UIButtonActivate.OnClick");
             Settle();
-            Click(invite.transform.parent, "List/Row0/Item1");
+            SV_Friends invite = InviteFriendController.instance.GetComponentInChildren<SV_Friends>();
+            Call("InviteFriends/SV_Friends.OnItemClick", "1,1");
             Assert.Equal("1 / 20", InviteFriendController.instance.lb_selected.text);
             Assert.True(Hrm.friend_list[1].isSelected && invite.scrollViewItem[1].sp_check.spriteName == "btn_12");
             Click(invite.transform.parent, "List/Row0/Item1/sp_check");
@@ -70,7 +69,7 @@ namespace Game.Tests
         [Fact]
         public void FollowBackShowOthersAndFollowFromTheOnlineTab()
         {
-            Lobby(out SV_Friends sv, out _);
+            Lobby(out SV_Friends sv);
             string me = SV.MY_INFO.id;
             foreach (string f in new[] { "701", "702", "703" })
             {

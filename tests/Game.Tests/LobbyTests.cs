@@ -56,7 +56,9 @@ namespace Game.Tests
         public void RewardCollectShowsTheRewardAndForwardsItsClose()
         {
             var lsm = Lobby();
+            Assert.False(lsm.go_loadingEffect.activeSelf || lsm.go_inboxAlarm.activeSelf || lsm.lb_vegasWinCard.gameObject.activeSelf);
             lsm.OpenPopup(PopUpType.Shop, false, "");
+            Assert.False(Get<Shop>().go_diamonds.activeSelf);
             lsm.OpenPopup(PopUpType.RewardCollect, false, "SetRewardInfo", JsonConvert.SerializeObject(new RewardCollect.RewardPopupInfo
                 { closeEventTarget = PopUpType.Shop, methodNameInCommon = "OnDiamondsClick", rewardType = ItemType.C, rewardItemQuantity = 10000 }));
             var rc = Get<RewardCollect>();

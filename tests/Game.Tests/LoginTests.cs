@@ -69,7 +69,7 @@ namespace Game.Tests
         public void FacebookLoginRefusedThenAccepted()
         {
             LoginSceneManager lsm = Open();
-            FB.StandIn.RefuseLogin = true;
+            Host.Program.Call("StandIn.set_RefuseLogin", "true");
             Click("FaceBookLoginClick");
             Assert.True(lsm.go_bts.activeSelf);
             FB.StandIn.RefuseLogin = false;
@@ -100,6 +100,7 @@ namespace Game.Tests
         public void VersionCheckUpdateOffersLaterOrTheStore()
         {
             Server.options["asset_check"] = "U";
+            DownloadManager.SetManualUrl(null);
             LoginSceneManager lsm = Open();
             Click("GuestLoginClick");
             Assert.True(Engine.RunUntil(() => lsm.go_update.activeSelf, 10f));
@@ -110,6 +111,8 @@ namespace Game.Tests
             Assert.Equal("af_update", AppsFlyer.Events[^1].Key);
             Click("OnLaterClick");
             Assert.True(ReachesLobby());
+            Run(DownloadResourceManager.instance.DownloadBundles(new[] { "SI_11.assetBundle" }));
+            Assert.NotNull(DownloadManager.Instance.GetWWW("SI_11.assetBundle"));
         }
 
         [Fact]

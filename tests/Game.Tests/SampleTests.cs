@@ -28,6 +28,8 @@ namespace Game.Tests
             Assert.Equal(1.156, main.orthographicSize, 3);
             Assert.Equal(0.058, main.rect.x, 3);
             Assert.Equal(0.884, main.rect.width, 3);
+            Assert.StartsWith("1.15", Host.Program.Call("Camera.get_orthographicSize"));
+            Assert.Contains("Main Camera [size=1.156 rect=(x:0.06, y:0.00, width:0.88, height:1.00)]", Engine.Dump());
             Assert.Equal(Color.black, slot.backgroundColor);
             Assert.Null(slot.GetComponent<CameraWideController>());
 
@@ -51,6 +53,8 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => fish.rectTransform.localPosition.x == end, 25f));
             Engine.RunFor(0.5f);
             Assert.True(fish.color.a < 1);
+            Assert.Contains($"{fish.name} [pos=({end:F1}, ", Engine.Dump());
+            Assert.Contains("alpha=0.", Engine.Dump());
         }
 
         [Fact]
@@ -61,6 +65,7 @@ namespace Game.Tests
             Engine.RunFor(0.5f);
             Assert.InRange(b.cubeA.position.x, -1.7f, -1.3f);
             Assert.Equal(b.cubeA.position, b.cubeB.position);
+            Assert.Contains("cubeA [pos=" + b.cubeA.localPosition + "]", Engine.Dump());
 
             Load("Sequences");
             Transform t = Object.FindObjectOfType<Sequences>().target;
@@ -91,6 +96,13 @@ namespace Game.Tests
             int n = LogView.Lines.Count;
             MenuBase.Press("Get App Link");
             MenuBase.Press("Fetch Deferred App Link");
+            Engine.Step();
+            Assert.Equal(n + 2, LogView.Lines.Count);
+            // off mobile the deferred link button is not drawn: its press is gone with the frame
+            Application.platform = RuntimePlatform.WindowsPlayer;
+            MenuBase.Press("Fetch Deferred App Link");
+            Engine.Step();
+            Application.platform = RuntimePlatform.Android;
             Engine.Step();
             Assert.Equal(n + 2, LogView.Lines.Count);
         }

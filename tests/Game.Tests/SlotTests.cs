@@ -71,6 +71,8 @@ namespace Game.Tests
             Assert.Equal("M1 M1 M1 F5 F8 M3", string.Join(" ", Shown(m, 0, 0), Shown(m, 1, 0), Shown(m, 2, 0), Shown(m, 3, 0), Shown(m, 3, 1), Shown(m, 4, 2)));
             Assert.Equal("0-0-0", m.actCommon.payLine.txtLines.text);
             Assert.Equal("$300", m.ctrl.txtWinCoin.text);
+            Host.Program.Call("SlotActCommon.SetReelEffection_Overlight", "2", "0");
+            Assert.True(m.actCommon.reelOverlight[2].activeInHierarchy && !m.actCommon.reelHighlight[2].activeInHierarchy);
             Assert.Equal(Server.users[SV.MY_INFO.id].coin.ToString("n0"), LobbySystemManager.instance.myLabels.h_coin.text);
             Press(m);
             Assert.Equal(2, Spins());
@@ -136,6 +138,7 @@ namespace Game.Tests
             Assert.Equal("M2_W", m.symbolPool[3].sprite_normal.name);
             Host.Program.Call("SlotActCommon_t14.OnBtn_WS_Start");
             Idle(m);
+            Assert.False(a.AniCard[0].gameObject.activeInHierarchy || a.szWsCount[0].gameObject.activeInHierarchy || a.stBtn_WsStart.activeInHierarchy);
             Assert.True(c.bntSpin_WS.gameObject.activeSelf);
             Assert.Equal("10", c.szBtnCount_WS.text);
         }
@@ -150,12 +153,14 @@ namespace Game.Tests
             Spin();
             Assert.True(Engine.RunUntil(() => a.stStartButton.activeSelf, 20f));
             Host.Program.Call("SlotActCommon_t14.OnBtn_BN_StartGame");
+            Engine.Step();
+            Assert.False(a.stStartButton.activeInHierarchy);
             long money = a.Get_ResSpinData<Spin_matrix_ext_t14>("matrix").ext.BN.money;
             Assert.True(Engine.RunUntil(() => a.szPopupResult_BN_CoinCount.text == "$ " + money.ToString("#,##0"), 30f));
             Assert.StartsWith("TOTAL BET $ 100 X ", a.szPopupResult_BN_TotalBet.text);
             Host.Program.Call("SlotActCommon_t14.OnBtn_BN_Share");
             Idle(m);
-            Assert.False(a.aniPopupResult_BN.gameObject.activeSelf);
+            Assert.False(a.aniPopupResult_BN.gameObject.activeSelf || a.szPopupResult_BN_CoinCount.gameObject.activeInHierarchy);
             Assert.EndsWith("bonus_game " + money.ToString("n0") + " coins at level 1 (slot 14)", Facebook.Unity.FB.StandIn.Shares[^1]);
         }
 

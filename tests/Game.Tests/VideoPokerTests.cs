@@ -61,6 +61,7 @@ namespace Game.Tests
             VideoPokerUIManager.Labels l = ui.myLabels;
             Assert.Equal(new[] { "1", "0/1", "100", "1,000,000", "100", "0" }, Texts(l.hands, l.currentHand, l.coinValue, l.balance, l.totalBet, l.totalWin));
             Assert.Equal(UIButtonColor.State.Pressed, ui.myButtons.betLevel[0].state);
+            Assert.False(ui.myButtons.foot[7].gameObject.activeSelf);
         }
 
         [Fact]
@@ -132,6 +133,12 @@ namespace Game.Tests
             LobbySystemManager lobby = LobbySystemManager.instance;
             Assert.Equal(new[] { "2", "1,002,000" }, Texts(lobby.myLabels.h_level, lobby.myLabels.h_coin));
             Assert.Equal("levelup", lobby.spine_levelUp.AnimationName);
+
+            p.level = 4;
+            p.exp = 4000;
+            Play("HA,HK,HQ,HJ,HT");
+            Assert.True(lobby.IsThePopupOpened(PopUpType.GiftBox));
+            Assert.Equal("5,000", lobby.popupManager.myPopups.giftbox.GetComponent<GiftBox>().lb_coin.text);
         }
 
         [Fact]

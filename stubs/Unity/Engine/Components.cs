@@ -9,6 +9,12 @@ namespace UnityEngine
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public int cullingMask { get; set; } = -1;
+
+        /// <summary>What the player sees of it: the size and viewport, and the background where it is opaque.</summary>
+        public override string Describe()
+        {
+            return "size=" + orthographicSize.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + " rect=" + rect + (backgroundColor.a > 0 ? " background=" + backgroundColor : "");
+        }
     }
 
     public class Animator : Behaviour

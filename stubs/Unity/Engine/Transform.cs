@@ -61,6 +61,9 @@ namespace UnityEngine
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
+        /// <summary>The position, when away from the parent's origin.</summary>
+        public override string Describe() { return localPosition == Vector3.zero ? null : "pos=" + localPosition; }
+
         public void SetSiblingIndex(int index)
         {
             var s = _parent?.children; if (s == null) return;

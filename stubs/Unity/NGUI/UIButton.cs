@@ -1,4 +1,5 @@
-// Stand-in for NGUI (UIButtonColor, UIButton, UIButtonMessage): only the members this project calls.
+// Stand-in for NGUI (UIButtonColor, UIButton, UIButtonMessage, UIButtonActivate): only the members this project
+// or its scenes call.
 using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
@@ -53,5 +54,17 @@ public class UIButtonMessage : MonoBehaviour
         {
             (target != null ? target : gameObject).SendMessage(functionName, gameObject);
         }
+    }
+}
+
+/// On click, shows target (or hides it, with state false): how a scene opens a popup no code opens.
+public class UIButtonActivate : MonoBehaviour
+{
+    public GameObject target { get; set; }
+    public bool state = true;
+
+    public void OnClick()
+    {
+        NGUITools.SetActive(target, state);
     }
 }

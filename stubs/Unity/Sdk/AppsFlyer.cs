@@ -1,4 +1,5 @@
-// Stand-in for the AppsFlyer plugin (install and event analytics): only the members this project calls.
+// Stand-in for the AppsFlyer plugin (install and event analytics): only the members this project calls;
+// each event is logged as it arrives.
 using System.Collections.Generic;
 
 public static class AppsFlyer
@@ -30,5 +31,6 @@ public static class AppsFlyer
     public static void trackRichEvent(string eventName, Dictionary<string, string> eventValues)
     {
         Events.Add(new KeyValuePair<string, Dictionary<string, string>>(eventName, eventValues));
+        SdkLog.Write("AppsFlyer", "event " + eventName, eventValues);
     }
 }

@@ -3,7 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// Downloads <url><name> with WWW, once per name, and keeps the result until reset.
+/// Downloads <url><name> with WWW, once per name, and keeps the result until reset; SetManualUrl(null) goes
+/// back to the configured url.
 public class DownloadManager : MonoBehaviour
 {
     private static DownloadManager instance;
@@ -24,10 +25,20 @@ public class DownloadManager : MonoBehaviour
         }
     }
 
-    /// True once the base url is set.
+    /// True once there is a base url: the one set by SetManualUrl, else the plugin's configured one.
     public bool ConfigLoaded
     {
-        get { return url != null; }
+        get { return Url != null; }
+    }
+
+    /// The configured address is the game server's (GAME_SERVER_URL) assets/ folder.
+    private static string Url
+    {
+        get
+        {
+            string server = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            return url ?? (string.IsNullOrEmpty(server) ? null : server + "assets/");
+        }
     }
 
     public static void SetManualUrl(string manualUrl)
@@ -51,7 +62,7 @@ public class DownloadManager : MonoBehaviour
         WWW www;
         if (!downloads.TryGetValue(name, out www))
         {
-            www = new WWW(url + name);
+            www = new WWW(Url + name);
             downloads[name] = www;
         }
         while (!www.isDone)

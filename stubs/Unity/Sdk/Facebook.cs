@@ -1,4 +1,5 @@
-// Stand-in for the Facebook SDK (Facebook.Unity sign-in, app events, app links): only the members this project calls.
+// Stand-in for the Facebook SDK (Facebook.Unity sign-in, app events, app links): only the members this project calls;
+// sign-ins, tokens, app events and shares are logged as they arrive.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -64,10 +65,10 @@ namespace Facebook.Unity
     /// Callbacks run directly.
     public static class FB
     {
-        /// Stand-in only: how the test or Host steers the sign-in and what it reads back.
+        /// Stand-in only: how the test or Host steers the sign-in (`call StandIn.set_RefuseLogin true`) and what it reads back.
         public static class StandIn
         {
-            public static bool RefuseLogin;
+            public static bool RefuseLogin { get; set; }
             public static readonly List<KeyValuePair<string, Dictionary<string, object>>> AppEvents = new List<KeyValuePair<string, Dictionary<string, object>>>();
             /// <summary>"title: description" of each share made.</summary>
             public static readonly List<string> Shares = new List<string>();
@@ -89,24 +90,28 @@ namespace Facebook.Unity
             {
                 result.Cancelled = true;
                 result.RawResult = "{\"cancelled\":true}";
+                SdkLog.Write("Facebook", "login refused");
             }
             else
             {
                 int n = ++issued;
                 AccessToken token = AccessToken.CurrentAccessToken = new AccessToken { TokenString = "fb-token-" + n, UserId = "fb" + n };
                 result.RawResult = "{\"access_token\":\"" + token.TokenString + "\",\"user_id\":\"" + token.UserId + "\"}";
+                SdkLog.Write("Facebook", "login " + token.UserId + " token " + token.TokenString);
             }
             if (callback != null) callback(result);
         }
 
         public static void LogOut()
         {
+            SdkLog.Write("Facebook", "logout");
             AccessToken.CurrentAccessToken = null;
         }
 
         public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
         {
             StandIn.AppEvents.Add(new KeyValuePair<string, Dictionary<string, object>>(logEvent, parameters));
+            SdkLog.Write("Facebook", "app event " + logEvent, parameters);
         }
 
         /// A logged-in player's post gets an id; otherwise the result carries an error.
@@ -114,6 +119,7 @@ namespace Facebook.Unity
         {
             ResultBase result = new ResultBase();
             StandIn.Shares.Add(contentTitle + ": " + contentDescription);
+            SdkLog.Write("Facebook", "share " + contentTitle + ": " + contentDescription);
             if (IsLoggedIn)
                 result.PostId = AccessToken.CurrentAccessToken.UserId + "_" + (++issued);
             else
@@ -142,6 +148,7 @@ namespace Facebook.Unity
                 {
                     AccessToken.CurrentAccessToken = new AccessToken { TokenString = "fb-token-" + (++issued), UserId = old.UserId };
                     result.RawResult = "{\"access_token\":\"" + AccessToken.CurrentAccessToken.TokenString + "\"}";
+                    SdkLog.Write("Facebook", "token " + AccessToken.CurrentAccessToken.TokenString);
                 }
                 if (callback != null) callback(result);
             }
@@ -156,16 +163,23 @@ namespace Facebook.Unity
 
 namespace Facebook.Unity.Example
 {
-    /// The SDK sample's menu base: GetGui runs every frame; Button(label) is true once after MenuBase.Press(label).
+    /// The SDK sample's menu base: GetGui runs every frame; Button(label) is true once in the frame after
+    /// MenuBase.Press(label), as a click is: a press no drawn button takes is gone after that frame.
     public abstract class MenuBase : MonoBehaviour
     {
         private static readonly List<string> pressed = new List<string>();
+        private static int pressFrame;
 
         protected string Status { get; set; } = "Ready";
 
         /// Stand-in only: the Host presses a menu button by its label.
         public static void Press(string label)
         {
+            if (pressFrame != Engine.frame)
+            {
+                pressed.Clear();
+                pressFrame = Engine.frame;
+            }
             pressed.Add(label);
         }
 
@@ -173,7 +187,7 @@ namespace Facebook.Unity.Example
 
         protected bool Button(string label)
         {
-            return pressed.Remove(label);
+            return pressFrame == Engine.frame && pressed.Remove(label);
         }
 
         protected void HandleResult(IResult result)

@@ -1,4 +1,4 @@
-// Stand-in for the OneSignal SDK (push notification tags, for the project's OneSignalNotificationController): keeps the tags.
+// Stand-in for the OneSignal SDK (push notification tags, for the project's OneSignalNotificationController): keeps and logs the tags.
 using System.Collections.Generic;
 
 public static class OneSignal
@@ -8,6 +8,7 @@ public static class OneSignal
 
     public static void SendTags(Dictionary<string, string> tags)
     {
+        SdkLog.Write("OneSignal", "tags", tags);
         foreach (KeyValuePair<string, string> tag in tags)
         {
             Tags[tag.Key] = tag.Value;

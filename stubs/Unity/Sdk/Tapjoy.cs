@@ -1,4 +1,4 @@
-// Stand-in for the Tapjoy SDK (event analytics, for the project's TapjoyAnalyticController): records the events.
+// Stand-in for the Tapjoy SDK (event analytics, for the project's TapjoyAnalyticController): records and logs the events.
 using System.Collections.Generic;
 
 public static class Tapjoy
@@ -9,5 +9,6 @@ public static class Tapjoy
     public static void TrackEvent(string category, string name, long value)
     {
         Events.Add(new KeyValuePair<string, long>(category + "/" + name, value));
+        SdkLog.Write("Tapjoy", "event " + category + "/" + name + " " + value);
     }
 }

@@ -11,6 +11,12 @@ namespace UnityEngine.UI
         {
             get { return transform as RectTransform; }
         }
+
+        /// <summary>" alpha=a" for the screen dump when the graphic is see-through, else "".</summary>
+        protected string Alpha()
+        {
+            return color.a < 1 ? " alpha=" + color.a.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : "";
+        }
     }
 
     public class MaskableGraphic : Graphic

@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 
         public override string Describe()
         {
-            return "sprite=" + (sprite != null ? sprite.name : "");
+            return "sprite=" + (sprite != null ? sprite.name : "") + Alpha();
         }
     }
 }

@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 
         public override string Describe()
         {
-            return "text=" + text;
+            return "text=" + text + Alpha();
         }
     }
 }
