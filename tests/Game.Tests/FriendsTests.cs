@@ -111,7 +111,7 @@ namespace Game.Tests
         [Fact]
         public void ShowOthersFromMyFriendsListsOnlyTheOnlinePlayers()
         {
-            Lobby(out SV_Friends sv, out _);
+            Lobby(out SV_Friends sv);
             FollowedBy("701", "702", "703");
             Call("Friends.OnMyFriendsClick");
             Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
