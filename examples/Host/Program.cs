@@ -18,7 +18,8 @@ namespace Host
         {
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
             {
-                Server = new GameServer.Server().Start(0);
+                // the players are kept beside the prefs, so a stored guest is known at the next start
+                Server = new GameServer.Server().Start(0, System.IO.Path.Combine(Application.persistentDataPath, "players.json"));
                 Environment.SetEnvironmentVariable("GAME_SERVER_URL", Server.Url);
             }
             Scenes.Register();
@@ -93,7 +94,8 @@ namespace Host
 
         static object Convert(string word, Type t)
         {
-            if (t == typeof(string)) return word == "null" ? null : word;
+            if (word == "null" && !t.IsValueType) return null;
+            if (t == typeof(string)) return word;
             if (t.IsEnum) return Enum.Parse(t, word);
             if (t == typeof(char)) return word[0];
             if (t.IsArray)

@@ -28,7 +28,7 @@ namespace GameServer
 
         internal static float Left(DateTime at)
         {
-            return (float)Math.Max(0, (at - DateTime.UtcNow).TotalSeconds);
+            return (float)Math.Max(0, Math.Ceiling((at - DateTime.UtcNow).TotalSeconds));
         }
 
         static JObject Board(Server s, User u, RouletteBoard r)
@@ -36,12 +36,15 @@ namespace GameServer
             return s.Common(u, new { knife_1 = r.knives[0], knife_2 = r.knives[1], knife_3 = r.knives[2], r.matrix, refill_time = Left(r.refillAt), r.reward, r.status });
         }
 
-        /// <summary>A stab lands at random: 1 in 3 wins (options["roulette"] = win/lose decides). A miss adds
-        /// 100,000 per knife level to the reward; a win multiplies it by 2/3/4 and ends the round.</summary>
+        /// <summary>A stab lands at random: 1 in 3 wins (options["roulette"] = win/lose decides the next). A miss adds
+        /// 100,000 per knife level to the reward; a win multiplies it by 2/3/4 and ends the round.
+        /// options["roulette_reward"] sets the reward the board holds.</summary>
         [Msg("20060")]
         static JObject RouletteIndex(Server s, User u, JObject req)
         {
             RouletteBoard r = u.Get<RouletteBoard>("roulette");
+            if (s.Take("roulette_reward") is string reward)
+                r.reward = long.Parse(reward);
             if ((int)req["add_knife"] == 1)
             {
                 int pos = (int)req["pos"], knife = (int)req["knife"];
@@ -49,7 +52,7 @@ namespace GameServer
                     return Server.Error("2061", "the knife can not go there");
                 r.knives[knife - 1]--;
                 r.matrix[pos] = knife;
-                bool win = s.options.TryGetValue("roulette", out string o) ? o == "win" : s.rnd.Next(3) == 0;
+                bool win = s.Take("roulette") is string o ? o == "win" : s.rnd.Next(3) == 0;
                 r.reward += 100000L * knife;
                 if (win)
                 {
@@ -121,7 +124,7 @@ namespace GameServer
             return o;
         }
 
-        /// <summary>A draw takes a ticket and gives a random ball (options["lotto"] names its p_type, "none" a
+        /// <summary>A draw takes a ticket and gives a random ball (options["lotto"] names the next one's p_type, "none" a
         /// losing draw): C coins, D diamonds or a jackpot mark J1..J3; a third mark pays that jackpot.</summary>
         [Msg("20110")]
         static JObject LottoIndex(Server s, User u, JObject req)
@@ -133,7 +136,7 @@ namespace GameServer
                 return Server.Error("2111", "no ticket");
             l.ticket--;
             string[] kinds = { "none", "C", "D", "J1", "J2", "J3" };
-            string kind = s.options.TryGetValue("lotto", out string o) ? o : kinds[s.rnd.Next(kinds.Length)];
+            string kind = s.Take("lotto") ?? kinds[s.rnd.Next(kinds.Length)];
             if (kind == "none")
                 return Machine(s, u, l, new { status = 0 });
             // a mark pays one mark; the third pays its jackpot in coins

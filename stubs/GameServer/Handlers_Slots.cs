@@ -37,13 +37,15 @@ namespace GameServer
             u = u ?? s.UserOf("0");
             var bets = new JArray(new JArray(1, 100), new JArray(1, 500), new JArray(1, 1000), new JArray(5, 5000), new JArray(10, 10000));
             var (_, rows, cols) = Machines[(int)req["m_type"]];
-            return s.Common(u, new { spin_idx = u.spin_idx, bet_arr = bets, slots_x = rows, slots_y = cols, payline = rows, socket_valid = "N", next_status = "0" });
+            return s.Common(u, new { spin_idx = u.spin_idx, bet_arr = bets, slots_x = rows, slots_y = cols, payline = rows, socket_valid = s.Take("socket_valid") ?? "N", next_status = "0" });
         }
 
         /// <summary>
         /// A spin: a random matrix (or options "matrix"), a line pays when 3+ equal codes (W* is
-        /// wild) lead a row; options "status" starts a mode (FS/WS/WW with options "count", or BN),
-        /// options "ext" is merged into matrix.ext, options "popup" into the popups, options "spin_err" answers with that error. A
+        /// wild) lead a row (on t26 a row of one group's three reels); options "status" starts a mode
+        /// (FS/WS/WW with options "count", or BN, which keeps the mode it comes in),
+        /// options "ext" is merged into matrix.ext, options "popup" into the popups, options "reel_effect" sets each
+        /// reel's effect (e.g. 1,2,0,0,0), options "spin_err" or "err_code" answers with that error. A
         /// request whose spin_idx is not the server's gets the server's index back and no result.
         /// </summary>
         [Msg("50040")]
@@ -57,14 +59,18 @@ namespace GameServer
                 st[mt] = m = new SlotState();
             // every spin reply carries a status: the common checker reads it
             var still = new JObject { ["now_status"] = m.mode, ["new_status"] = "", ["next_status"] = m.mode, ["next_spincnt"] = m.left };
-            if (s.Take("spin_err") is string err)
-                return new JObject { ["err_code"] = err, ["err_msg"] = "spin refused", ["status"] = still };
+            JObject refused = s.Take("err_code") is string forced ? Server.Forced(forced) : s.Take("spin_err") is string err ? Server.Error(err, "spin refused") : null;
+            if (refused != null)
+            {
+                refused["status"] = still;
+                return refused;
+            }
             if ((long)req["spin_idx"] != u.spin_idx)
                 return new JObject { ["spin_idx"] = u.spin_idx, ["status"] = still };
             u.spin_idx++;
             var (codes, rows, cols) = Machines[mt];
-            // the spin that carries a bonus game (BN) is played in it
-            string mode = m.mode, opt = s.Take("status") ?? "", now = opt == "BN" ? opt : mode, next = mode;
+            // the spin that carries a bonus game (BN) is played in it, unless it comes during a mode
+            string mode = m.mode, opt = s.Take("status") ?? "", now = opt == "BN" && mode == "NM" ? opt : mode, next = mode;
             if (mt == 12 && mode == "WS")
                 codes = SubCodes12;
             var fin = s.Take("matrix") is string mx ? JArray.Parse(mx)
@@ -80,8 +86,7 @@ namespace GameServer
                 int n = 1;
                 while (n < cols && ((string)fin[y][n] == first || ((string)fin[y][n]).StartsWith("W") || first.StartsWith("W")))
                     n++;
-                // t26's lines across its groups are not known: it pays no lines
-                if (n < 3 || mt == 26)
+                if (n < 3)
                     continue;
                 long r = bet * n * (bonus == null ? 1 : bonus[y][1] - '0');
                 pays.Add(new JObject { ["payline"] = new JArray(Enumerable.Repeat(y.ToString(), cols)), ["count"] = n, ["reward"] = r });
@@ -174,7 +179,7 @@ namespace GameServer
                 ["allget_money"] = mode == "NM" ? win : m.total,
                 ["use_money"] = mode == "NM" ? bet : 0,
                 ["getspin_money"] = win,
-                ["reel_effect"] = new JObject { ["effect_value"] = new JArray(new JObject { ["reel"] = new JArray(Enumerable.Repeat(0, cols)), ["symbol"] = cells }) },
+                ["reel_effect"] = new JObject { ["effect_value"] = new JArray(new JObject { ["reel"] = s.Take("reel_effect") is string re ? new JArray(re.Split(',').Select(int.Parse)) : new JArray(Enumerable.Repeat(0, cols)), ["symbol"] = cells }) },
                 ["jb_value"] = 1000000 + u.spin_idx * 100,
                 ["popup"] = popup.Count > 0 ? (JToken)popup : new JArray(),
             });

@@ -1,5 +1,6 @@
 // Stand-in for the game server and the asset server: a small HttpListener on 127.0.0.1 that
-// answers each request by its msgid from a per-uid state, and serves /assets/<name> from a folder.
+// answers each request by its msgid from a per-uid state (kept in a file between runs when given one),
+// and serves /assets/<name> from a folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,6 +31,7 @@ namespace GameServer
         public int level = 1;
         public long exp;
         public long spin_idx = 1;
+        public long vip;
         /// <summary>State of the single features (roulette board, lotto, video poker hand...).</summary>
         public Dictionary<string, object> data = new Dictionary<string, object>();
 
@@ -37,6 +39,8 @@ namespace GameServer
         {
             if (!data.TryGetValue(key, out object v))
                 data[key] = v = new T();
+            else if (v is JToken kept) // read back from the store
+                data[key] = v = kept.ToObject<T>();
             return (T)v;
         }
     }
@@ -58,10 +62,19 @@ namespace GameServer
         public readonly List<JObject> requests = new List<JObject>();
         private readonly string assetFolder = Path.Combine(AppContext.BaseDirectory, "Bundles");
         public string Url { get; private set; }
+        /// <summary>The file the players are kept in between runs; null keeps them in memory only.</summary>
+        public string Store { get; private set; }
         private int nextUid = 1000;
 
-        public Server Start(int port = 0)
+        public Server Start(int port = 0, string store = null)
         {
+            Store = store;
+            if (store != null && File.Exists(store))
+                foreach (User u in JsonConvert.DeserializeObject<List<User>>(File.ReadAllText(store)))
+                {
+                    users[u.uid] = u;
+                    if (int.TryParse(u.uid, out int n) && n >= nextUid) nextUid = n + 1;
+                }
             if (port == 0)
             {
                 var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
@@ -133,14 +146,20 @@ namespace GameServer
             {
                 requests.Add(req);
                 User u = UserOf((string)req["uid"]);
-                if (Take("err_code") is string forced)
+                // options["vip"] sets the VIP points of the player who asks next
+                if (u != null && Take("vip") is string points)
+                    u.vip = long.Parse(points);
+                // a spin answers a forced error itself, with its status
+                if (msgid != "50040" && Take("err_code") is string forced)
                 {
-                    reply = Error(forced, forced == "9999" ? "The server is under maintenance." : "Your session has ended.");
+                    reply = Forced(forced);
                 }
                 else if (handlers.TryGetValue(msgid, out MethodInfo h))
                     reply = (JObject)h.Invoke(null, new object[] { this, u, req });
                 else
                     reply = Error("9000", "unknown msgid " + msgid);
+                if (Store != null)
+                    File.WriteAllText(Store, JsonConvert.SerializeObject(users.Values));
             }
             if (int.TryParse(msgid, out int id)) reply["msgid"] = (id + 1).ToString();
             if (reply["err_code"] == null) reply["err_code"] = "NONE";
@@ -159,6 +178,12 @@ namespace GameServer
         public static JObject Error(string code, string msg)
         {
             return new JObject { ["err_code"] = code, ["err_msg"] = msg };
+        }
+
+        /// <summary>The reply to a request when options["err_code"] forces 9005 or 9999.</summary>
+        public static JObject Forced(string code)
+        {
+            return Error(code, code == "9999" ? "The server is under maintenance." : "Your session has ended.");
         }
 
         /// <summary>The player of a uid; an unknown uid gets a fresh player.</summary>
@@ -185,7 +210,7 @@ namespace GameServer
             if (u == null) return o;
             o["exp_info"] = new JObject { ["level"] = u.level, ["exp_now"] = u.exp, ["exp_next"] = u.level * 1000L, ["exp_per"] = u.exp * 100f / (u.level * 1000f) };
             o["resource_info"] = new JObject { ["coin"] = u.coin, ["diamond"] = u.diamond, ["level"] = u.level, ["exp"] = u.exp };
-            o["vip_info"] = new JObject { ["vip_grade"] = "V1", ["vip_name"] = "Bronze", ["vip_name_next"] = "Silver", ["vip_now"] = 0, ["vip_next"] = 1000, ["vip_per"] = 0f };
+            o["vip_info"] = Handlers_Login.Vip(u);
             return o;
         }
     }

@@ -25,6 +25,7 @@ namespace Game.Tests
             Engine.Reset();
             PlayerPrefs.DeleteAll();
             Server.options.Clear();
+            Server.users.Clear();
             SV.MY_INFO = new SV.MyInfo();
         }
 

@@ -84,22 +84,24 @@ namespace Game.Tests
         [Fact]
         public void MembershipOpensAtTheGradeAndPages()
         {
+            Server.options["vip"] = "1500";
             var lsm = Lobby();
             Call("LobbySystemManager.OpenPopup", "Membership", "false", "");
             Land();
             var m = Get<Membership>();
             Assert.True(m.container.activeSelf);
-            Assert.Equal("Bronze", m.lb_contents[0].text);
-            Assert.Equal("TOTAL POINT", m.lb_titles[1].text);
-            Assert.Equal("card_silver", m.sp_nextGrade.spriteName);
-            Assert.Equal("0/1000", m.lb_percent.text);
-            Assert.False(m.go_previousBt.activeSelf);
-            Call("Membership.OnNextClick");
             Assert.Equal("Silver", m.lb_contents[0].text);
-            Assert.Equal("card_silver", m.sp_bcImage.spriteName);
-            Assert.True(m.go_previousBt.activeSelf);
+            Assert.Equal("TOTAL POINT", m.lb_titles[1].text);
+            Assert.Equal("card_gold", m.sp_nextGrade.spriteName);
+            Assert.Equal("1500/2000", m.lb_percent.text);
+            Assert.Equal(0.75f, m.pb_bar.value, 3);
+            Call("Membership.OnNextClick");
+            Assert.Equal("Gold", m.lb_contents[0].text);
+            Assert.Equal("card_gold", m.sp_bcImage.spriteName);
+            Call("Membership.OnPreviousClick");
             Call("Membership.OnPreviousClick");
             Assert.Equal("Bronze", m.lb_contents[0].text);
+            Assert.False(m.go_previousBt.activeSelf);
             Assert.False(lsm.go_loadingEffect.activeSelf);
         }
 
@@ -111,7 +113,8 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => lsm.IsThePopupOpened(PopUpType.Sales_Popup), 10f));
             Time.timeScale = 1f;
             Assert.True(Time.time >= 7200f);
-            Assert.EndsWith("assets/sale.png", Get<SalesPopup>().lb_image.text);
+            WWW image = new WWW(Get<SalesPopup>().lb_image.text);
+            Assert.True(Engine.RunUntil(() => image.isDone, 10f) && image.error == null);
             Assert.Equal("shop:coin ", Get<SalesPopup>().lb_links.text);
             Assert.Single(Server.requests, r => (string)r["msgid"] == "10130");
         }
@@ -123,7 +126,7 @@ namespace Game.Tests
             Facebook.Unity.FB.LogInWithReadPermissions();
             SV.MY_INFO.fb_session = Facebook.Unity.AccessToken.CurrentAccessToken.TokenString;
             GameServer.User f = Server.NewUser();
-            f.fid = SV.MY_INFO.fb_session;
+            f.fid = Facebook.Unity.AccessToken.CurrentAccessToken.UserId;
             f.coin = 2510000;
             f.level = 7;
             Run(Http_Login.IE_Req_Facebook_Regist_Check());

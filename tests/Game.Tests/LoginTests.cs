@@ -53,15 +53,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ReturningGuestLogsInByItself()
+        public void ReturningGuestLogsInByItselfAfterARestart()
         {
-            GameServer.User u = Server.NewUser();
-            GameSetting.SaveGuestUserID(u.uid);
-            GameSetting.SaveGuestUserPassword(u.password);
             Open();
+            Click("GuestLoginClick");
             Assert.True(ReachesLobby());
-            Assert.Equal(u.uid, SV.MY_INFO.id);
-            Assert.DoesNotContain(Server.requests, r => (string)r["msgid"] == "10010");
+            string uid = SV.MY_INFO.id;
+            // the Host started again: a new server on the same store
+            using GameServer.Server again = new GameServer.Server().Start(0, Server.Store);
+            System.Environment.SetEnvironmentVariable("GAME_SERVER_URL", again.Url);
+            Open();
+            bool reached = ReachesLobby();
+            System.Environment.SetEnvironmentVariable("GAME_SERVER_URL", Server.Url);
+            Assert.True(reached);
+            Assert.Equal(uid, SV.MY_INFO.id);
+            Assert.DoesNotContain(again.requests, r => (string)r["msgid"] == "10010");
             Assert.Empty(SV.LOBBY_ENTER_POPUPS);
         }
 
@@ -81,6 +87,12 @@ namespace Game.Tests
             string uid = SV.MY_INFO.id;
             SceneManager.LoadScene("2 Login");
             Engine.Step();
+            Assert.True(ReachesLobby());
+            Assert.Equal(uid, SV.MY_INFO.id);
+            // signed out and in again: the same account
+            FacebookManager.instance.LogOutFaceBook(true);
+            Open();
+            Click("FaceBookLoginClick");
             Assert.True(ReachesLobby());
             Assert.Equal(uid, SV.MY_INFO.id);
         }

@@ -82,6 +82,11 @@ namespace Game.Tests
             Assert.Matches(@"^0[34]:[0-5]\d:[0-5]\d", r.myLabels.timer.text);
             Assert.True(HttpResponseManager.instance.res_bonus_lounge.roulette > 14000);
             Assert.Contains(Tapjoy.Events, e => e.Key == "Roulette/EarnFreeKnife" && e.Value == 9);
+            // reopened later: the timer in whole seconds
+            LobbySystemManager.instance.ClosePopup(PopUpType.Roulette);
+            Call("LobbySystemManager.OpenPopup", "Roulette", "false", "");
+            Land();
+            Assert.Matches(@"^0[34]:[0-5]\d:[0-5]\d$", r.myLabels.timer.text);
             TimerManager.instance.RouletteRefillKnifeTime = 2;
             Engine.RunFor(3.5f);
             Assert.False(r.myGameObjects.timer.activeSelf);
@@ -104,7 +109,8 @@ namespace Game.Tests
         [Fact]
         public void CollectingFromTheJackpotLineOpensTheJackpotPopup()
         {
-            var r = Open(90000000, 1);
+            Server.options["roulette_reward"] = "90000000";
+            var r = Open(0, 1);
             Call("Roulette.OnRewardCollectClick");
             Land();
             Assert.True(LobbySystemManager.instance.IsThePopupOpened(PopUpType.Lotto_Jackpot));

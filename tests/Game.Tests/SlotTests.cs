@@ -198,6 +198,15 @@ namespace Game.Tests
             Assert.False(m.isSpining);
             Press(m);
             Assert.Equal(3, Spins());
+            // a forced 9005: the alert, and the reels stop
+            Server.options["err_code"] = "9005";
+            Spin();
+            AlertMessageController alert = null;
+            Assert.True(Engine.RunUntil(() => (alert = Object.FindObjectOfType<AlertMessageController>()) != null, 10f));
+            Assert.Equal("Your session has ended.", alert.lbMessage.text);
+            Assert.True(Engine.RunUntil(() => !m.isSpining, 5f));
+            Assert.All(m.reels.Concat(m.actCommon12.subReels), r => Assert.False(r.isSpin));
+            Host.Program.Call("AlertMessageController.OnClick_Close");
         }
 
         [Fact]

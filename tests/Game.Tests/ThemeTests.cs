@@ -14,6 +14,18 @@ namespace Game.Tests
             return a._SkeletonGraphic.AnimationState.GetCurrent(0).Animation.Name;
         }
 
+        /// <summary>Starts two t22 wild spins, past their popup.</summary>
+        static void WildSpins(SlotManager m)
+        {
+            Server.options["status"] = "WS";
+            Server.options["count"] = "2";
+            Server.options["matrix"] = NoWin;
+            Spin();
+            Assert.True(Engine.RunUntil(() => ((SlotActCommon_t22)m.actCommon).wildSpinPopUp.gameObject.activeSelf, 20f));
+            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
+            Idle(m);
+        }
+
         [Fact]
         public void T22SpinsAndItsWildSpinsKeepTheirTotal()
         {
@@ -23,13 +35,7 @@ namespace Game.Tests
             Server.options["matrix"] = Win;
             Press(m);
             Assert.Equal("M1 M1 M1 0-0-0 $300 $300", string.Join(" ", Shown(m, 0, 0), Shown(m, 1, 0), Shown(m, 2, 0), a.payLine.txtLines.text, a.lblIncScore.text, c.txtWinCoin.text));
-            Server.options["status"] = "WS";
-            Server.options["count"] = "2";
-            Server.options["matrix"] = NoWin;
-            Spin();
-            Assert.True(Engine.RunUntil(() => a.wildSpinPopUp.gameObject.activeSelf, 20f));
-            Host.Program.Call("SlotActCommon_t22.BounsGameSkip");
-            Idle(m);
+            WildSpins(m);
             Assert.True(c.bntSpin_WS.gameObject.activeSelf && !c.btnSpin.gameObject.activeSelf && c.spinTextObject.activeSelf && !c.winTextObject.activeSelf);
             Assert.Equal("2", c.szBtnCount_WS.text);
             Assert.True(a.szWildCoinTotal.gameObject.activeSelf && !c.txtWinCoin.gameObject.activeSelf);
@@ -70,6 +76,39 @@ namespace Game.Tests
             Assert.False(a.gameResultPopUp.gameObject.activeSelf);
             Idle(m);
             Assert.EndsWith("bonus_game " + ext.coin.ToString("n0") + " coins at level 1 (slot 22)", Facebook.Unity.FB.StandIn.Shares[^1]);
+        }
+
+        [Fact]
+        public void T22BonusInWildSpinsSharesAsAWildSpinShare()
+        {
+            SlotManager m = Open("t22");
+            SlotActCommon_t22 a = (SlotActCommon_t22)m.actCommon;
+            WildSpins(m);
+            Server.options["status"] = "BN";
+            Server.options["matrix"] = NoWin;
+            Spin();
+            Assert.True(Engine.RunUntil(() => a.bounsGameTitle.gameObject.activeSelf, 20f));
+            Host.Program.Call("SlotManager.OnBtn_FacebookShare_WildPopup", "300");
+            Assert.EndsWith("bonus_spin 300 coins at level 1 (slot 22)", Facebook.Unity.FB.StandIn.Shares[^1]);
+        }
+
+        [Theory]
+        [InlineData("t22")]
+        [InlineData("t30")]
+        public void ReelEffectsHighlightAReelAndKeepOneSpinning(string scene)
+        {
+            SlotManager m = Open(scene);
+            SlotActCommon a = m.actCommon;
+            GameObject[] Lights() => Enumerable.Range(0, 5).Select(i => { var g = new GameObject("light " + i); g.SetActive(false); return g; }).ToArray();
+            a.reelHighlight = Lights();
+            a.reelOverlight = Lights();
+            Server.options["reel_effect"] = "1,2,0,0,0";
+            Server.options["matrix"] = Win;
+            Spin();
+            Assert.True(Engine.RunUntil(() => a.reelHighlight[0].activeSelf, 20f));
+            Assert.True(Engine.RunUntil(() => a.reelOverlight[1].activeSelf, 5f));
+            Assert.True(m.reels[1].isSpin && !m.reels[0].isSpin);
+            Idle(m);
         }
 
         [Fact]
@@ -119,10 +158,14 @@ namespace Game.Tests
         public void T26ReelsShowTheRowsOfTheirGroup()
         {
             SlotManager m = Open("t26");
-            Server.options["matrix"] = "[" + string.Join(",", new[] { "F5", "F6", "M1" }.SelectMany(k => Enumerable.Repeat($"[\"{k}\",\"{k}\",\"{k}\"]", 5))) + "]";
+            // one winning row: row 2 of the middle group (reels 3-5)
+            Server.options["matrix"] = "[" + string.Join(",", Enumerable.Range(0, 15).Select(y => y == 7 ? "[\"F6\",\"W1\",\"F6\"]" : $"[\"F7\",\"{new[] { "F5", "F6", "M1" }[y / 5]}\",\"F8\"]")) + "]";
             Press(m);
-            Assert.Equal("F5 F6 M12", string.Join(" ", Shown(m, 1, 2), Shown(m, 4, 2), Shown(m, 7, 4)));
-            Assert.Equal("F6 M12", m.GetResultSymbolSprite(4, 2).name + " " + m.GetResultSymbolSprite(8, 0).name);
+            Assert.Equal("F5 W1 M12", string.Join(" ", Shown(m, 1, 2), Shown(m, 4, 2), Shown(m, 7, 4)));
+            Assert.Equal("F6 M12", m.GetResultSymbolSprite(5, 2).name + " " + m.GetResultSymbolSprite(7, 0).name);
+            Assert.Equal("$300", m.ctrl.txtWinCoin.text);
+            Assert.Equal(new[] { 3, 4, 5 }, Enumerable.Range(0, 9).Where(x => m.actCommon.winBox[m.GetSymbolIndex(2, x)].activeSelf));
+            Assert.Equal(3, m.actCommon.winBox.Count(b => b.activeSelf));
         }
 
         [Fact]

@@ -59,6 +59,11 @@ public class UIProgressBar : MonoBehaviour
         get { return _value; }
         set { _value = Mathf.Clamp01(value); }
     }
+
+    public override string Describe()
+    {
+        return "value=" + _value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+    }
 }
 
 public class UIScrollBar : UIProgressBar

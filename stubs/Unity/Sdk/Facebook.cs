@@ -60,7 +60,8 @@ namespace Facebook.Unity
         }
     }
 
-    /// Signs in at once: a refused login is cancelled, an accepted one gets token "fb-token-n" for user "fbn".
+    /// Signs in at once: a refused login is cancelled, an accepted one gets a new token "<person>.token<n>" for
+    /// StandIn.Person, the same person at every sign-in.
     /// Callbacks run directly.
     public static class FB
     {
@@ -68,6 +69,8 @@ namespace Facebook.Unity
         public static class StandIn
         {
             public static bool RefuseLogin;
+            /// <summary>The Facebook user who signs in.</summary>
+            public static string Person = "fb1";
             public static readonly List<KeyValuePair<string, Dictionary<string, object>>> AppEvents = new List<KeyValuePair<string, Dictionary<string, object>>>();
             /// <summary>"title: description" of each share made.</summary>
             public static readonly List<string> Shares = new List<string>();
@@ -93,7 +96,7 @@ namespace Facebook.Unity
             else
             {
                 int n = ++issued;
-                AccessToken token = AccessToken.CurrentAccessToken = new AccessToken { TokenString = "fb-token-" + n, UserId = "fb" + n };
+                AccessToken token = AccessToken.CurrentAccessToken = new AccessToken { TokenString = StandIn.Person + ".token" + n, UserId = StandIn.Person };
                 result.RawResult = "{\"access_token\":\"" + token.TokenString + "\",\"user_id\":\"" + token.UserId + "\"}";
             }
             if (callback != null) callback(result);
@@ -140,7 +143,7 @@ namespace Facebook.Unity
                 }
                 else
                 {
-                    AccessToken.CurrentAccessToken = new AccessToken { TokenString = "fb-token-" + (++issued), UserId = old.UserId };
+                    AccessToken.CurrentAccessToken = new AccessToken { TokenString = old.UserId + ".token" + (++issued), UserId = old.UserId };
                     result.RawResult = "{\"access_token\":\"" + AccessToken.CurrentAccessToken.TokenString + "\"}";
                 }
                 if (callback != null) callback(result);
