@@ -19,6 +19,8 @@ namespace Game.Tests
             if (Server == null)
             {
                 Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+                // prefs and players of this run only
+                Environment.SetEnvironmentVariable("UNITY_PERSISTENT_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-tests-" + Environment.ProcessId));
                 Host.Program.Boot();
                 Server = Host.Program.Server;
             }

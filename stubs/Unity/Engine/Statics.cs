@@ -67,7 +67,8 @@ namespace UnityEngine
                 if (persistent == null)
                 {
                     persistent = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH");
-                    if (string.IsNullOrEmpty(persistent)) persistent = Path.Combine(Path.GetTempPath(), "unity-standin-" + Environment.ProcessId);
+                    // as on a device, one folder kept between runs
+                    if (string.IsNullOrEmpty(persistent)) persistent = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "unity-standin");
                     Directory.CreateDirectory(persistent);
                 }
                 return persistent;
