@@ -99,9 +99,6 @@ namespace Game.Tests
         {
             SlotManager m = Open(scene);
             SlotActCommon a = m.actCommon;
-            GameObject[] Lights() => Enumerable.Range(0, 5).Select(i => { var g = new GameObject("light " + i); g.SetActive(false); return g; }).ToArray();
-            a.reelHighlight = Lights();
-            a.reelOverlight = Lights();
             Server.options["reel_effect"] = "1,2,0,0,0";
             Server.options["matrix"] = Win;
             Spin();
