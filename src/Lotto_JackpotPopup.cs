@@ -96,7 +96,8 @@ public class Lotto_JackpotPopup : MonoBehaviour
     public void SetRewardInfo(string value)
     {
         // SetRewardInfo must run in the frame the popup is enabled, before PlayAnim reads is_btn
-        // from popupInfo; without it the default info hides the three buttons and shows back.
+        // from popupInfo; without it the previous popup's info stays (before any, the default
+        // info hides the three buttons and shows back).
         popupInfo = JsonConvert.DeserializeObject<JackpotPopupInfo>(value);
         lb_reward_coin.text = "$ " + popupInfo.jp_reward.ToString("n0");
     }

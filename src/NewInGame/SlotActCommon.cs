@@ -164,6 +164,12 @@ namespace NewInGame
 						r.SnapTween();
 				mgr.isSpining = false;
 				SetStep(StepActionType.Wait);
+				// a reply that keeps a bonus mode leaves the mode's buttons, as a result in the mode does
+				if (data_spin.status.next_status != "NM")
+				{
+					StartCoroutine(OnStep_ModeLoop(data_spin.status.next_status, data_spin.status.next_spincnt));
+					mgr.ctrl.SetSpinButton_NotNM();
+				}
 				return;
 			}
 			HttpResponseManager.instance.my_common = data_spin;

@@ -134,13 +134,19 @@ namespace NewInGame
 			mgr.ctrl_sound.Play(SoundCtrlType.click);
 		}
 
-		/// <summary>Auto spin on or off; turning it on in Ready spins at once.</summary>
+		/// <summary>
+		/// Auto spin on or off; turning it on outside a spin acts as a release of the spin button
+		/// (Ready spins, a shown result moves on to the next spin), but lets a count-up run.
+		/// </summary>
 		public void OnBtn_AutoSpin()
 		{
 			mgr.isAutoSpining = !mgr.isAutoSpining;
 			SetSpinBtnSprite_Normal();
-			if (mgr.isAutoSpining && mgr.actCommon.GetStep == StepActionType.Ready)
-				mgr.OnBtnSpin();
+			if (mgr.isAutoSpining && !mgr.isSpining && mgr.actCommon.GetStep != StepActionType.Result_CoinUp)
+			{
+				isBtnSpinDown = true;
+				OnBtnSpin_Up();
+			}
 		}
 
 		public virtual void OnBtn_InfoPopUp()

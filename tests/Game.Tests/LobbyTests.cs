@@ -42,13 +42,14 @@ namespace Game.Tests
         {
             var lsm = Lobby(true);
             SV.LOBBY_ENTER_POPUPS.Add(LobbyHelper.GetLobbyPopupsForm(PopUpType.Sales_Popup,
-                JsonConvert.SerializeObject(new SalesPopup.SalesPopupInfo { popup = new obj_Popup_List { image = "sale.png", link_arr = new() } })));
+                JsonConvert.SerializeObject(new SalesPopup.SalesPopupInfo { popup = new obj_Popup_List { image = Server.Url + "assets/none.png", link_arr = new() } })));
             Assert.Equal("1,010,000", lsm.myLabels.h_coin.text);
             Assert.Equal("[FFFF00FF]10,000 [FFFFFFFF]Coins", Get<Welcome>().lb_reward.text);
             Assert.Equal(1, lsm.GetActivePopupCounts());
             Call("LobbySystemManager.ClosePopup", "Welcome");
             Assert.True(lsm.IsThePopupOpened(PopUpType.Sales_Popup));
-            Assert.Equal("sale.png", Get<SalesPopup>().lb_image.text);
+            Land();
+            Assert.Null(Get<SalesPopup>().tt_image.mainTexture);
             Assert.Empty(SV.LOBBY_ENTER_POPUPS);
         }
 
@@ -115,8 +116,8 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => lsm.IsThePopupOpened(PopUpType.Sales_Popup), 10f));
             Time.timeScale = 1f;
             Assert.True(Time.time >= 7200f);
-            WWW image = new WWW(Get<SalesPopup>().lb_image.text);
-            Assert.True(Engine.RunUntil(() => image.isDone, 10f) && image.error == null);
+            Assert.True(Engine.RunUntil(() => Get<SalesPopup>().tt_image.mainTexture != null, 10f));
+            Assert.Equal("blank", Get<SalesPopup>().tt_image.mainTexture.name);
             Assert.Equal("shop:coin ", Get<SalesPopup>().lb_links.text);
             Assert.Single(Server.requests, r => (string)r["msgid"] == "10130");
         }

@@ -179,8 +179,12 @@ namespace Game.Tests
         {
             SlotManager m = Open("t13");
             SlotController_t13 c = (SlotController_t13)m.ctrl;
+            // switched on while a hand-played win shows its lines
+            Server.options["matrix"] = Win;
+            Press(m);
+            Assert.Equal(StepActionType.PayLine, m.actCommon.GetStep);
             Host.Program.Call("SlotController.OnBtn_AutoSpin");
-            Assert.True(Engine.RunUntil(() => Spins() >= 3, 120f));
+            Assert.True(Engine.RunUntil(() => Spins() >= 4, 120f));
             Assert.True(c.bntSpin_Auto.gameObject.activeSelf && !c.btnSpin.gameObject.activeSelf);
             Host.Program.Call("SlotController.OnBtn_AutoSpin");
             Idle(m);
@@ -201,6 +205,9 @@ namespace Game.Tests
             Press(m);
             Assert.All(m.reels.Concat(m.actCommon12.subReels), r => Assert.False(r.isSpin));
             Assert.False(m.isSpining);
+            // the wheel spins' layout stays: their button alone, the bets locked
+            SlotController_t12 c = m.ctrl12;
+            Assert.Equal(new[] { false, false, true, false }, new[] { c.btnSpin, c.bntSpin_Stop, c.bntSpin_WS, c.bntBet_P }.Select(b => b.gameObject.activeSelf && b.interactable));
             Press(m);
             Assert.Equal(3, Spins());
             // a forced 9005: the alert, and the reels stop

@@ -8,7 +8,7 @@ namespace ZALDAREX.Casino
 	/// </summary>
 	public class SalesPopup : MonoBehaviour
 	{
-		public UILabel lb_image;
+		public UITexture tt_image;
 		public UILabel lb_links;
 
 		public class SalesPopupInfo
@@ -19,7 +19,9 @@ namespace ZALDAREX.Casino
 		public void SetInfo(string json)
 		{
 			obj_Popup_List popup = JsonConvert.DeserializeObject<SalesPopupInfo>(json).popup;
-			lb_image.text = popup.image;
+			// the picture is downloaded; a failed download leaves it empty
+			tt_image.mainTexture = null;
+			TextureUrlMgr.Instance.LoadTexture(this, popup.image, texture => tt_image.mainTexture = texture, false);
 			lb_links.text = "";
 			foreach (obj_Popup_array link in popup.link_arr)
 				lb_links.text += link.l_type + ":" + link.l_target + " ";
