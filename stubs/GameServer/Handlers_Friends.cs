@@ -38,7 +38,7 @@ namespace GameServer
             int n = int.TryParse(f.uid, out int v) ? v : 0;
             return new JObject
             {
-                ["fid"] = f.uid, ["nick"] = f.nick, ["coin"] = f.coin, ["grade"] = "V1",
+                ["fid"] = f.uid, ["nick"] = f.nick, ["coin"] = f.coin, ["grade"] = Handlers_Login.Vip(f)["vip_grade"],
                 ["online"] = IsOnline(s, f) ? 1 : 0,
                 ["pic"] = n % 2 == 0 ? s.Url + "assets/blank.png" : (n % 4 + 1).ToString("D2"),
             };

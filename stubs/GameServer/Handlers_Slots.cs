@@ -97,12 +97,8 @@ namespace GameServer
             var ext = new JObject();
             if (mode == "NM")
                 u.coin -= bet;
-            else
-            {
-                m.total += win;
-                if (--m.left <= 0)
-                    next = m.mode = "NM";
-            }
+            else if (--m.left <= 0)
+                next = m.mode = "NM";
             if (mode == "NM" && (opt == "FS" || opt == "WS" || opt == "WW"))
             {
                 m.left = int.Parse(s.Take("count") ?? (opt == "WS" && mt == 14 ? "10" : "3"));
@@ -151,6 +147,9 @@ namespace GameServer
             }
             if (s.Take("ext") is string ex)
                 ext.Merge(JObject.Parse(ex));
+            // a mode's total takes the whole spin's win, a bonus played in it included
+            if (mode != "NM")
+                m.total += win;
             u.coin += win;
             u.exp += bet / 10;
             var popup = new JObject();

@@ -88,6 +88,8 @@ namespace Game.Tests
             Server.options["matrix"] = NoWin;
             Spin();
             Assert.True(Engine.RunUntil(() => a.bounsGameTitle.gameObject.activeSelf, 20f));
+            // the wild spins' total takes the bonus's coin
+            Assert.Equal(a.Get_ResSpinData<SlotActCommon_t22.Spin_Matrix_Ext_T22>("matrix").ext.coin, a.GetCoins_Congratulation);
             Host.Program.Call("SlotManager.OnBtn_FacebookShare_WildPopup", "300");
             Assert.EndsWith("bonus_spin 300 coins at level 1 (slot 22)", Facebook.Unity.FB.StandIn.Shares[^1]);
         }
