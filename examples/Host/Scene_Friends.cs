@@ -25,6 +25,9 @@ namespace Host
         /// ScrollView (UIScrollView, UIPanel) / List (SV_Friends, MyCustomWrapper) / Row i / two items:
         /// 0 picture (texture, grade frame), 1 name, 2 coin, 3 check, 4 online, 5 gift button, 6 profile
         /// button; a click on an item selects it. Buttons under the popup start the list's actions.
+        /// An INVITE list is of a popup type whose rows show their checks, and holds only what it uses:
+        /// no gift or profile buttons, no count label or no-requests view, and only the select-all
+        /// and invite buttons.
         /// </summary>
         static SV_Friends FriendList(Transform popup, SV_Friends.MODE mode)
         {
@@ -36,6 +39,9 @@ namespace Host
             list.AddComponent<MyCustomWrapper>();
             SV_Friends sv = list.AddComponent<SV_Friends>();
             sv.mode = mode;
+            bool invite = mode == SV_Friends.MODE.INVITE;
+            if (invite)
+                sv.fPopupType = SV_Friends.FriendsPopupType.Followers;
             sv.direction = ZALDAREXEndlessScrollView.Direction.Vertical;
             sv.subItemNum = 2;
             for (int r = 0; r < FRIEND_ROWS; r++)
@@ -53,18 +59,24 @@ namespace Host
                     Make<UILabel>("lb_coin", item.transform);
                     Button<MyButtonMessage>("sp_check", item.transform, list, "OnItemClick").gameObject.AddComponent<UISprite>();
                     Make<UISprite>("sp_online", item.transform);
-                    Button<UIButtonMessage>("bt_sendGift", item.transform, list, "OnSendGiftClick");
-                    Button<MyButtonMessage>("bt_profile", item.transform, list, "OnItemPictureClick");
+                    if (!invite)
+                    {
+                        Button<UIButtonMessage>("bt_sendGift", item.transform, list, "OnSendGiftClick");
+                        Button<MyButtonMessage>("bt_profile", item.transform, list, "OnItemPictureClick");
+                    }
                     sv.scrollViewItem.Add(new SV_Friends.ScrollViewItem { trans_container = item.transform });
                 }
             }
-            foreach (string action in new[] { "OnFollowBackClick", "OnShowOthersClick", "OnFollowClick", "OnSelectAllClick", "OnInviteFriendInGame" })
+            foreach (string action in invite ? new[] { "OnSelectAllClick", "OnInviteFriendInGame" } : new[] { "OnFollowBackClick", "OnShowOthersClick", "OnFollowClick", "OnSelectAllClick", "OnInviteFriendInGame" })
                 Button<UIButtonMessage>("bt_" + action, popup, list, action);
-            sv.lb_numOfFriends = Make<UILabel>("lb_numOfFriends", popup);
             sv.go_noFriends = new GameObject("go_noFriends");
-            sv.go_noReqests = new GameObject("go_noReqests");
             sv.go_noFriends.transform.SetParent(popup, false);
-            sv.go_noReqests.transform.SetParent(popup, false);
+            if (!invite)
+            {
+                sv.lb_numOfFriends = Make<UILabel>("lb_numOfFriends", popup);
+                sv.go_noReqests = new GameObject("go_noReqests");
+                sv.go_noReqests.transform.SetParent(popup, false);
+            }
             sv.scrollBar = Make<UIScrollBar>("scrollBar", popup);
             list.SetActive(true);
             return sv;

@@ -1,6 +1,7 @@
 // The slot theme scenes ("t11", "t13", ...), entered from the lobby (made first if missing): the
-// manager, controller, act-common, sound and popup controllers, one reel per column with its cells and
-// its (hidden) highlight and overlight, and the symbol pools from the server stand-in's table of the theme.
+// manager, controller (with the spin button's spin and auto faces), act-common, sound and popup
+// controllers, one reel per column with its cells and its (hidden) highlight and overlight, and the
+// symbol pools from the server stand-in's table of the theme.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -50,6 +51,10 @@ namespace Host
             m.ctrl12 = (SlotController_t12)m.ctrl;
             m.actCommon12 = (SlotActCommon_t12)m.actCommon;
             m.symbolPool = Pool(Handlers_Slots.Machines[12].codes.Concat(Handlers_Slots.SubCodes12));
+            // spinning reels show the blurred art; enabled buttons are opaque, disabled ones dimmed
+            m.useBlurSymbol = true;
+            m.ctrl12.buttonTrueColor = Color.white;
+            m.ctrl12.buttonFalseColor = new Color(1, 1, 1, 0.5f);
             // the wheel: three sub reels of three cells
             m.actCommon12.subReels = Many<SlotReel>("subReel", 3, m.actCommon12.transform);
             m.actCommon12.subResultSymbols = new Image[9];
@@ -93,6 +98,8 @@ namespace Host
             mgr.symbolPool = Pool(codes);
             mgr.symbolPool_WX = new SlotSymbol[0];
             mgr.ctrl = Make<C>("SlotController", root, c => c.mgr = mgr);
+            mgr.ctrl.spinSprite_Spin = Art("spinSprite_Spin");
+            mgr.ctrl.spinSprite_Auto = Art("spinSprite_Auto");
             mgr.actCommon = Make<A>("SlotActCommon", root, a => a.mgr = mgr);
             mgr.ctrl_sound = Make<SlotSoundController>("Sound", root);
             if (withPop)

@@ -41,13 +41,14 @@ namespace Game.Tests
         public void MyFriendsShowTwoPerRowAndLoadTheNextPage()
         {
             var lsm = Lobby(out SV_Friends sv);
+            Server.UserOf("602").vip = 2500;
             Call("Friends.OnMyFriendsClick");
             Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
             Engine.RunFor(1f);
             Settle();
             var item = sv.scrollViewItem[1];
             Assert.True(sv.maxFriendCount == 25 && sv.lb_numOfFriends.text == "25 Friends you have." && !sv.go_noFriends.activeSelf);
-            Assert.True(item.lb_name.text == "Player602" && item.lb_coin.text == "1M" && item.sp_online.spriteName == "box_11" && item.sp_gradeFrame.spriteName == "frame_v1");
+            Assert.True(item.lb_name.text == "Player602" && item.lb_coin.text == "1M" && item.sp_online.spriteName == "box_11" && item.sp_gradeFrame.spriteName == "frame_v3");
             Assert.Equal("blank", item.tt_pic.mainTexture.name);
             Assert.Equal("02", sv.scrollViewItem[0].tt_pic.mainTexture.name);
             Assert.False(item.sp_check.gameObject.activeSelf);
@@ -69,7 +70,7 @@ namespace Game.Tests
             SV_Friends invite = InviteFriendController.instance.GetComponentInChildren<SV_Friends>();
             Call("InviteFriends/SV_Friends.OnItemClick", "1,1");
             Assert.Equal("1 / 20", InviteFriendController.instance.lb_selected.text);
-            Assert.True(Hrm.friend_list[1].isSelected && invite.scrollViewItem[1].sp_check.spriteName == "btn_12");
+            Assert.True(Hrm.friend_list[1].isSelected && invite.scrollViewItem[1].sp_check.spriteName == "btn_12" && invite.scrollViewItem[1].sp_check.gameObject.activeSelf);
             Click(invite.transform.parent, "List/Row0/Item1/sp_check");
             Assert.Equal("0 / 20", InviteFriendController.instance.lb_selected.text);
             Click(invite.transform.parent.parent, "bt_OnSelectAllClick");

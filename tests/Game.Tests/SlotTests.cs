@@ -182,12 +182,13 @@ namespace Game.Tests
             Host.Program.Call("SlotController.OnBtn_AutoSpin");
             Assert.True(Engine.RunUntil(() => Spins() >= 3, 120f));
             Assert.True(c.bntSpin_Auto.gameObject.activeSelf && !c.btnSpin.gameObject.activeSelf);
+            Assert.Equal("spinSprite_Auto", c.btnSpin.image.sprite?.name);
             Host.Program.Call("SlotController.OnBtn_AutoSpin");
             Idle(m);
             int n = Spins();
             Engine.RunFor(5f);
             Assert.Equal(n, Spins());
-            Assert.Equal(c.spinSprite_Spin, c.btnSpin.image.sprite);
+            Assert.Equal("spinSprite_Spin", c.btnSpin.image.sprite?.name);
         }
 
         [Fact]
@@ -223,7 +224,6 @@ namespace Game.Tests
             Server.options["matrix"] = "[[\"M2\",\"M2\",\"M2\",\"F5\",\"F6\"],[\"F5\",\"F6\",\"F7\",\"M3\",\"F5\"],[\"F6\",\"F7\",\"XX\",\"M3\",\"M2\"]]";
             // a long minimum spin time: the second press cuts it
             m.SpinMinSec = 600;
-            m.useBlurSymbol = true;
             Spin();
             Assert.True(Engine.RunUntil(() => m.actCommon.GetStep == StepActionType.Spin && WWW.InFlight == 0, 5f));
             Engine.RunFor(1f);
@@ -232,9 +232,11 @@ namespace Game.Tests
             Assert.All(m.resultSymbols, i => Assert.EndsWith("_blur", i.sprite.name));
             Assert.All(Enumerable.Range(0, 3), y => Assert.Matches("^[WMF].*_blur$", Shown(m, 2, y)));
             Assert.False(c.bntSpin_Stop.interactable || c.bntBet_M.interactable || c.bntInfo.interactable);
+            float dimmed = c.bntBet_M.image.color.a;
             Press(m);
             m.SpinMinSec = 0;
             Assert.True(c.btnSpin.interactable && c.bntSpin_Stop.interactable && c.bntBet_M.interactable && c.bntInfo.interactable);
+            Assert.True(dimmed < c.bntBet_M.image.color.a);
             Assert.Equal("M2 M3", Shown(m, 0, 0) + " " + Shown(m, 3, 1));
             // XX is in neither pool: a random symbol of the pool
             Assert.Contains(m.symbolPool, p => p.sprite_normal == m.resultSymbols[3 * 2 + 2].sprite);
