@@ -10,17 +10,22 @@ public class AlertMessageController : MonoBehaviour
 
 	private Action callback;
 
+	private static int openCount = 0;
+
 	/// <summary>
-	/// The lock is one shared flag, not a count, so closing any alert releases it.
+	/// The lock is held while any alert is open; the last one to close releases it.
 	/// </summary>
 	void Awake()
 	{
+		openCount++;
 		HttpManager.isLock = true;
 		UguiNguiInteraction.Instance.SetEnable_UguiButton(false);
 	}
 
 	void OnDestroy()
 	{
+		if (--openCount > 0)
+			return;
 		HttpManager.isLock = false;
 		UguiNguiInteraction.Instance.SetEnable_UguiButton(true);
 	}

@@ -324,6 +324,7 @@ public class GlobalGameController : MonoSingleton<GlobalGameController>
         {
             callback(www.text);
         }
+        www.Dispose();
     }
 
     IEnumerator _SalesPopup()

@@ -75,9 +75,8 @@ public class Http_CommonCallback : Singleton<Http_CommonCallback>
         }
         else if(step_check.msgid == "60031")
         {
-            // This branch uses the MonoSingleton accessor with no null check, unlike the 50041
-            // branch.
-            MonoSingleton<NoticeScrollController>.instance.AddSpinCount();
+            if (MonoSingleton<NoticeScrollController>.instance != null)
+                MonoSingleton<NoticeScrollController>.instance.AddSpinCount();
         }
     }
     void Check_Error(string data)

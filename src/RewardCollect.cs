@@ -43,7 +43,7 @@ public class RewardCollect : MonoBehaviour
     public void OnCloseClick()
     {
         // Forward the close only when both a target popup and a method name were supplied.
-        if(popupInfo.closeEventTarget != PopUpType.None && popupInfo.methodNameInCommon != string.Empty)
+        if(popupInfo.closeEventTarget != PopUpType.None && !string.IsNullOrEmpty(popupInfo.methodNameInCommon))
         {
             ZALDAREX.Casino.LobbySystemManager.instance.SendMessageToPopup
             (popupInfo.closeEventTarget, popupInfo.methodNameInCommon, null);

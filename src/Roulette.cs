@@ -26,6 +26,11 @@ public class Roulette : MonoSingleton<Roulette>
 
     private bool _isGameOver = false;
 
+    // A stab's reply still on its way, and a knife animation that ended before it came: the
+    // result is then shown when the reply lands.
+    private bool _isWaitingReply = false;
+    private bool _isResultDue = false;
+
     [Space(5f)]
     private string comment_hole = "Choose the HOLE\nwhere you\nwant to put\nlucky knife.";
     private string comment_knife = "Choose the KNIFE\nthat you\nwant to put\nin the hole.";
@@ -223,6 +228,8 @@ public class Roulette : MonoSingleton<Roulette>
         if (!_isGameOver && AvailableLeftKnives(_selectedknifeIndex))
         {
             _isGameOver = true;
+            _isWaitingReply = true;
+            _isResultDue = false;
 
             ZALDAREXTools.SetActive(myGameObjects.bg, true);
 
@@ -236,13 +243,18 @@ public class Roulette : MonoSingleton<Roulette>
             UseKnife(_selectedknifeIndex);
             PlayHoleLightAnim(index);
             // Animation names are a color prefix plus the hole index, for example "red_" + 4 gives
-            // "red_4". Its completion triggers DetermineResult.
+            // "red_4". Its completion triggers DetermineResult, or the reply does if it lands later.
             PlayKniveAnim(index, GetKnifeSpinAnimIdentifier(_selectedknifeIndex) + index);
 
             yield return StartCoroutine(Http_Bonus.IE_Req_Roulette_Index(1, index, _selectedknifeIndex));
 
             // Status 1 ends the game until the reward is collected; status 0 allows another stab.
             _isGameOver = (HttpResponseManager.instance.res_roulette_index.status == 1);
+            _isWaitingReply = false;
+            if (_isResultDue)
+            {
+                DetermineResult();
+            }
         }
     }
 
@@ -560,7 +572,14 @@ public class Roulette : MonoSingleton<Roulette>
         {
             if (!trackEntry.Animation.Name.Contains("off"))
             {
-                DetermineResult();
+                if (_isWaitingReply)
+                {
+                    _isResultDue = true;
+                }
+                else
+                {
+                    DetermineResult();
+                }
             }
         }
 

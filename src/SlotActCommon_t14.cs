@@ -408,7 +408,8 @@ public class SlotActCommon_t14 : SlotActCommon {
 
 	void Update()
 	{
-		if(Input.GetKeyUp(KeyCode.F4))
+		// F4 starts wild spins by hand in a development build only.
+		if(Debug.isDebugBuild && Input.GetKeyUp(KeyCode.F4))
 		{
 			StartCoroutine(OnStep_ModeFirst("WS", 20));
 		}

@@ -308,8 +308,8 @@ public class SlotController_t12 : SlotController {
 			}else if (_status == SpinButtonStatus.S04_STOP_DISABLE) {
 				btnSpin.gameObject.SetActive(false);
 				bntSpin_Stop.gameObject.SetActive(true);
-				btnSpin.interactable = true;
-				btnSpin.image.raycastTarget = true;
+				btnSpin.interactable = false;
+				btnSpin.image.raycastTarget = false;
 			}
 
 			// Bet and info are re-enabled only in the idle S01_SPIN state; every other status

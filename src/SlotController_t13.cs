@@ -385,14 +385,15 @@ public class SlotController_t13 : SlotController
                 btnSpin.gameObject.SetActive(false);
                 bntSpin_Stop.gameObject.SetActive(true);
                 btnSpin.interactable = true;
+                bntSpin_Stop.interactable = true;
             }
             else if (_status == SpinButtonStatus.S04_STOP_DISABLE)
             {
-                // S04 still leaves btnSpin interactable. Only the stop button is shown here, so
-                // btnSpin is hidden anyway.
+                // Only the stop button is shown, and it takes no presses.
                 btnSpin.gameObject.SetActive(false);
                 bntSpin_Stop.gameObject.SetActive(true);
-                btnSpin.interactable = true;
+                btnSpin.interactable = false;
+                bntSpin_Stop.interactable = false;
             }
 
             // Bet and info unlock only in S01, when the reels are idle and ready. Every other

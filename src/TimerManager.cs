@@ -61,7 +61,7 @@ public class TimerManager : MonoSingleton<TimerManager> {
                     _xpBoosterTime               -=  _difference;
                     _bonanzaCoinBoosterTime      -=  _difference;
                     _bonanzaTimeBoosterTime      -=  _difference;
-                    // _shopSaleTime is not in this list, so only the per-second tick reduces it.
+                    _shopSaleTime                -=  _difference;
                     _firstPurchaseTime           -=  _difference;
 			    }
 

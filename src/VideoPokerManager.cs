@@ -221,6 +221,7 @@ public class VideoPokerManager : MonoBehaviour
 
             _isReadyToClickDraw = true;
             _isReadyToHold = true;
+            _isReadyToChangeBettingSetting = false;
 
             AutoHoldCards(_hrm.r_game_int.go_data1.auto_hold);
             break;

@@ -198,12 +198,12 @@ public class ZALDAREXEndlessScrollView : MonoBehaviour
     {
         if (_uiPanel.transform.localPosition.y - localY > _panelPos)
         {
-            _uiPanel.transform.localPosition = new Vector3(0, _uiPanel.transform.localPosition.y - localY, 0);
+            _uiPanel.transform.localPosition = new Vector3(_panelPosY, _uiPanel.transform.localPosition.y - localY, 0);
             _uiPanel.clipOffset = new Vector2(0, _uiPanel.clipOffset.y + offsetY);
         }
         else
         {
-            _uiPanel.transform.localPosition = new Vector3(0, _panelPos, 0);
+            _uiPanel.transform.localPosition = new Vector3(_panelPosY, _panelPos, 0);
             _uiPanel.clipOffset = new Vector2(0, _panelClipOffset);
         }
         
@@ -224,6 +224,7 @@ public class ZALDAREXEndlessScrollView : MonoBehaviour
         {
             profileImage.mainTexture = www.texture;
         }
+        www.Dispose();
     }
 
     public virtual void Initialize() { }

@@ -40,9 +40,12 @@ namespace Game.Tests
             checker.Checker("{\"msgid\":\"60031\",\"err_code\":\"NONE\"}");
             checker.Checker("{\"err_code\":\"1234\",\"err_msg\":\"bad\",\"err_desc\":\"why\"}");
             Assert.Equal(3, notice.spinCount);
+            // with no notice bar a deal's reply still has its error checked
+            NoticeScrollController.instance = null;
+            checker.Checker("{\"msgid\":\"60031\",\"err_code\":\"1234\",\"err_msg\":\"deal\",\"err_desc\":\"why\"}");
             Assert.Equal(new[] { "ThemePlay/14/use", "ThemePlay/14/get", "ThemePlay/0/use", "ThemePlay/0/get", "ThemeFreePlay/14/get", "ThemeFreePlay/0/get" }, Tapjoy.Events.Select(e => e.Key));
             Assert.Equal("5", OneSignal.Tags["uid"]);
-            Assert.Equal(new[] { "bad : why" }, logs);
+            Assert.Equal(new[] { "bad : why", "deal : why" }, logs);
         }
 
         [Theory]
@@ -67,6 +70,15 @@ namespace Game.Tests
             Button button = new GameObject("Button").AddComponent<Button>();
             Button off = new GameObject("Off").AddComponent<Button>();
             off.interactable = false;
+            // an alert that another's close opens holds them until it closes too
+            AlertMessageController.Show("first", () => AlertMessageController.Show("second"));
+            Host.Program.Call("AlertMessageController.OnClick_Close");
+            Engine.Step();
+            Assert.Equal("second", Alert().lbMessage.text);
+            Assert.True(HttpManager.isLock && !button.interactable && !off.interactable);
+            Host.Program.Call("AlertMessageController.OnClick_Close");
+            Engine.Step();
+            Assert.True(!HttpManager.isLock && button.interactable && !off.interactable);
             bool closed = false;
             AlertMessageController.Show("hello", () => closed = true);
             AlertMessageController alert = Alert();
@@ -152,10 +164,12 @@ namespace Game.Tests
             LoginSceneManager first = Open();
             TimerManager timer = TimerManager.instance;
             timer.DailyRewardTime = 100;
+            timer.ShopSaleTime = 100;
             Engine.RunFor(3.5f);
             Assert.Equal(97, timer.DailyRewardTime);
             Engine.Pause(50);
             Assert.Equal(47, timer.DailyRewardTime);
+            Assert.Equal(47, timer.ShopSaleTime);
             Engine.Pause(901);
             Assert.StartsWith("The connection is terminated", Alert().lbMessage.text);
             Assert.Equal(47, timer.DailyRewardTime);

@@ -59,10 +59,14 @@ namespace Game.Tests
             Assert.True(r.myGameObjects.bt_rewardCollect.activeSelf);
             Assert.Equal("$100,000", r.myLabels.reward.text);
 
+            // a slow reply, landing after the knife's animation, still decides the round
             Server.options["roulette"] = "win";
             Call("Roulette.OnSelectKnifeClick", "3");
+            Game.Net.HttpManager.isLock = true;
             Call("Roulette.OnHoleClick", "5");
             Engine.RunFor(1.1f);
+            Game.Net.HttpManager.isLock = false;
+            Land();
             Assert.Equal("win", r.mini_game.spine_character.AnimationName);
             Assert.True(r.myGameObjects.rewardCollectTouchPVBG.activeSelf);
             Engine.RunFor(1f);

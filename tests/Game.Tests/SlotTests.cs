@@ -179,9 +179,16 @@ namespace Game.Tests
         {
             SlotManager m = Open("t13");
             SlotController_t13 c = (SlotController_t13)m.ctrl;
-            // switched on while a hand-played win shows its lines
+            // switched on while a hand-played win shows its lines; its stop button takes no
+            // press while the reels start, and does in the count-up
             Server.options["matrix"] = Win;
-            Press(m);
+            Engine.Step();
+            Spin();
+            Engine.Step();
+            Assert.True(c.bntSpin_Stop.gameObject.activeSelf && !c.bntSpin_Stop.interactable);
+            Assert.True(Engine.RunUntil(() => m.actCommon.GetStep == StepActionType.Result_CoinUp, 10f));
+            Assert.True(c.bntSpin_Stop.interactable);
+            Idle(m);
             Assert.Equal(StepActionType.PayLine, m.actCommon.GetStep);
             Host.Program.Call("SlotController.OnBtn_AutoSpin");
             Assert.True(Engine.RunUntil(() => Spins() >= 4, 120f));

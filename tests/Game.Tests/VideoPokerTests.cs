@@ -74,6 +74,9 @@ namespace Game.Tests
             Assert.Equal("HT", ui.mySprites.card[4].sp_mainCard.spriteName);
             Assert.All(ui.myButtons.hold, b => Assert.Equal(UIButtonColor.State.Pressed, b.state));
             Assert.True(ui.myButtons.foot[7].gameObject.activeSelf && !ui.myButtons.foot[6].gameObject.activeSelf);
+            // the bet stays as dealt until the draw
+            Press("OnHandsPlusClick");
+            Assert.Equal("1", ui.myLabels.hands.text);
             Press("OnDrawClick");
             Engine.RunFor(5f);
             Assert.Equal("25,000", ui.myLabels.totalWin.text);

@@ -106,6 +106,7 @@ namespace ZALDAREX.Casino{
 			{
 				_panelPos 		= _uiPanel.transform.localPosition.y;
 				_panelClipOffset= _uiPanel.clipOffset.y;
+				_panelPosY		= _uiPanel.transform.localPosition.x;
 			}
 
 			_uiwc 						= GetComponent<MyCustomWrapper>();

@@ -37,6 +37,8 @@ namespace UnityEngine
         public static void LogWarning(object message) { Emit(message?.ToString() ?? "Null", "", LogType.Warning); }
         public static void LogError(object message) { Emit(message?.ToString() ?? "Null", Environment.StackTrace, LogType.Error); }
         public static void LogException(Exception exception) { Emit(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception); }
+        /// <summary>A release player, as on a phone.</summary>
+        public static bool isDebugBuild { get { return false; } }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
