@@ -86,6 +86,11 @@ namespace Game.Tests
         public void LobbySoundManagerComesFromItsBundle()
         {
             var d = Drm();
+            DownloadManager.SetManualUrl(Server.Url + "none/");
+            Run(d.SetLobbySoundManagerBundles());
+            Assert.True(LobbySoundManager.instance == null);
+            DownloadManager.SetManualUrl(Server.Url + "assets/");
+            Run(DownloadManager.Instance.ResetBundleManager());
             Run(d.SetLobbySoundManagerBundles());
             Run(d.SetLobbySoundManagerBundles());
             Assert.Equal("LobbySoundManager", LobbySoundManager.instance.name);

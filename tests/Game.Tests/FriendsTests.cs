@@ -60,6 +60,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ANextPageStoppedByClosingThePopupLoadsWhenItIsOpenAgain()
+        {
+            var lsm = Lobby(out SV_Friends sv);
+            Call("Friends.OnMyFriendsClick");
+            Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
+            Call("Friends/SV_Friends.LoadNextFriends");
+            Assert.True(lsm.go_loadingEffect.activeSelf);
+            GameObject popup = Friends.instance.gameObject;
+            popup.SetActive(false);
+            Settle();
+            popup.SetActive(true);
+            Call("Friends.OnMyFriendsClick");
+            Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 10, 10f));
+            Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
+            Assert.False(lsm.go_loadingEffect.activeSelf);
+        }
+
+        [Fact]
+        public void AnErrorReplyLeavesTheListAndAsksForTheSamePageAgain()
+        {
+            var lsm = Lobby(out SV_Friends sv);
+            Call("Friends.OnMyFriendsClick");
+            Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
+            foreach (string click in new[] { "Friends/SV_Friends.LoadNextFriends", "Friends.OnFollowersClick" })
+            {
+                Server.options["err_code"] = "9100";
+                Call(click);
+                Settle();
+                Assert.True(Hrm.friend_list.Count == 20 && sv.fPopupType == SV_Friends.FriendsPopupType.MyFriends && !lsm.go_loadingEffect.activeSelf);
+            }
+            Call("Friends/SV_Friends.LoadNextFriends");
+            Settle();
+            Assert.Equal(25, Hrm.friend_list.Select(f => f.fid).Distinct().Count());
+        }
+
+        [Fact]
         public void InviteSelectsOneOrAllAndInvites()
         {
             Lobby(out _);

@@ -109,6 +109,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MembershipClosedWhileLoadingPutsTheLoadingOffAndOpensAgain()
+        {
+            var lsm = Lobby();
+            Call("LobbySystemManager.OpenPopup", "Membership", "false", "");
+            Assert.True(lsm.go_loadingEffect.activeSelf);
+            Call("LobbySystemManager.ClosePopup", "Membership");
+            Land();
+            Assert.False(lsm.go_loadingEffect.activeSelf);
+            Call("LobbySystemManager.OpenPopup", "Membership", "false", "");
+            Land();
+            Assert.True(Get<Membership>().container.activeSelf && !lsm.go_loadingEffect.activeSelf);
+        }
+
+        [Fact]
         public void SalesPopupComesEveryTwoHoursInTheLobby()
         {
             var lsm = Lobby();

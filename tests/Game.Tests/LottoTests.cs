@@ -79,6 +79,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnErrorReplyDrawsNothingBuysNothingAndRefillsNothing()
+        {
+            var l = Open();
+            Spin(l, "C");
+            Call("RewardCollect.OnCloseClick");
+            Server.options["err_code"] = "9100";
+            Spin(l, "C");
+            Assert.False(LobbySystemManager.instance.IsThePopupOpened(PopUpType.RewardCollect) || l.myGameObjects.bg.activeSelf);
+            Assert.Equal("lotto_idle", l.mini_game.spine_machine.AnimationName);
+            Assert.Equal("2", l.myLabels.tickectCount.text);
+            foreach (string[] click in new[] { new[] { "Lotto.OnBuyTicketClick", "0" }, new[] { "Lotto.OnFreeTicketCollectClick" } })
+            {
+                Server.options["err_code"] = "9100";
+                Call(click[0], click.Skip(1).ToArray());
+                Land();
+                Assert.False(LobbySystemManager.instance.go_loadingEffect.activeSelf || LobbySystemManager.instance.IsThePopupOpened(PopUpType.PurchaseConfirm));
+                Assert.Equal("2", l.myLabels.tickectCount.text);
+            }
+        }
+
+        [Fact]
         public void ACompletedRowOpensItsJackpotPopupWhichShares()
         {
             var l = Open(3, 2);

@@ -42,6 +42,9 @@ namespace Game.Tests
             Assert.True(ExtensionMethods.IsEvenOdd(-4));
             Assert.Equal(1, ExtensionMethods.EvenOdd(-3));
             Assert.Equal(new Vector3(1, 2, 2), ExtensionMethods.Vector2Set(new Vector2(1, 2)));
+            var v = new Vector3(3, 0, 4);
+            v.Normalized();
+            Assert.Equal(new Vector3(0.6f, 0, 0.8f), v);
         }
     }
 }

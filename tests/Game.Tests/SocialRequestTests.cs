@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using Xunit;
 using ZALDAREX.Casino;
@@ -92,15 +93,41 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnErrorReplyLeavesTheFlagUnset()
+        public void AnErrorReplyEndsTheWaitAndKeepsTheLastReply()
         {
             SV.MY_INFO.id = "320";
-            Server.options["err_code"] = "9100";
-            Host.Scenes.Persistent();
-            Game.Net.HttpManager.instance.StartCoroutine(Http_Inbox.IE_Req_News());
-            UnityEngine.Engine.RunUntil(() => UnityEngine.WWW.InFlight == 0 && Server.requests.Count > 0, 5f);
-            UnityEngine.Engine.RunFor(1f);
-            Assert.False(Http_Inbox.isNewsLoaded);
+            Run(Http_Inbox.IE_Req_News());
+            P_Res_News news = Hrm.res_news;
+            P_Res_Inbox_List inbox = Hrm.res_inbox;
+            foreach (IEnumerator wait in new[] { Http_Inbox.IE_Req_News(), Http_Inbox.IE_Req_Inbox_List('F'), Http_Inbox.IE_Req_Gift_Send('F', "321"),
+                Http_Friends.IE_Req_App_Friends_Init(), Http_Bonus.IE_Req_BonusLounge() })
+            {
+                Server.options["err_code"] = "9100";
+                Run(wait);
+            }
+            Assert.True(Http_Inbox.isNewsLoaded && Http_Inbox.isGiftSendLoaded && Http_Friends.isAppFriendsInitLoaded);
+            Assert.True(Hrm.res_news == news && Hrm.res_inbox == inbox);
+        }
+
+        [Fact]
+        public void EachInboxTabReadsItsOwnList()
+        {
+            SV.MY_INFO.id = "341";
+            Run(Http_Inbox.IE_Req_Gift_Send('F', "342"));
+            Run(Http_Inbox.IE_Req_Gift_Send('G', "342"));
+            SV.MY_INFO.id = "342";
+            string f = null, g = null;
+            Game.Net.HttpManager.instance.StartCoroutine(ReadTab('F', c => f = c));
+            Game.Net.HttpManager.instance.StartCoroutine(ReadTab('G', c => g = c));
+            Assert.True(UnityEngine.Engine.RunUntil(() => f != null && g != null, 10f));
+            Assert.Equal("F", f);
+            Assert.Equal("G", g);
+        }
+
+        static IEnumerator ReadTab(char tab, System.Action<string> read)
+        {
+            yield return Http_Inbox.IE_Req_Inbox_List(tab);
+            read(string.Concat(Hrm.res_inbox.inbox_list.Select(i => i.p_cate)));
         }
     }
 }

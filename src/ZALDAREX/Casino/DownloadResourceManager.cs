@@ -356,6 +356,11 @@ namespace ZALDAREX.Casino
                 // create a second one. The download is awaited before its WWW is read.
                 yield return StartCoroutine(DownloadManager.Instance.WaitDownload(GameSetting.BUNDLE_LOBBY_SOUND_MANAGER));
                 WWW wwwLSM = DownloadManager.Instance.GetWWW(GameSetting.BUNDLE_LOBBY_SOUND_MANAGER);
+                // A download that failed gives no WWW: the lobby then goes without its sound manager.
+                if (wwwLSM == null)
+                {
+                    yield break;
+                }
                 // While an error is reported, the WWW is fetched again each frame until one
                 // without an error is returned.
                 while (wwwLSM.error != null)

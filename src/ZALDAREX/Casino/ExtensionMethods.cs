@@ -9,7 +9,7 @@ namespace ZALDAREX.Casino
     {
         public static Vector3 vec = new Vector3();
 
-        public static void Normalized(this Vector3 v)
+        public static void Normalized(this ref Vector3 v)
         {
             v.Normalize();
         }

@@ -30,6 +30,8 @@ namespace ZALDAREX.Casino
 		{
 			HttpResponseManager r = HttpResponseManager.instance;
 			P_Res_App_Friends_List page;
+			// An error reply stores no page, so a page still held from before leaves the list as it is.
+			object[] held = { r.res_app_friends_list, r.res_friends_request, r.res_online_user };
 			if (type == SV_Friends.FriendsPopupType.MyFriends)
 			{
 				yield return StartCoroutine(Http_Friends.IE_Req_App_Friends_List(0, SV.MAX_FRIENDS_TO_LOAD, 'A'));
@@ -45,6 +47,8 @@ namespace ZALDAREX.Casino
 				yield return StartCoroutine(Http_Friends.IE_Req_Online_User());
 				page = r.res_online_user;
 			}
+			if (System.Array.IndexOf(held, page) >= 0)
+				yield break;
 			r.friend_list = new List<obj_app_friends_list>(page.friend_list);
 			// The list sets itself up again when it is enabled.
 			sv_friends.gameObject.SetActive(false);

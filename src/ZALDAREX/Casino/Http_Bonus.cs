@@ -9,8 +9,8 @@ namespace ZALDAREX.Casino
 {
     /// <summary>
     /// Each bonus request follows one pattern: Req_X clears its flag and sends, _onX parses the
-    /// reply and sets the flag only when err_msg is empty, and IE_Req_X yields every frame until
-    /// the flag is set.
+    /// reply, stores it only when err_msg is empty and sets the flag on any reply, and IE_Req_X
+    /// yields every frame until the flag is set.
     /// </summary>
     public class Http_Bonus : Http_Default
     {
@@ -60,20 +60,20 @@ namespace ZALDAREX.Casino
             // The same reply is parsed once here just to read err_msg, then parsed again for each
             // store below, so each stored field holds its own object.
             var err_msg = JsonConvert.DeserializeObject<P_Res_BonusLounge>(m.ToString(), jsonSettings);
-			// On a non-empty err_msg nothing is stored and the flag stays false, so the coroutine
-			// waiting on it keeps yielding with no timeout; error handling happens elsewhere.
+			// On a non-empty err_msg nothing is stored, but the flag is still set so the coroutine
+			// waiting on it ends; error handling happens elsewhere.
 			if (string.IsNullOrEmpty(err_msg.err_msg))
 		    {
                 // my_common takes the latest reply of whatever kind, so it reflects the last
                 // request to succeed, not a specific one.
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_BonusLounge>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_bonus_lounge = JsonConvert.DeserializeObject<P_Res_BonusLounge>(m.ToString(), jsonSettings);
-                isBonusLoungeLoaded = true;
             }
+            isBonusLoungeLoaded = true;
 		}
 		/// <summary>
-		/// Usable with StartCoroutine or yield return; it ends one frame after the reply is stored,
-		/// and never ends if the server answers with an error.
+		/// Usable with StartCoroutine or yield return; it ends one frame after any reply, and after
+		/// an error reply the previous result stays stored.
 		/// </summary>
 		public static IEnumerator IE_Req_BonusLounge()
 		{
@@ -106,8 +106,8 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Daily_Bonus>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_daily_bonus = JsonConvert.DeserializeObject<P_Res_Daily_Bonus>(m.ToString(), jsonSettings);
-                isDailyBonusLoaded = true;
             }
+            isDailyBonusLoaded = true;
 		}
 		public static IEnumerator IE_Req_Daily_Bonus()
 		{
@@ -140,8 +140,8 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Bonanza>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_bonanza = JsonConvert.DeserializeObject<P_Res_Bonanza>(m.ToString(), jsonSettings);
-                isBonanzaLoaded = true;
             }
+            isBonanzaLoaded = true;
 		}
 		public static IEnumerator IE_Req_Bonanza()
 		{
@@ -174,8 +174,8 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Daily_VIP>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_daily_vip = JsonConvert.DeserializeObject<P_Res_Daily_VIP>(m.ToString(), jsonSettings);
-                isDailyVIPLoaded = true;
             }
+            isDailyVIPLoaded = true;
 		}
 		public static IEnumerator IE_Req_Daily_VIP()
 		{
@@ -208,8 +208,8 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Bonus_Exist_Check>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_bonus_exist_check = JsonConvert.DeserializeObject<P_Res_Bonus_Exist_Check>(m.ToString(), jsonSettings);
-                isBonusExistCheckLoaded = true;
             }
+            isBonusExistCheckLoaded = true;
 		}
 		public static IEnumerator IE_Req_Bonus_Exist_Check()
 		{
@@ -248,8 +248,8 @@ namespace ZALDAREX.Casino
                 // res_roulette_index is read again in _onGetRewardInRoulette for knife analytics,
                 // so it must be loaded before a reward is claimed.
                 HttpResponseManager.instance.res_roulette_index = JsonConvert.DeserializeObject<P_Res_Roulette_Index>(m.ToString(), jsonSettings);
-                isRouletteIndexLoaded = true;
             }
+            isRouletteIndexLoaded = true;
 		}
 		public static IEnumerator IE_Req_Roulette_Index(int add_knife, int pos, int knife)
 		{
@@ -279,8 +279,8 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Roulette_Product_List>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_roulette_product_list = JsonConvert.DeserializeObject<P_Res_Roulette_Product_List>(m.ToString(), jsonSettings);
-                isRouletteProductListLoaded = true;
             }
+            isRouletteProductListLoaded = true;
 		}
 		public static IEnumerator IE_Req_Roulette_Product_List()
 		{
@@ -320,7 +320,6 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Buy_Roulette_Product>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_buy_roulette_product = JsonConvert.DeserializeObject<P_Res_Buy_Roulette_Product>(m.ToString(), jsonSettings);
-                isBuyRouletteProductLoaded = true;
 
 				// Diamond cost comes from the cached product list, not from the purchase reply, so
 				// the list must already have been loaded by IE_Req_Roulette_Product_List.
@@ -344,6 +343,7 @@ namespace ZALDAREX.Casino
 					TapjoyAnalyticController.Instance.TrackEvent_Diamond(TapjoyAnalyticController.DiamondType.Roulette_Use, 1, diamond);
 				}
             }
+            isBuyRouletteProductLoaded = true;
 		}
 		public static IEnumerator IE_Req_Buy_Roulette_Product(string product_name, string open_type)
 		{
@@ -373,12 +373,12 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Refill_Knife>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_refill_knife = JsonConvert.DeserializeObject<P_Res_Refill_Knife>(m.ToString(), jsonSettings);
-                isRefillFreeKnifeLoaded = true;
 
 				// Reports the three knife counts from the refill reply right after they are
 				// stored.
 				TapjoyAnalyticController.Instance.TrackEvent_Roulette_EarnFreeKnife(HttpResponseManager.instance.res_refill_knife.knife_1, HttpResponseManager.instance.res_refill_knife.knife_2, HttpResponseManager.instance.res_refill_knife.knife_3);
             }
+            isRefillFreeKnifeLoaded = true;
 		}
 		public static IEnumerator IE_Req_Refill_Knife()
 		{
@@ -408,7 +408,6 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Get_Reward_In_Roulette>(m.ToString (), jsonSettings);
                 HttpResponseManager.instance.res_get_reward_in_roulette = JsonConvert.DeserializeObject<P_Res_Get_Reward_In_Roulette>(m.ToString (), jsonSettings);
-                isGetRewardInRouletteLoaded = true;
 
 				// Knife counts come from the last roulette index reply, not from this reward
 				// reply, so the index request must have run first in this session.
@@ -417,6 +416,7 @@ namespace ZALDAREX.Casino
 				// stored.
 				TapjoyAnalyticController.Instance.TrackEvent_Roulette_EranCoin(1, HttpResponseManager.instance.res_get_reward_in_roulette.add_coin);
             }
+            isGetRewardInRouletteLoaded = true;
 		}
 		public static IEnumerator IE_Req_Get_Reward_In_Roulette()
 		{
@@ -451,8 +451,8 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Lotto_Index>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_lotto_index = JsonConvert.DeserializeObject<P_Res_Lotto_Index>(m.ToString(), jsonSettings);
-                isLottoIndexLoaded = true;
             }
+            isLottoIndexLoaded = true;
 		}
 		public static IEnumerator IE_Req_Lotto_Index(int use_ticket)
 		{
@@ -487,8 +487,8 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Buy_Lotto_Ticket>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_buy_lotto_ticket = JsonConvert.DeserializeObject<P_Res_Buy_Lotto_Ticket>(m.ToString(), jsonSettings);
-                isBuyLottoTicketLoaded = true;
             }
+            isBuyLottoTicketLoaded = true;
 		}
 		public static IEnumerator IE_Req_Buy_Lotto_Ticket(string product_name)
 		{
@@ -521,8 +521,8 @@ namespace ZALDAREX.Casino
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Lotto_Refill_Ticket>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_lotto_refill_ticket = JsonConvert.DeserializeObject<P_Res_Lotto_Refill_Ticket>(m.ToString(), jsonSettings);
-                isLottoRefillTicketLoaded = true;
             }
+            isLottoRefillTicketLoaded = true;
 		}
 		public static IEnumerator IE_Req_Lotto_Refill_Ticket()
 		{
@@ -554,8 +554,8 @@ namespace ZALDAREX.Casino
             {
                 // Stored only in res_vegas_win_card; my_common keeps the previous reply.
                 HttpResponseManager.instance.res_vegas_win_card = JsonConvert.DeserializeObject<P_Res_VegasWinCard>(m.ToString(), jsonSettings);
-                isVegasWinCardLoaded = true;
             }
+            isVegasWinCardLoaded = true;
         }
         public static IEnumerator IE_Req_VegasWinCard()
         {
@@ -588,8 +588,8 @@ namespace ZALDAREX.Casino
             if (string.IsNullOrEmpty(err_msg.err_msg))
             {
                 HttpResponseManager.instance.res_vegas_win_card_thema = JsonConvert.DeserializeObject<P_Res_VegasWinCardThema>(m.ToString(), jsonSettings);
-                isVegasWinCardThemaLoaded = true;
             }
+            isVegasWinCardThemaLoaded = true;
         }
         public static IEnumerator IE_Req_Vegas_Win_Card_Thema(int m_type)
         {
@@ -624,8 +624,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_VegasWinCardReward>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_vegas_win_card_reward = JsonConvert.DeserializeObject<P_Res_VegasWinCardReward>(m.ToString(), jsonSettings);
-                isVegasWinCardRewardLoaded = true;
             }
+            isVegasWinCardRewardLoaded = true;
         }
         public static IEnumerator IE_Req_Vegas_Win_Card_Reward(int m_type, string ms_name)
         {

@@ -5,8 +5,8 @@ namespace ZALDAREX.Casino
     using System.Collections;
 
     /// <summary>
-    /// Each request below clears its flag before sending, and only its success callback sets it
-    /// again. One flag serves every caller of the same request, so a second call resets the flag
+    /// Each request below clears its flag before sending, and its callback sets it again on any
+    /// reply. One flag serves every caller of the same request, so a second call resets the flag
     /// for a coroutine that is already waiting.
     /// </summary>
     public class Http_Etc : Http_Default
@@ -42,16 +42,16 @@ namespace ZALDAREX.Casino
         }
 
         /// <summary>
-        /// The flag is set only when err_msg is null or empty. If the server returns an error, the
-        /// stored result is not replaced and the flag stays false.
+        /// The reply is stored only when err_msg is null or empty; any reply sets the flag, so after
+        /// an error the wait ends with the previous result kept.
         /// </summary>
         private static void _onApiParamGet(object m)
         {
             if (string.IsNullOrEmpty(JsonConvert.DeserializeObject<P_Res_Api_Param_get>(m.ToString(), Http_Default.jsonSettings).err_msg))
             {
                 HttpResponseManager.instance.res_api_param_get = JsonConvert.DeserializeObject<P_Res_Api_Param_get>(m.ToString(), Http_Default.jsonSettings);
-                isApiParamGetLoaded = true;
             }
+            isApiParamGetLoaded = true;
         }
 
         /// <summary>

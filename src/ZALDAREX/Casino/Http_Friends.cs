@@ -24,8 +24,7 @@ namespace ZALDAREX.Casino
         public static bool isOnlineUsersLoaded;
 
         /// <summary>
-        /// This flag is set only by a successful init reply. A reply that carries err_msg leaves it
-        /// false.
+        /// This flag is set by any init reply. A reply that carries err_msg stores nothing.
         /// </summary>
         public static bool isAppFriendsInitLoaded = false;
 
@@ -201,8 +200,8 @@ namespace ZALDAREX.Casino
                 // right after the coroutine for that request ends.
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_App_Friends_Init>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_app_friends_init = JsonConvert.DeserializeObject<P_Res_App_Friends_Init>(m.ToString(), Http_Default.jsonSettings);
-                isAppFriendsInitLoaded = true;
             }
+            isAppFriendsInitLoaded = true;
         }
 
         private static void _onAppFriendsList(object m)
@@ -210,8 +209,8 @@ namespace ZALDAREX.Casino
             if (string.IsNullOrEmpty(JsonConvert.DeserializeObject<P_Res_App_Friends_List>(m.ToString(), Http_Default.jsonSettings).err_msg))
             {
                 HttpResponseManager.instance.res_app_friends_list = JsonConvert.DeserializeObject<P_Res_App_Friends_List>(m.ToString(), Http_Default.jsonSettings);
-                isAppFriendsListLoaded = true;
             }
+            isAppFriendsListLoaded = true;
         }
 
         private static void _onFriendsRequest(object m)
@@ -220,8 +219,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Friends_Request_List>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_friends_request = JsonConvert.DeserializeObject<P_Res_Friends_Request_List>(m.ToString(), Http_Default.jsonSettings);
-                isFriendsRequestLoaded = true;
             }
+            isFriendsRequestLoaded = true;
         }
 
         private static void _onSetOrBlockFriends(object m)
@@ -230,8 +229,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Set_Or_Block_Friends>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_set_or_block_friends = JsonConvert.DeserializeObject<P_Res_Set_Or_Block_Friends>(m.ToString(), Http_Default.jsonSettings);
-                isSetOrBlockFriendsLoaded = true;
             }
+            isSetOrBlockFriendsLoaded = true;
         }
 
         /// <summary>
@@ -244,8 +243,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Invite_Friend_To_Thema>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_invite_friend_to_thema = JsonConvert.DeserializeObject<P_Res_Invite_Friend_To_Thema>(m.ToString(), Http_Default.jsonSettings);
-                isInviteFriendToThemaLoaded = true;
             }
+            isInviteFriendToThemaLoaded = true;
         }
 
         private static void _onSetLike(object m)
@@ -254,8 +253,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Set_Like>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_set_like = JsonConvert.DeserializeObject<P_Res_Set_Like>(m.ToString(), Http_Default.jsonSettings);
-                isSetLikeLoaded = true;
             }
+            isSetLikeLoaded = true;
         }
 
         private static void _onShareGreeting(object m)
@@ -264,8 +263,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Share_Greeting>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_share_greeting = JsonConvert.DeserializeObject<P_Res_Share_Greeting>(m.ToString(), Http_Default.jsonSettings);
-                isShareGreetingLoaded = true;
             }
+            isShareGreetingLoaded = true;
         }
 
         private static void _onCoinpackList(object m)
@@ -274,8 +273,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Coinpack_List>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_coinpack_list = JsonConvert.DeserializeObject<P_Res_Coinpack_List>(m.ToString(), Http_Default.jsonSettings);
-                isCoinpackListLoaded = true;
             }
+            isCoinpackListLoaded = true;
         }
 
         /// <summary>
@@ -287,8 +286,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Buy_Coinpack_For_Friend>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_buy_coinpack_for_friend = JsonConvert.DeserializeObject<P_Res_Buy_Coinpack_For_Friend>(m.ToString(), Http_Default.jsonSettings);
-                isBuyCoinpackForFriendLoaded = true;
             }
+            isBuyCoinpackForFriendLoaded = true;
         }
 
         /// <summary>
@@ -302,15 +301,15 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Online_User>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_online_user = JsonConvert.DeserializeObject<P_Res_Online_User>(m.ToString(), Http_Default.jsonSettings);
-                isOnlineUsersLoaded = true;
             }
+            isOnlineUsersLoaded = true;
         }
 
 
         /// <summary>
         /// Each IE_ coroutine sends its request, yields one frame at a time until its flag is true,
-        /// then yields one more frame. There is no timeout, so an error reply keeps the caller
-        /// waiting.
+        /// then yields one more frame. Any reply sets the flag; after an error reply the stored
+        /// result is the previous one.
         /// </summary>
         public static IEnumerator IE_Req_App_Friends_Init()
         {

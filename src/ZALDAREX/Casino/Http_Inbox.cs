@@ -8,7 +8,8 @@ namespace ZALDAREX.Casino
 
     /// <summary>
     /// These are inbox requests: gifts, news, rank and notification rewards. They use the same
-    /// pattern of a static flag plus a polling coroutine as the friend requests.
+    /// pattern of a static flag plus a polling coroutine as the friend requests; the list waiter
+    /// polls for its own reply.
     /// </summary>
     public class Http_Inbox : Http_Default
     {
@@ -20,12 +21,13 @@ namespace ZALDAREX.Casino
         public static bool isNotiRewardLoaded;
 
         /// <summary>
-        /// This flag is shared by all inbox types. Switching tabs while a request is in flight
-        /// resets the flag for the earlier waiter.
+        /// This flag is shared by all inbox types. Each list waiter keeps its own reply and hands
+        /// it to _onInboxList just before it ends, so when tabs switch while a request is in
+        /// flight each caller still reads the list of its own tab.
         /// </summary>
         public static bool isInboxListLoaded = false;
 
-        private static void Req_Inbox_List(char inbox_type)
+        private static void Req_Inbox_List(char inbox_type, HttpManager.__CallBack cb)
         {
             isInboxListLoaded = false;
             P_Req_Inbox_List requestObject = new P_Req_Inbox_List();
@@ -34,7 +36,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.inbox_type = inbox_type;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onInboxList), null);
+            HttpManager.instance.SetRequest(requestObject, "get", cb, null);
         }
 
         /// <summary>
@@ -116,7 +118,7 @@ namespace ZALDAREX.Casino
 
 
         /// <summary>
-        /// On an error reply, res_inbox keeps its previous contents and the flag stays false.
+        /// On an error reply, res_inbox keeps its previous contents; the flag is set either way.
         /// </summary>
         private static void _onInboxList(object m)
         {
@@ -124,8 +126,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Inbox_List>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_inbox = JsonConvert.DeserializeObject<P_Res_Inbox_List>(m.ToString(), Http_Default.jsonSettings);
-                isInboxListLoaded = true;
             }
+            isInboxListLoaded = true;
         }
 
         private static void _onGiftSend(object m)
@@ -134,8 +136,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Gift_Send>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_gift_send = JsonConvert.DeserializeObject<P_Res_Gift_Send>(m.ToString(), Http_Default.jsonSettings);
-                isGiftSendLoaded = true;
             }
+            isGiftSendLoaded = true;
         }
 
         private static void _onGiftOpen(object m)
@@ -144,8 +146,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Gift_Open>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_gift_open = JsonConvert.DeserializeObject<P_Res_Gift_Open>(m.ToString(), Http_Default.jsonSettings);
-                isGiftOpenLoaded = true;
             }
+            isGiftOpenLoaded = true;
         }
 
         private static void _onOpenAllFriendGift(object m)
@@ -155,13 +157,14 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_open_all_friends_gift = JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings);
-                isOpenAllFriendsGiftLoaded = true;
             }
+            isOpenAllFriendsGiftLoaded = true;
         }
 
         /// <summary>
         /// The reply is parsed several times. Only the stored copy is sorted, before the flag is
-        /// set, so waiters always see it sorted.
+        /// set, so waiters always see it sorted. Any reply sets the flag; an error reply stores
+        /// nothing.
         /// </summary>
         private static void _onNews(object m)
         {
@@ -173,7 +176,7 @@ namespace ZALDAREX.Casino
                 // Events are sorted by seq ascending, then by num ascending. For example, (seq 1,
                 // num 5) comes before (seq 2, num 0), and (seq 2, num 1) comes before (seq 2, num
                 // 3).
-                HttpResponseManager.instance.res_news.events.Sort((Comparison<obj_news>)((obj_news a, obj_news b) =>
+                HttpResponseManager.instance.res_news.events?.Sort((Comparison<obj_news>)((obj_news a, obj_news b) =>
                 {
                     if (a.seq > b.seq)
                     {
@@ -200,9 +203,9 @@ namespace ZALDAREX.Casino
                     // their relative order may change.
                     return 0;
                 }));
-                // Updates use the same seq-then-num ordering as events. A null events or update
-                // list would throw here before the flag is set.
-                HttpResponseManager.instance.res_news.update.Sort((Comparison<obj_news>)((obj_news a, obj_news b) =>
+                // Updates use the same seq-then-num ordering as events. A list the reply lacks is
+                // left null and not sorted.
+                HttpResponseManager.instance.res_news.update?.Sort((Comparison<obj_news>)((obj_news a, obj_news b) =>
                 {
                     if (a.seq > b.seq)
                     {
@@ -225,8 +228,8 @@ namespace ZALDAREX.Casino
                     }
                     return 0;
                 }));
-                isNewsLoaded = true;
             }
+            isNewsLoaded = true;
         }
 
         private static void _onInboxRank(object m)
@@ -235,8 +238,8 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Inbox_Rank>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_inbox_rank = JsonConvert.DeserializeObject<P_Res_Inbox_Rank>(m.ToString(), Http_Default.jsonSettings);
-                isInboxRankLoaded = true;
             }
+            isInboxRankLoaded = true;
         }
 
         /// <summary>
@@ -249,19 +252,21 @@ namespace ZALDAREX.Casino
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Noti_Reward>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_noti_reward = JsonConvert.DeserializeObject<P_Res_Noti_Reward>(m.ToString(), Http_Default.jsonSettings);
-                isNotiRewardLoaded = true;
             }
+            isNotiRewardLoaded = true;
         }
 
 
         public static IEnumerator IE_Req_Inbox_List(char inbox_type)
         {
-            Req_Inbox_List(inbox_type);
-            while (!isInboxListLoaded)
+            object reply = null;
+            Req_Inbox_List(inbox_type, m => reply = m);
+            while (reply == null)
             {
                 yield return null;
             }
             yield return null;
+            _onInboxList(reply);
         }
 
         public static IEnumerator IE_Req_Gift_Send(char p_cate, string fid_list)

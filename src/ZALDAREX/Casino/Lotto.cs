@@ -94,7 +94,14 @@ namespace ZALDAREX.Casino
         public IEnumerator OnFreeTicketCollectClick()
         {
             LobbySystemManager.instance.SetActiveLoadingEffect(true);
+            P_Res_Lotto_Refill_Ticket last = MonoSingleton<HttpResponseManager>.instance.res_lotto_refill_ticket;
             yield return StartCoroutine(Http_Bonus.IE_Req_Lotto_Refill_Ticket());
+            // An error reply stores no new reply: the tickets and the timer stay as they are.
+            if (MonoSingleton<HttpResponseManager>.instance.res_lotto_refill_ticket == last)
+            {
+                LobbySystemManager.instance.SetActiveLoadingEffect(false);
+                yield break;
+            }
             MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ticket = MonoSingleton<HttpResponseManager>.instance.res_lotto_refill_ticket.ticket;
             SetTicketCount();
             MonoSingleton<TimerManager>.instance.LottoRefillTicketTime = MonoSingleton<HttpResponseManager>.instance.res_lotto_refill_ticket.refill_time;
@@ -123,6 +130,9 @@ namespace ZALDAREX.Casino
                 // The label drops by one at once for feedback; the stored ticket count is left
                 // alone here, and the spin request started next runs alongside the animation.
                 SetTicketCount(MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ticket - 1);
+                // An error reply stores no draw, so the last draw's status is cleared first: the
+                // spin then ends as a losing draw.
+                MonoSingleton<HttpResponseManager>.instance.res_lotto_index.status = 0;
                 // Not awaited: the machine handler waits for the loaded flag before drawing a
                 // ball, so the animation covers the request time.
                 StartCoroutine(Http_Bonus.IE_Req_Lotto_Index(1));
@@ -234,7 +244,14 @@ namespace ZALDAREX.Casino
             if (MonoSingleton<HttpResponseManager>.instance.my_common.resource_info.diamond >= MonoSingleton<HttpResponseManager>.instance.res_lotto_index.product_list[index].diamond)
             {
                 LobbySystemManager.instance.SetActiveLoadingEffect(true);
+                P_Res_Buy_Lotto_Ticket last = MonoSingleton<HttpResponseManager>.instance.res_buy_lotto_ticket;
                 yield return StartCoroutine(Http_Bonus.IE_Req_Buy_Lotto_Ticket(MonoSingleton<HttpResponseManager>.instance.res_lotto_index.product_list[index].product_name));
+                // An error reply stores no new reply: nothing was bought, so nothing below is shown.
+                if (MonoSingleton<HttpResponseManager>.instance.res_buy_lotto_ticket == last)
+                {
+                    LobbySystemManager.instance.SetActiveLoadingEffect(false);
+                    yield break;
+                }
                 // 0 appears to make the header re-read the balance after the purchase.
                 LobbySystemManager.instance.SetHeaderDiamond(0L);
                 MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ticket = MonoSingleton<HttpResponseManager>.instance.res_buy_lotto_ticket.ticket;
@@ -412,9 +429,11 @@ namespace ZALDAREX.Casino
         private void PlayFailEvent()
         {
             PlayCharacterIdleAnim();
-            // A losing draw readies the machine again: its idle clip, and bg off the spin button.
+            // A losing draw readies the machine again: its idle clip, bg off the spin button, and
+            // the stored ticket count on the label.
             PlayMachineIdleAnim();
             SetActiveBG(false);
+            SetTicketCount();
         }
 
         private void PlayMachineIdleAnim()

@@ -35,13 +35,14 @@ namespace ZALDAREX.Casino
 
         /// <summary>
         /// Hides the container and stops loading so that reopening starts from a hidden screen and
-        /// the first page.
+        /// the first page; the loading effect a stopped opening leaves on is put off.
         /// </summary>
         void OnDisable()
         {
             ZALDAREXTools.SetActive(container, false);
             tg_help.value = false;
             StopAllCoroutines();
+            LobbySystemManager.instance.SetActiveLoadingEffect(false, string.Empty);
         }
 
         /// <summary>

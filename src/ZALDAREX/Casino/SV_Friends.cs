@@ -67,11 +67,14 @@ namespace ZALDAREX.Casino{
 		}
 
 		/// <summary>
-		/// Stopping coroutines here also stops any page load that is in progress.
+		/// Stopping coroutines here also stops any page load that is in progress, so its loading
+		/// effect is put off and the next page can load once the list is enabled again.
 		/// </summary>
 		void OnDisable()
 		{
 			StopAllCoroutines ();
+			LobbySystemManager.instance.SetActiveLoadingEffect(false);
+			_canLoad = true;
 
 			_itemCount = 0;
 			SetWrapperIndexLimitation (0, true);
@@ -456,6 +459,7 @@ namespace ZALDAREX.Casino{
 					// for page 1.
 					_maxPageIndex++;
 					_currentList.Clear();
+					List<obj_app_friends_list>[] held = { _responseM.res_app_friends_list.friend_list, _responseM.res_friends_request.friend_list };
 
 					if(fPopupType == FriendsPopupType.MyFriends)
 					{
@@ -472,6 +476,14 @@ namespace ZALDAREX.Casino{
 						maxFriendCount = _responseM.res_friends_request.friend_cnt;
 					}
 
+					// An error reply stores no page, so a list held from before is still read:
+					// nothing is added, and the same page is asked for next time.
+					if(System.Array.IndexOf(held, _currentList) >= 0)
+					{
+						_maxPageIndex--;
+						_currentList = new List<obj_app_friends_list>();
+					}
+
 					for(int i = 0; i < _currentList.Count; i++)
 					{
 						_responseM.friend_list.Add(_currentList[i]);
@@ -482,9 +494,8 @@ namespace ZALDAREX.Casino{
 					Refresh();
 
 					LobbySystemManager.instance.SetActiveLoadingEffect(false);
-					// Cleared only after the request coroutine finishes; if this coroutine is
-					// stopped first (for example by OnDisable), _canLoad stays false and no more
-					// pages load.
+					// Cleared only after the request coroutine finishes; OnDisable clears it too
+					// when it stops this coroutine first.
 					_canLoad = true;
 				}
 			}
