@@ -170,7 +170,16 @@ public class Roulette : MonoSingleton<Roulette>
         LobbySystemManager.instance.SetActiveLoadingEffect(true, string.Empty);
         ZALDAREXTools.SetActive(myGameObjects.bt_rewardCollect, false);
         ZALDAREXTools.SetActive(myGameObjects.lb_Collect, false);
+        P_Res_Get_Reward_In_Roulette last = HttpResponseManager.instance.res_get_reward_in_roulette;
         yield return StartCoroutine(Http_Bonus.IE_Req_Get_Reward_In_Roulette());
+        // An error reply stores no new reply: nothing was collected, so the collect button stays.
+        if (HttpResponseManager.instance.res_get_reward_in_roulette == last)
+        {
+            ZALDAREXTools.SetActive(myGameObjects.bt_rewardCollect, true);
+            ZALDAREXTools.SetActive(myGameObjects.lb_Collect, true);
+            LobbySystemManager.instance.SetActiveLoadingEffect(false, string.Empty);
+            yield break;
+        }
         _isGameOver = false;
 
         // Rewards of 80,000,000 or more use the jackpot popup. That path applies the reward
@@ -197,7 +206,14 @@ public class Roulette : MonoSingleton<Roulette>
     {
         LobbySystemManager.instance.SetActiveLoadingEffect(true, string.Empty);
 
+        P_Res_Refill_Knife last = HttpResponseManager.instance.res_refill_knife;
         yield return StartCoroutine(Http_Bonus.IE_Req_Refill_Knife());
+        // An error reply stores no new reply: the knives and the timer stay as they are.
+        if (HttpResponseManager.instance.res_refill_knife == last)
+        {
+            LobbySystemManager.instance.SetActiveLoadingEffect(false, string.Empty);
+            yield break;
+        }
 
         // Copies the refilled counts into the index response, because SetKnivesCount and
         // AvailableLeftKnives read only from that response.
@@ -246,7 +262,18 @@ public class Roulette : MonoSingleton<Roulette>
             // "red_4". Its completion triggers DetermineResult, or the reply does if it lands later.
             PlayKniveAnim(index, GetKnifeSpinAnimIdentifier(_selectedknifeIndex) + index);
 
+            P_Res_Roulette_Index last = HttpResponseManager.instance.res_roulette_index;
             yield return StartCoroutine(Http_Bonus.IE_Req_Roulette_Index(1, index, _selectedknifeIndex));
+
+            // An error reply stores no new board: the stab did not count, so the board is fetched
+            // again, and the knife's animation decides nothing.
+            if (HttpResponseManager.instance.res_roulette_index == last)
+            {
+                _isGameOver = false;
+                CancelInvoke("SetTimer");
+                Reload();
+                yield break;
+            }
 
             // Status 1 ends the game until the reward is collected; status 0 allows another stab.
             _isGameOver = (HttpResponseManager.instance.res_roulette_index.status == 1);

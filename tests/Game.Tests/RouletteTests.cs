@@ -75,6 +75,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARefusedStabCollectOrRefillChangesNothing()
+        {
+            var r = Open(100000);
+            Server.options["err_code"] = "5001";
+            Call("Roulette.OnHoleClick", "2");
+            Land();
+            Engine.RunFor(1.1f);
+            Land();
+            Assert.Equal("3", r.myLabels.knife1_auantity.text);
+            Assert.True(r.mini_game.bt_holes[2].GetComponent<BoxCollider>().enabled);
+            Assert.Equal(string.Empty, r.mini_game.spine_knives[2].AnimationName);
+            Assert.NotEqual("fail", r.mini_game.spine_character.AnimationName);
+            Server.options["err_code"] = "5001";
+            Call("Roulette.OnRewardCollectClick");
+            Land();
+            Assert.False(LobbySystemManager.instance.IsThePopupOpened(PopUpType.RewardCollect));
+            Assert.True(r.myGameObjects.bt_rewardCollect.activeSelf);
+            Assert.Equal("$100,000", r.myLabels.reward.text);
+            Server.options["err_code"] = "5001";
+            Call("Roulette.OnFreeKnifeCollectClick");
+            Land();
+            Assert.Equal("3", r.myLabels.knife1_auantity.text);
+            Assert.False(LobbySystemManager.instance.go_loadingEffect.activeSelf);
+        }
+
+        [Fact]
         public void FreeKnivesRestartTheTimerWhichEndsInTheCollectButton()
         {
             var r = Open();
