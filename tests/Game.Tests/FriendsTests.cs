@@ -75,6 +75,15 @@ namespace Game.Tests
             Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 10, 10f));
             Assert.True(Engine.RunUntil(() => Hrm.friend_list.Count == 20, 10f));
             Assert.False(lsm.go_loadingEffect.activeSelf);
+            // a tab asked for while a next page loads (its reply the later) starts from its own first page
+            Call("Friends/SV_Friends.LoadNextFriends");
+            Assert.True(Engine.RunUntil(() => WWW.InFlight > 0, 1f));
+            Game.Net.HttpManager.isLock = true;
+            Call("Friends.OnMyFriendsClick");
+            Engine.RunFor(1f);
+            Game.Net.HttpManager.isLock = false;
+            Settle();
+            Assert.Equal("601", Hrm.friend_list[0].fid);
         }
 
         [Fact]

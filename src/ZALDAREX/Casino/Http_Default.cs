@@ -32,7 +32,8 @@ namespace ZALDAREX.Casino
         }
 
         /// <summary>
-        /// The same as a wait: it ends one frame after a good reply is stored; after an error reply it goes on.
+        /// The same as a wait: it ends one frame after a good reply is stored; an error reply stores
+        /// nothing, and the wait goes on (the common checker handles the error).
         /// </summary>
         protected static IEnumerator Send<T>(P_Req_Common req, Action<T> store) where T : P_err_msg
         {

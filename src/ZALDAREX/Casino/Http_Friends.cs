@@ -44,7 +44,7 @@ namespace ZALDAREX.Casino
         /// The page, page size and sort key are passed to the server unchanged; nothing is checked
         /// here.
         /// </summary>
-        private static void Req_App_Friends_List(int pg, int limit, char sortKey)
+        private static void Req_App_Friends_List(int pg, int limit, char sortKey, HttpManager.__CallBack cb)
         {
             isAppFriendsListLoaded = false;
             P_Req_App_friends_List requestObject = new P_Req_App_friends_List();
@@ -55,10 +55,10 @@ namespace ZALDAREX.Casino
             requestObject.pg = pg;
             requestObject.limit = limit;
             requestObject.sortkey = sortKey;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onAppFriendsList), null);
+            HttpManager.instance.SetRequest(requestObject, "get", cb, null);
         }
 
-        private static void Req_Friends_Request_List(int pg, int limit)
+        private static void Req_Friends_Request_List(int pg, int limit, HttpManager.__CallBack cb)
         {
             isFriendsRequestLoaded = false;
             P_Req_Friends_Request_List requestObject = new P_Req_Friends_Request_List();
@@ -68,7 +68,7 @@ namespace ZALDAREX.Casino
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.pg = pg;
             requestObject.limit = limit;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onFriendsRequest), null);
+            HttpManager.instance.SetRequest(requestObject, "get", cb, null);
         }
 
         /// <summary>
@@ -321,24 +321,32 @@ namespace ZALDAREX.Casino
             yield return null;
         }
 
+        /// <summary>
+        /// A page is asked for by a tab and by the list's next page, so each list waiter keeps its
+        /// own reply and stores it just before it ends: each caller reads the page it asked for.
+        /// </summary>
         public static IEnumerator IE_Req_App_Friends_List(int pg, int limit, char sortKey)
         {
-            Req_App_Friends_List(pg, limit, sortKey);
-            while (!isAppFriendsListLoaded)
+            object reply = null;
+            Req_App_Friends_List(pg, limit, sortKey, m => reply = m);
+            while (reply == null)
             {
                 yield return null;
             }
             yield return null;
+            _onAppFriendsList(reply);
         }
 
         public static IEnumerator IE_Req_Friends_Request_List(int pg, int limit)
         {
-            Req_Friends_Request_List(pg, limit);
-            while (!isFriendsRequestLoaded)
+            object reply = null;
+            Req_Friends_Request_List(pg, limit, m => reply = m);
+            while (reply == null)
             {
                 yield return null;
             }
             yield return null;
+            _onFriendsRequest(reply);
         }
 
         /// <summary>
