@@ -43,5 +43,20 @@ namespace ZALDAREX.Casino
                 yield return null;
             yield return null;
         }
+
+        /// <summary>
+        /// Sends with a callback of this wait's own and waits for that reply, then hands it to the
+        /// store callback a frame later: a caller of a request that another caller may have in
+        /// flight reads its own reply.
+        /// </summary>
+        protected static IEnumerator WaitOwnReply(Action<HttpManager.__CallBack> send, HttpManager.__CallBack store)
+        {
+            object reply = null;
+            send(m => reply = m);
+            while (reply == null)
+                yield return null;
+            yield return null;
+            store(reply);
+        }
     }
 }

@@ -327,26 +327,12 @@ namespace ZALDAREX.Casino
         /// </summary>
         public static IEnumerator IE_Req_App_Friends_List(int pg, int limit, char sortKey)
         {
-            object reply = null;
-            Req_App_Friends_List(pg, limit, sortKey, m => reply = m);
-            while (reply == null)
-            {
-                yield return null;
-            }
-            yield return null;
-            _onAppFriendsList(reply);
+            return WaitOwnReply(cb => Req_App_Friends_List(pg, limit, sortKey, cb), _onAppFriendsList);
         }
 
         public static IEnumerator IE_Req_Friends_Request_List(int pg, int limit)
         {
-            object reply = null;
-            Req_Friends_Request_List(pg, limit, m => reply = m);
-            while (reply == null)
-            {
-                yield return null;
-            }
-            yield return null;
-            _onFriendsRequest(reply);
+            return WaitOwnReply(cb => Req_Friends_Request_List(pg, limit, cb), _onFriendsRequest);
         }
 
         /// <summary>

@@ -259,14 +259,7 @@ namespace ZALDAREX.Casino
 
         public static IEnumerator IE_Req_Inbox_List(char inbox_type)
         {
-            object reply = null;
-            Req_Inbox_List(inbox_type, m => reply = m);
-            while (reply == null)
-            {
-                yield return null;
-            }
-            yield return null;
-            _onInboxList(reply);
+            return WaitOwnReply(cb => Req_Inbox_List(inbox_type, cb), _onInboxList);
         }
 
         public static IEnumerator IE_Req_Gift_Send(char p_cate, string fid_list)
