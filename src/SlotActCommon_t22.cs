@@ -660,12 +660,12 @@ public class SlotActCommon_t22 : NewInGame.SlotActCommon
        yield return StartCoroutine(BounsGameTwoEnd());
     }
 
-    private int FindAnimationIndex(string _index)
+    private int FindAnimationIndex(string _coin)
     {
-        int index = int.Parse(_index);
+        int coin = int.Parse(_coin);
         for(int i=0;i< veggiesScoreIndex.Count; i++)
         {
-            if(veggiesScoreIndex[i] == index)
+            if(veggiesScoreIndex[i] == coin)
             {
                 return i;
             }
