@@ -216,7 +216,7 @@ public class SlotActCommon_t22 : NewInGame.SlotActCommon
         }
         else if (_mode == "WS")
         {
-            AinxBoxOff();
+            AniBoxOff();
             // A WS spin that starts WS again while already in WS plays the start popup again
             // inside the loop.
             if (data_spin.status.new_status == "WS" && data_spin.status.now_status == "WS")
@@ -488,7 +488,7 @@ public class SlotActCommon_t22 : NewInGame.SlotActCommon
         }
     }
 
-    private void AinxBoxOff()
+    private void AniBoxOff()
     {
         if (aniBox != null)
         {
@@ -519,7 +519,7 @@ public class SlotActCommon_t22 : NewInGame.SlotActCommon
         yield return new WaitForSeconds(1.3f);
         // The skip flag is cleared here, so taps during the intro animation do not skip the title
         // that follows.
-        AinxBoxOff();
+        AniBoxOff();
         bounsGamePopUpSkipflag = false;
         bounsGameStartPopup.gameObject.SetActive(false);
         mgr.ctrl_sound.Play(SoundCtrlType.Temp_SFX_12);
@@ -700,7 +700,7 @@ public class SlotActCommon_t22 : NewInGame.SlotActCommon
                 // bonus ends never repeat one already picked.
                 RemoveVeggiesIndex(int.Parse(tempInfo[0].ToString()));
                 bounsGameVeggiesObject[index].Play(1,false);
-                StartCoroutine(TestVegg(index, selectNum));
+                StartCoroutine(MoveVeggiesToBasket(index, selectNum));
                 // Sibling order drops by one per pick (20, 19, ...), so each new vegetable is
                 // drawn under the ones already flying to the basket.
                 bounsGameVeggiesObject[index].transform.SetSiblingIndex(MAX_VEGGIES_COUNT - selectNum);
@@ -910,7 +910,7 @@ public class SlotActCommon_t22 : NewInGame.SlotActCommon
         shareFB.gameObject.SetActive(true);
     }
 
-    IEnumerator TestVegg(int index, int selectNum)
+    IEnumerator MoveVeggiesToBasket(int index, int selectNum)
     {
         float time = 0;
        
