@@ -1,4 +1,3 @@
 // Project namespaces that files import but that declare no type yet.
 namespace ZALDAREX.Slots { }
-namespace Game.UI { }
 namespace GUIAnimator { }
