@@ -42,8 +42,8 @@ public class ChatItemController : MonoBehaviour
 			// A message that is not an integer adds no emoji object.
 			if (int.TryParse(message, out emoticonID))
 			{
-				var chatInfo = MonoSingleton<ChatMainController>.instance.CreateEmotionObject(emoticonID);
-				var tr = chatInfo.transform;
+				var emoticon = MonoSingleton<ChatMainController>.instance.CreateEmotionObject(emoticonID);
+				var tr = emoticon.transform;
 				var scale = tr.localScale;
 				// Assigning parent keeps the world scale, so the saved local scale is restored
 				// after it.
@@ -61,16 +61,16 @@ public class ChatItemController : MonoBehaviour
 		// Notice and emoji rows keep the template height.
 		if(this.type == Type.LEFT || this.type == Type.RIGHT)
 		{
-			TextGenerationSettings settings2 = textMessage.GetGenerationSettings(((RectTransform)textMessage.GetComponent<RectTransform>()).rect.size);
-			TextGenerator gen2 = new TextGenerator();
-			float width1 = gen2.GetPreferredHeight("A", settings2);
-			float width2 = gen2.GetPreferredHeight(textMessage.text, settings2);
+			TextGenerationSettings settings = textMessage.GetGenerationSettings(textMessage.GetComponent<RectTransform>().rect.size);
+			TextGenerator generator = new TextGenerator();
+			float lineHeight = generator.GetPreferredHeight("A", settings);
+			float textHeight = generator.GetPreferredHeight(textMessage.text, settings);
 			// Line count is the full text height divided by the height of one line holding "A".
 			// Each line past the first adds 25 units, so three lines add 50.
-			int height = (int)(width2 / width1);
+			int lineCount = (int)(textHeight / lineHeight);
 			// 측정된 높이 설정.
-			rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x, rectTransform.sizeDelta.y + (height - 1) * 25);
-			backgroundRect.sizeDelta = new Vector2(backgroundRect.sizeDelta.x, backgroundRect.sizeDelta.y + (height - 1) * 25);
+			rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x, rectTransform.sizeDelta.y + (lineCount - 1) * 25);
+			backgroundRect.sizeDelta = new Vector2(backgroundRect.sizeDelta.x, backgroundRect.sizeDelta.y + (lineCount - 1) * 25);
 		}
 	}
 
