@@ -75,15 +75,15 @@ public class AppsflyerAnalyticController : MonoBehaviour
 		
 		// Fewer than three dot parts, or fewer than two underscore pieces in the third, sends no
 		// event.
-		var tmp1 = productId.Split('.');
-		if(tmp1.Length < 3) return;
+		var dotParts = productId.Split('.');
+		if(dotParts.Length < 3) return;
 
-		var tmp2 = tmp1[2].Split('_');
-		if(tmp2.Length < 2) return;
+		var pieces = dotParts[2].Split('_');
+		if(pieces.Length < 2) return;
 
 		// Three pieces take the price from the shop list. Two pieces treat the second as cents:
 		// "2500" gives "25.00".
-		if(tmp2.Length == 3)
+		if(pieces.Length == 3)
 		{
 			for(int i = 0; i < HttpResponseManager.instance.res_shop_product_list.shop_item.Count; i++)
 			{
@@ -98,11 +98,11 @@ public class AppsflyerAnalyticController : MonoBehaviour
 		}
 
 		// 末尾が 2500_cent など
-		else if(tmp2.Length == 2)
+		else if(pieces.Length == 2)
 		{
 			// ここでの値は product_nameではなく pay_amount と一致する。
 			int priceFromStr = 0;
-			if(int.TryParse(tmp2[1], out priceFromStr))
+			if(int.TryParse(pieces[1], out priceFromStr))
 			{
 				price = string.Format("{0:f2}", priceFromStr / 100.0f);
 			}
