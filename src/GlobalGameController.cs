@@ -47,8 +47,7 @@ public class GlobalGameController : MonoSingleton<GlobalGameController>
 
         GameObject global_object = new GameObject();
         global_object.name = "GlobalGameController";
-        GlobalGameController gcc = global_object.AddComponent<GlobalGameController>();
-        return gcc;
+        return global_object.AddComponent<GlobalGameController>();
     }
 
     public override void Awake()
@@ -115,8 +114,8 @@ public class GlobalGameController : MonoSingleton<GlobalGameController>
             // the session.
             if(lastReportedCrash > 0)
             {
-                float temp = Time.realtimeSinceStartup;
-                if (temp - lastReportedCrash < crashReportTerm)
+                float now = Time.realtimeSinceStartup;
+                if (now - lastReportedCrash < crashReportTerm)
                 {
                     crashReportTerm += 10.0f;
                     return;
@@ -280,8 +279,7 @@ public class GlobalGameController : MonoSingleton<GlobalGameController>
         {
             //UI 를 NGUI있어도 초기화 해주는 OBJ로, 실제 5Type의 Interaction들 제어 즉, 강제로 UGUI만 가능하게 한다
 
-            UguiNguiInteraction nguiController = UguiNguiInteraction.Instance;
-            nguiController.Init();
+            UguiNguiInteraction.Instance.Init();
         }
 
         {
