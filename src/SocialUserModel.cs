@@ -53,14 +53,13 @@ public class SocialUserModel : Singleton<SocialUserModel> {
     }
 	
 	public Data BuildUserData(int slot, P_Res_User_Profile_View user, bool isCongrat = false, WinPopUpType winPopupType = WinPopUpType.close, long winPopupPrize = 0L, int msgParam = 0) {
-		var data = new Data(user) {
+		return new Data(user) {
 			slot = slot,
 			showCongrat = isCongrat,
 			winPopupType = winPopupType,
 			winPopupPrize = winPopupPrize,
 			msgParam = msgParam
 		};
-		return data;
 	}
 	
 	/// <summary>
