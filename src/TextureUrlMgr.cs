@@ -42,13 +42,13 @@ public class TextureUrlMgr : Singleton<TextureUrlMgr> {
 	public void Clear() {
 		int cnt = cachedTextures.Count;
 		if(cnt > 0) {
-			_Texture[] templates = new _Texture[cnt];
-			cachedTextures.Values.CopyTo(templates, 0);
-			for(int idx = 0; idx < templates.Length; ++idx) {
-				if(templates[idx].type == Type.LOCAL) {
-					Resources.UnloadAsset(templates[idx].texture);
+			_Texture[] textures = new _Texture[cnt];
+			cachedTextures.Values.CopyTo(textures, 0);
+			for(int idx = 0; idx < textures.Length; ++idx) {
+				if(textures[idx].type == Type.LOCAL) {
+					Resources.UnloadAsset(textures[idx].texture);
 				} else {
-					Destroy(templates[idx].texture);
+					Destroy(textures[idx].texture);
 				}
 			}
 			cachedTextures.Clear();
@@ -91,10 +91,10 @@ public class TextureUrlMgr : Singleton<TextureUrlMgr> {
 		}
 		else if(isCheck) {
 			// The number is padded to two digits: 7 gives "Texture/Profile/07".
-			string _url = string.Format("Texture/Profile/{0:D2}", url.ToInt());
-			Texture2D texture = Resources.Load<Texture2D>(_url);
-			if(!cachedTextures.ContainsKey(_url)) {
-				cachedTextures.Add(_url, new _Texture(Type.LOCAL, texture));
+			string path = string.Format("Texture/Profile/{0:D2}", url.ToInt());
+			Texture2D texture = Resources.Load<Texture2D>(path);
+			if(!cachedTextures.ContainsKey(path)) {
+				cachedTextures.Add(path, new _Texture(Type.LOCAL, texture));
 			}
 			if(callback != null) {
 				callback(texture);
