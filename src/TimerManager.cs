@@ -261,7 +261,7 @@ public class TimerManager : MonoSingleton<TimerManager> {
     {
         if (_vipBoosterTime > 0)
         {
-            return LobbyHelper.GetTimeInDForm(_vipBoosterTime).ToString();
+            return LobbyHelper.GetTimeInDForm(_vipBoosterTime);
         }
         return string.Empty;
     }
