@@ -54,7 +54,7 @@ public class NguiToUguiRaycastController : MonoSingleton<NguiToUguiRaycastContro
             return;
         }
         GameObject prefab = Resources.Load<GameObject>("Prefabs/Prefab_NGUI_to_UGUI_RaycastControl");
-        var obj = (GameObject)GameObject.Instantiate(prefab);
+        var obj = GameObject.Instantiate(prefab);
 
         var trans = obj.transform;
         trans.localScale = Vector3.one;
