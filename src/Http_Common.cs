@@ -41,10 +41,10 @@ public class Http_CommonCallback : Singleton<Http_CommonCallback>
         }
         // Parsed as the common header first to read msgid before committing to a spin-specific
         // shape.
-        var step_check = JsonConvert.DeserializeObject<ZALDAREX.Casino.P_Common_Info>(data, jsonSettings);
-        if (step_check == null) return;
+        var header = JsonConvert.DeserializeObject<ZALDAREX.Casino.P_Common_Info>(data, jsonSettings);
+        if (header == null) return;
         
-        if (step_check.msgid == "50041")
+        if (header.msgid == "50041")
         {
             if (NoticeScrollController.instance != null)
                 NoticeScrollController.instance.AddSpinCount();
@@ -73,7 +73,7 @@ public class Http_CommonCallback : Singleton<Http_CommonCallback>
                 }            
             }
         }
-        else if(step_check.msgid == "60031")
+        else if(header.msgid == "60031")
         {
             if (MonoSingleton<NoticeScrollController>.instance != null)
                 MonoSingleton<NoticeScrollController>.instance.AddSpinCount();
