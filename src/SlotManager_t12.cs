@@ -21,7 +21,7 @@ public class SlotManager_t12 : SlotManager {
 		m_Bundle = www.assetBundle;
 		if (m_Bundle != null) {
 			
-			UnityEngine.Object _origin  = (UnityEngine.Object)m_Bundle.LoadAsset("WinPopUp");
+			UnityEngine.Object _origin  = m_Bundle.LoadAsset("WinPopUp");
 			GameObject go = UnityEngine.Object.Instantiate(_origin) as GameObject;
 			go.name = _origin.name;					
 			go.SetActive(true);
