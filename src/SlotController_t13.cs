@@ -51,7 +51,7 @@ public class SlotController_t13 : SlotController
             {
                 // When leaving wild mode for NM or FS, the mode counts as active only until the
                 // step reaches 301. From that step on, the end-of-mode handling takes over.
-                if((int)mgr.actCommon.GetStep < 301)
+                if(mgr.actCommon.GetStep < StepActionType.ModeEnd)
                     return true;
                 else
                     return false;
