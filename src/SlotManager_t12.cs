@@ -66,23 +66,23 @@ public class SlotManager_t12 : SlotManager {
 	/// _reelNo -1 means no reel, and then the blur sprite is never used.
 	/// </summary>
 	public override Sprite GetRandomSymbol(int _reelNo = -1) {
-		int _ttt = UnityEngine.Random.Range(0, symbolPool.Length);
+		int _idx = UnityEngine.Random.Range(0, symbolPool.Length);
 		// When szSymbolSP is set, certain keys are rerolled out; reel 1 still allows R1 and RD.
 		// The loop only ends if the pool holds an allowed key.
 		if(szSymbolSP != string.Empty) {
 			if(_reelNo != 1) {
-				while(symbolPool[_ttt].key == "R1" || symbolPool[_ttt].key == "R2" || symbolPool[_ttt].key == "R3" || symbolPool[_ttt].key == "R4" || symbolPool[_ttt].key == "R5" || symbolPool[_ttt].key == "RD" || symbolPool[_ttt].key == szSymbolSP) {
-					_ttt = UnityEngine.Random.Range(0, symbolPool.Length);
+				while(symbolPool[_idx].key == "R1" || symbolPool[_idx].key == "R2" || symbolPool[_idx].key == "R3" || symbolPool[_idx].key == "R4" || symbolPool[_idx].key == "R5" || symbolPool[_idx].key == "RD" || symbolPool[_idx].key == szSymbolSP) {
+					_idx = UnityEngine.Random.Range(0, symbolPool.Length);
 				}
 			} else {
-				while(symbolPool[_ttt].key == "R2" || symbolPool[_ttt].key == "R3" || symbolPool[_ttt].key == szSymbolSP || symbolPool[_ttt].key == "R4" || symbolPool[_ttt].key == "R5") {
-					_ttt = UnityEngine.Random.Range(0, symbolPool.Length);
+				while(symbolPool[_idx].key == "R2" || symbolPool[_idx].key == "R3" || symbolPool[_idx].key == szSymbolSP || symbolPool[_idx].key == "R4" || symbolPool[_idx].key == "R5") {
+					_idx = UnityEngine.Random.Range(0, symbolPool.Length);
 				}
 			}
 		}
-		if(useBlurSymbol && _reelNo != -1 && symbolPool[_ttt].sprite_blur != null) {
-			return symbolPool[_ttt].sprite_blur; }
-		return symbolPool[_ttt].sprite_normal;
+		if(useBlurSymbol && _reelNo != -1 && symbolPool[_idx].sprite_blur != null) {
+			return symbolPool[_idx].sprite_blur; }
+		return symbolPool[_idx].sprite_normal;
 	}
 
 	public override void GetResultSymbol(int _x, int _y)
@@ -162,7 +162,7 @@ public class SlotManager_t12 : SlotManager {
 		string _szBuf1 = string.Empty;
 		string _szBuf2 = string.Empty;
 		int _a = 0;
-		int _num = 0;
+		int _formatIdx = 0;
 		for (int i = 0; i < reels.Length; i++) {
 			_szBuf1 = string.Empty;
 			_szBuf2 = string.Empty;
@@ -172,8 +172,8 @@ public class SlotManager_t12 : SlotManager {
 				_result_a.Add (a_number[j]);
 			}
 			
-			_num = UnityEngine.Random.Range(0, _format.Length);
-			if( _num == 0 ) {
+			_formatIdx = UnityEngine.Random.Range(0, _format.Length);
+			if( _formatIdx == 0 ) {
 				for(int j=0;j<2;j++) {
 					_a = UnityEngine.Random.Range(0, _result_a.Count);
 					// On reel 1, a picked W symbol is rerolled up to three times; a W can still
@@ -217,8 +217,8 @@ public class SlotManager_t12 : SlotManager {
 				
 				// Split gives as many parts as the template has placeholders: two for template 0,
 				// three for template 1.
-				string[] _ttt = _szBuf1.Split (',');
-				_szBuf2 = string.Format(_format[_num], _ttt [0], _ttt [1]);
+				string[] _symbols = _szBuf1.Split (',');
+				_szBuf2 = string.Format(_format[_formatIdx], _symbols [0], _symbols [1]);
 			} else {
 				for(int j=0;j<3;j++) {
 					_a = UnityEngine.Random.Range(0, _result_a.Count);
@@ -257,8 +257,8 @@ public class SlotManager_t12 : SlotManager {
 					_result_a.RemoveAt(_a);
 				}
 
-				string[] _ttt = _szBuf1.Split (',');
-				_szBuf2 = string.Format(_format[_num], _ttt [0], _ttt [1], _ttt [2]);
+				string[] _symbols = _szBuf1.Split (',');
+				_szBuf2 = string.Format(_format[_formatIdx], _symbols [0], _symbols [1], _symbols [2]);
 			}
 			
 			reels[i].Init(this, i, _szBuf2);
