@@ -161,7 +161,7 @@ public class SlotManager_t12 : SlotManager {
 		System.Collections.Generic.List<string> _result_a = new System.Collections.Generic.List<string> ();
 		string _szBuf1 = string.Empty;
 		string _szBuf2 = string.Empty;
-		int _a = 0;
+		int _pick = 0;
 		int _formatIdx = 0;
 		for (int i = 0; i < reels.Length; i++) {
 			_szBuf1 = string.Empty;
@@ -175,44 +175,44 @@ public class SlotManager_t12 : SlotManager {
 			_formatIdx = UnityEngine.Random.Range(0, _format.Length);
 			if( _formatIdx == 0 ) {
 				for(int j=0;j<2;j++) {
-					_a = UnityEngine.Random.Range(0, _result_a.Count);
+					_pick = UnityEngine.Random.Range(0, _result_a.Count);
 					// On reel 1, a picked W symbol is rerolled up to three times; a W can still
 					// come through on the fourth draw.
 					if (i == 1) {
-						if (_result_a[_a].Contains ("W")) {
-							_result_a.RemoveAt (_a);
-							_a = UnityEngine.Random.Range (0, _result_a.Count);
-							if (_result_a[_a].Contains ("W")) {
-								_result_a.RemoveAt (_a);
-								_a = UnityEngine.Random.Range (0, _result_a.Count);
-								if(_result_a[_a].Contains("W")) {
-									_result_a.RemoveAt(_a);
-									_a = UnityEngine.Random.Range (0, _result_a.Count);
-									_szBuf1 += _result_a[_a];
+						if (_result_a[_pick].Contains ("W")) {
+							_result_a.RemoveAt (_pick);
+							_pick = UnityEngine.Random.Range (0, _result_a.Count);
+							if (_result_a[_pick].Contains ("W")) {
+								_result_a.RemoveAt (_pick);
+								_pick = UnityEngine.Random.Range (0, _result_a.Count);
+								if(_result_a[_pick].Contains("W")) {
+									_result_a.RemoveAt(_pick);
+									_pick = UnityEngine.Random.Range (0, _result_a.Count);
+									_szBuf1 += _result_a[_pick];
 								} else {
-									_szBuf1 += _result_a [_a];
+									_szBuf1 += _result_a [_pick];
 								}
 							} else {
-								_szBuf1 += _result_a [_a];
+								_szBuf1 += _result_a [_pick];
 							}
 						} else {
-							_szBuf1 += _result_a [_a];
+							_szBuf1 += _result_a [_pick];
 						}
 					} else if (i != 1) {
 						// On other reels a drawn RD is removed and redrawn once.
-						if(_result_a[_a].Equals("RD")) {
-							_result_a.RemoveAt(_a);
-							_a = UnityEngine.Random.Range (0, _result_a.Count);
-							_szBuf1 += _result_a[_a];
+						if(_result_a[_pick].Equals("RD")) {
+							_result_a.RemoveAt(_pick);
+							_pick = UnityEngine.Random.Range (0, _result_a.Count);
+							_szBuf1 += _result_a[_pick];
 						} else {
-							_szBuf1 += _result_a [_a];
+							_szBuf1 += _result_a [_pick];
 						}
 					}
 					if(j!=1) {
 						_szBuf1 += ",";
 					}
 					// Removing the chosen index keeps the picks on one reel distinct.
-					_result_a.RemoveAt(_a);
+					_result_a.RemoveAt(_pick);
 				}
 				
 				// Split gives as many parts as the template has placeholders: two for template 0,
@@ -221,40 +221,40 @@ public class SlotManager_t12 : SlotManager {
 				_szBuf2 = string.Format(_format[_formatIdx], _symbols [0], _symbols [1]);
 			} else {
 				for(int j=0;j<3;j++) {
-					_a = UnityEngine.Random.Range(0, _result_a.Count);
+					_pick = UnityEngine.Random.Range(0, _result_a.Count);
 					if (i == 1) {
-						if (_result_a[_a].Contains ("W")) {
-							_result_a.RemoveAt (_a);
-							_a = UnityEngine.Random.Range (0, _result_a.Count);
-							if (_result_a[_a].Contains ("W")) {
-								_result_a.RemoveAt (_a);
-								_a = UnityEngine.Random.Range (0, _result_a.Count);
-								if(_result_a[_a].Contains("W")) {
-									_result_a.RemoveAt(_a);
-									_a = UnityEngine.Random.Range (0, _result_a.Count);
-									_szBuf1 += _result_a[_a];
+						if (_result_a[_pick].Contains ("W")) {
+							_result_a.RemoveAt (_pick);
+							_pick = UnityEngine.Random.Range (0, _result_a.Count);
+							if (_result_a[_pick].Contains ("W")) {
+								_result_a.RemoveAt (_pick);
+								_pick = UnityEngine.Random.Range (0, _result_a.Count);
+								if(_result_a[_pick].Contains("W")) {
+									_result_a.RemoveAt(_pick);
+									_pick = UnityEngine.Random.Range (0, _result_a.Count);
+									_szBuf1 += _result_a[_pick];
 								} else {
-									_szBuf1 += _result_a [_a];
+									_szBuf1 += _result_a [_pick];
 								}
 							} else {
-								_szBuf1 += _result_a [_a];
+								_szBuf1 += _result_a [_pick];
 							}
 						} else {
-							_szBuf1 += _result_a [_a];
+							_szBuf1 += _result_a [_pick];
 						}
 					} else if (i != 1) {
-						if(_result_a[_a].Equals("RD")) {
-							_result_a.RemoveAt(_a);
-							_a = UnityEngine.Random.Range (0, _result_a.Count);
-							_szBuf1 += _result_a[_a];
+						if(_result_a[_pick].Equals("RD")) {
+							_result_a.RemoveAt(_pick);
+							_pick = UnityEngine.Random.Range (0, _result_a.Count);
+							_szBuf1 += _result_a[_pick];
 						} else {
-							_szBuf1 += _result_a [_a];
+							_szBuf1 += _result_a [_pick];
 						}
 					}
 					if(j!=2) {
 						_szBuf1 += ",";
 					}
-					_result_a.RemoveAt(_a);
+					_result_a.RemoveAt(_pick);
 				}
 
 				string[] _symbols = _szBuf1.Split (',');
