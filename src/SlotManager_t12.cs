@@ -21,7 +21,7 @@ public class SlotManager_t12 : SlotManager {
 		m_Bundle = www.assetBundle;
 		if (m_Bundle != null) {
 			
-			UnityEngine.Object _origin  = (UnityEngine.Object)m_Bundle.LoadAsset("WinPopUp");
+			UnityEngine.Object _origin  = m_Bundle.LoadAsset("WinPopUp");
 			GameObject go = UnityEngine.Object.Instantiate(_origin) as GameObject;
 			go.name = _origin.name;					
 			go.SetActive(true);
@@ -66,23 +66,23 @@ public class SlotManager_t12 : SlotManager {
 	/// _reelNo -1 means no reel, and then the blur sprite is never used.
 	/// </summary>
 	public override Sprite GetRandomSymbol(int _reelNo = -1) {
-		int _ttt = UnityEngine.Random.Range(0, symbolPool.Length);
+		int _idx = UnityEngine.Random.Range(0, symbolPool.Length);
 		// When szSymbolSP is set, certain keys are rerolled out; reel 1 still allows R1 and RD.
 		// The loop only ends if the pool holds an allowed key.
 		if(szSymbolSP != string.Empty) {
 			if(_reelNo != 1) {
-				while(symbolPool[_ttt].key == "R1" || symbolPool[_ttt].key == "R2" || symbolPool[_ttt].key == "R3" || symbolPool[_ttt].key == "R4" || symbolPool[_ttt].key == "R5" || symbolPool[_ttt].key == "RD" || symbolPool[_ttt].key == szSymbolSP) {
-					_ttt = UnityEngine.Random.Range(0, symbolPool.Length);
+				while(symbolPool[_idx].key == "R1" || symbolPool[_idx].key == "R2" || symbolPool[_idx].key == "R3" || symbolPool[_idx].key == "R4" || symbolPool[_idx].key == "R5" || symbolPool[_idx].key == "RD" || symbolPool[_idx].key == szSymbolSP) {
+					_idx = UnityEngine.Random.Range(0, symbolPool.Length);
 				}
 			} else {
-				while(symbolPool[_ttt].key == "R2" || symbolPool[_ttt].key == "R3" || symbolPool[_ttt].key == szSymbolSP || symbolPool[_ttt].key == "R4" || symbolPool[_ttt].key == "R5") {
-					_ttt = UnityEngine.Random.Range(0, symbolPool.Length);
+				while(symbolPool[_idx].key == "R2" || symbolPool[_idx].key == "R3" || symbolPool[_idx].key == szSymbolSP || symbolPool[_idx].key == "R4" || symbolPool[_idx].key == "R5") {
+					_idx = UnityEngine.Random.Range(0, symbolPool.Length);
 				}
 			}
 		}
-		if(useBlurSymbol && _reelNo != -1 && symbolPool[_ttt].sprite_blur != null) {
-			return symbolPool[_ttt].sprite_blur; }
-		return symbolPool[_ttt].sprite_normal;
+		if(useBlurSymbol && _reelNo != -1 && symbolPool[_idx].sprite_blur != null) {
+			return symbolPool[_idx].sprite_blur; }
+		return symbolPool[_idx].sprite_normal;
 	}
 
 	public override void GetResultSymbol(int _x, int _y)
@@ -161,8 +161,8 @@ public class SlotManager_t12 : SlotManager {
 		System.Collections.Generic.List<string> _result_a = new System.Collections.Generic.List<string> ();
 		string _szBuf1 = string.Empty;
 		string _szBuf2 = string.Empty;
-		int _a = 0;
-		int _num = 0;
+		int _pick = 0;
+		int _formatIdx = 0;
 		for (int i = 0; i < reels.Length; i++) {
 			_szBuf1 = string.Empty;
 			_szBuf2 = string.Empty;
@@ -172,93 +172,93 @@ public class SlotManager_t12 : SlotManager {
 				_result_a.Add (a_number[j]);
 			}
 			
-			_num = UnityEngine.Random.Range(0, _format.Length);
-			if( _num == 0 ) {
+			_formatIdx = UnityEngine.Random.Range(0, _format.Length);
+			if( _formatIdx == 0 ) {
 				for(int j=0;j<2;j++) {
-					_a = UnityEngine.Random.Range(0, _result_a.Count);
+					_pick = UnityEngine.Random.Range(0, _result_a.Count);
 					// On reel 1, a picked W symbol is rerolled up to three times; a W can still
 					// come through on the fourth draw.
 					if (i == 1) {
-						if (_result_a[_a].Contains ("W")) {
-							_result_a.RemoveAt (_a);
-							_a = UnityEngine.Random.Range (0, _result_a.Count);
-							if (_result_a[_a].Contains ("W")) {
-								_result_a.RemoveAt (_a);
-								_a = UnityEngine.Random.Range (0, _result_a.Count);
-								if(_result_a[_a].Contains("W")) {
-									_result_a.RemoveAt(_a);
-									_a = UnityEngine.Random.Range (0, _result_a.Count);
-									_szBuf1 += _result_a[_a];
+						if (_result_a[_pick].Contains ("W")) {
+							_result_a.RemoveAt (_pick);
+							_pick = UnityEngine.Random.Range (0, _result_a.Count);
+							if (_result_a[_pick].Contains ("W")) {
+								_result_a.RemoveAt (_pick);
+								_pick = UnityEngine.Random.Range (0, _result_a.Count);
+								if(_result_a[_pick].Contains("W")) {
+									_result_a.RemoveAt(_pick);
+									_pick = UnityEngine.Random.Range (0, _result_a.Count);
+									_szBuf1 += _result_a[_pick];
 								} else {
-									_szBuf1 += _result_a [_a];
+									_szBuf1 += _result_a [_pick];
 								}
 							} else {
-								_szBuf1 += _result_a [_a];
+								_szBuf1 += _result_a [_pick];
 							}
 						} else {
-							_szBuf1 += _result_a [_a];
+							_szBuf1 += _result_a [_pick];
 						}
 					} else if (i != 1) {
 						// On other reels a drawn RD is removed and redrawn once.
-						if(_result_a[_a].Equals("RD")) {
-							_result_a.RemoveAt(_a);
-							_a = UnityEngine.Random.Range (0, _result_a.Count);
-							_szBuf1 += _result_a[_a];
+						if(_result_a[_pick].Equals("RD")) {
+							_result_a.RemoveAt(_pick);
+							_pick = UnityEngine.Random.Range (0, _result_a.Count);
+							_szBuf1 += _result_a[_pick];
 						} else {
-							_szBuf1 += _result_a [_a];
+							_szBuf1 += _result_a [_pick];
 						}
 					}
 					if(j!=1) {
 						_szBuf1 += ",";
 					}
 					// Removing the chosen index keeps the picks on one reel distinct.
-					_result_a.RemoveAt(_a);
+					_result_a.RemoveAt(_pick);
 				}
 				
 				// Split gives as many parts as the template has placeholders: two for template 0,
 				// three for template 1.
-				string[] _ttt = _szBuf1.Split (',');
-				_szBuf2 = string.Format(_format[_num], _ttt [0], _ttt [1]);
+				string[] _symbols = _szBuf1.Split (',');
+				_szBuf2 = string.Format(_format[_formatIdx], _symbols [0], _symbols [1]);
 			} else {
 				for(int j=0;j<3;j++) {
-					_a = UnityEngine.Random.Range(0, _result_a.Count);
+					_pick = UnityEngine.Random.Range(0, _result_a.Count);
 					if (i == 1) {
-						if (_result_a[_a].Contains ("W")) {
-							_result_a.RemoveAt (_a);
-							_a = UnityEngine.Random.Range (0, _result_a.Count);
-							if (_result_a[_a].Contains ("W")) {
-								_result_a.RemoveAt (_a);
-								_a = UnityEngine.Random.Range (0, _result_a.Count);
-								if(_result_a[_a].Contains("W")) {
-									_result_a.RemoveAt(_a);
-									_a = UnityEngine.Random.Range (0, _result_a.Count);
-									_szBuf1 += _result_a[_a];
+						if (_result_a[_pick].Contains ("W")) {
+							_result_a.RemoveAt (_pick);
+							_pick = UnityEngine.Random.Range (0, _result_a.Count);
+							if (_result_a[_pick].Contains ("W")) {
+								_result_a.RemoveAt (_pick);
+								_pick = UnityEngine.Random.Range (0, _result_a.Count);
+								if(_result_a[_pick].Contains("W")) {
+									_result_a.RemoveAt(_pick);
+									_pick = UnityEngine.Random.Range (0, _result_a.Count);
+									_szBuf1 += _result_a[_pick];
 								} else {
-									_szBuf1 += _result_a [_a];
+									_szBuf1 += _result_a [_pick];
 								}
 							} else {
-								_szBuf1 += _result_a [_a];
+								_szBuf1 += _result_a [_pick];
 							}
 						} else {
-							_szBuf1 += _result_a [_a];
+							_szBuf1 += _result_a [_pick];
 						}
 					} else if (i != 1) {
-						if(_result_a[_a].Equals("RD")) {
-							_result_a.RemoveAt(_a);
-							_a = UnityEngine.Random.Range (0, _result_a.Count);
-							_szBuf1 += _result_a[_a];
+						if(_result_a[_pick].Equals("RD")) {
+							_result_a.RemoveAt(_pick);
+							_pick = UnityEngine.Random.Range (0, _result_a.Count);
+							_szBuf1 += _result_a[_pick];
 						} else {
-							_szBuf1 += _result_a [_a];
+							_szBuf1 += _result_a [_pick];
 						}
 					}
 					if(j!=2) {
 						_szBuf1 += ",";
 					}
-					_result_a.RemoveAt(_a);
+					_result_a.RemoveAt(_pick);
 				}
 
-				string[] _ttt = _szBuf1.Split (',');
-				_szBuf2 = string.Format(_format[_num], _ttt [0], _ttt [1], _ttt [2]);
+				string[] _symbols = _szBuf1.Split (',');
+				_szBuf2 = string.Format(_format[_formatIdx], _symbols [0], _symbols [1], _symbols [2]);
 			}
 			
 			reels[i].Init(this, i, _szBuf2);
