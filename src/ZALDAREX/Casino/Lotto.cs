@@ -256,7 +256,7 @@ namespace ZALDAREX.Casino
                 LobbySystemManager.instance.SetHeaderDiamond(0L);
                 MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ticket = MonoSingleton<HttpResponseManager>.instance.res_buy_lotto_ticket.ticket;
                 SetTicketCount();
-                TapjoyAnalyticController.Instance.TrackEvent_Diamond(TapjoyAnalyticController.DiamondType.Lotto_Use, 1, (long)MonoSingleton<HttpResponseManager>.instance.res_lotto_index.product_list[index].diamond);
+                TapjoyAnalyticController.Instance.TrackEvent_Diamond(TapjoyAnalyticController.DiamondType.Lotto_Use, 1, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.product_list[index].diamond);
                 LobbySystemManager.instance.OpenPopup(PopUpType.PurchaseConfirm, false, "SetItem", MonoSingleton<HttpResponseManager>.instance.res_lotto_index.product_list[index].diamond.ToString("n0"));
                 LobbySystemManager.instance.SetActiveLoadingEffect(false);
             }
@@ -420,7 +420,7 @@ namespace ZALDAREX.Casino
                 closeEventTarget = PopUpType.Lotto,
                 methodNameInCommon = "ApplyReward",
                 rewardType = (ItemType)Enum.Parse(typeof(ItemType), MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ball_res[0].p_type),
-                rewardItemQuantity = (long)MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ball_res[0].p_amount
+                rewardItemQuantity = MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ball_res[0].p_amount
             };
             string json = JsonConvert.SerializeObject(rPopupInfo);
             LobbySystemManager.instance.OpenPopup(PopUpType.RewardCollect, false, "SetRewardInfo", json);
