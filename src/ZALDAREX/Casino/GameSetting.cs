@@ -30,7 +30,7 @@ namespace ZALDAREX.Casino
 			return PlayerPrefs.GetString(KEY_GUEST_PASSWORD, "");
 		}
 
-		// Nothing turns auto-login off yet, so it is on unless the flag was stored as 0.
+		// Nothing turns auto-login off, so it is on unless the flag was stored as 0.
 		public static bool LoadCanAutoLogin()
 		{
 			return PlayerPrefs.GetInt(KEY_AUTO_LOGIN, 1) == 1;
