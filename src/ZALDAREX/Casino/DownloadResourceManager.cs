@@ -370,9 +370,9 @@ namespace ZALDAREX.Casino
                     yield return null;
                 }
 
-                GameObject obj = (GameObject)Instantiate(wwwLSM.assetBundle.LoadAsset(GameSetting.BUNDLE_CLIP_LSM));
+                GameObject goLSM = (GameObject)Instantiate(wwwLSM.assetBundle.LoadAsset(GameSetting.BUNDLE_CLIP_LSM));
                 // The clone is renamed so it no longer carries Unity's "(Clone)" suffix.
-                obj.name = "LobbySoundManager";
+                goLSM.name = "LobbySoundManager";
                 LobbySoundManager.instance.stopMusic();
             }
         }
