@@ -254,11 +254,11 @@ namespace ZALDAREX.Casino{
 		/// </summary>
 		public void OnItemClick(int[] indecies)
 		{
-			bool b = !_responseM.friend_list[indecies[0]].isSelected;
+			bool selected = !_responseM.friend_list[indecies[0]].isSelected;
 			
-			_responseM.friend_list[indecies[0]].isSelected = b;					// real index 	
+			_responseM.friend_list[indecies[0]].isSelected = selected;					// real index 	
 
-			if(b)
+			if(selected)
 			{
 				_selectedFriends.Add(_responseM.friend_list[indecies[0]].fid);	// add fid of real index
 			}
@@ -403,11 +403,11 @@ namespace ZALDAREX.Casino{
 				{
 					if(_responseM.friend_list[i].isSelected)
 					{
-						int v = 0;
-						int.TryParse(_responseM.friend_list[i].fid, out v);
-						if(v > 0)
+						int fid = 0;
+						int.TryParse(_responseM.friend_list[i].fid, out fid);
+						if(fid > 0)
 						{
-							fids.Add(v);
+							fids.Add(fid);
 						}
 					}
 				}
