@@ -173,12 +173,12 @@ namespace ZALDAREX.Casino
         {
             // Each jackpot label counts up over one second from its current displayed value to the
             // server value.
-            long temp = ZALDAREXTools.ConverStringToLong(myLabels.reward1.text);
-            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, temp, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_1_reward, myLabels.reward1, null, "$ "));
-            temp = ZALDAREXTools.ConverStringToLong(myLabels.reward2.text);
-            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, temp, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_2_reward, myLabels.reward2, null, "$ "));
-            temp = ZALDAREXTools.ConverStringToLong(myLabels.reward3.text);
-            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, temp, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_3_reward, myLabels.reward3, null, "$ "));
+            long shownReward = ZALDAREXTools.ConverStringToLong(myLabels.reward1.text);
+            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, shownReward, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_1_reward, myLabels.reward1, null, "$ "));
+            shownReward = ZALDAREXTools.ConverStringToLong(myLabels.reward2.text);
+            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, shownReward, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_2_reward, myLabels.reward2, null, "$ "));
+            shownReward = ZALDAREXTools.ConverStringToLong(myLabels.reward3.text);
+            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, shownReward, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_3_reward, myLabels.reward3, null, "$ "));
         }
 
         private void SetProductList()
