@@ -28,28 +28,28 @@ namespace ZALDAREX.Casino
 
 		private IEnumerator Load(SV_Friends.FriendsPopupType type)
 		{
-			HttpResponseManager r = HttpResponseManager.instance;
+			HttpResponseManager responses = HttpResponseManager.instance;
 			P_Res_App_Friends_List page;
 			// An error reply stores no page, so a page still held from before leaves the list as it is.
-			object[] held = { r.res_app_friends_list, r.res_friends_request, r.res_online_user };
+			object[] held = { responses.res_app_friends_list, responses.res_friends_request, responses.res_online_user };
 			if (type == SV_Friends.FriendsPopupType.MyFriends)
 			{
 				yield return StartCoroutine(Http_Friends.IE_Req_App_Friends_List(0, SV.MAX_FRIENDS_TO_LOAD, 'A'));
-				page = r.res_app_friends_list;
+				page = responses.res_app_friends_list;
 			}
 			else if (type == SV_Friends.FriendsPopupType.Followers)
 			{
 				yield return StartCoroutine(Http_Friends.IE_Req_Friends_Request_List(0, SV.MAX_FRIENDS_TO_LOAD));
-				page = r.res_friends_request;
+				page = responses.res_friends_request;
 			}
 			else
 			{
 				yield return StartCoroutine(Http_Friends.IE_Req_Online_User());
-				page = r.res_online_user;
+				page = responses.res_online_user;
 			}
 			if (System.Array.IndexOf(held, page) >= 0)
 				yield break;
-			r.friend_list = new List<obj_app_friends_list>(page.friend_list);
+			responses.friend_list = new List<obj_app_friends_list>(page.friend_list);
 			// The list sets itself up again when it is enabled.
 			sv_friends.gameObject.SetActive(false);
 			sv_friends.fPopupType = type;
