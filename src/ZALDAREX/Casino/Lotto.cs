@@ -173,12 +173,12 @@ namespace ZALDAREX.Casino
         {
             // Each jackpot label counts up over one second from its current displayed value to the
             // server value.
-            long temp = ZALDAREXTools.ConverStringToLong(myLabels.reward1.text);
-            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, temp, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_1_reward, myLabels.reward1, null, "$ "));
-            temp = ZALDAREXTools.ConverStringToLong(myLabels.reward2.text);
-            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, temp, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_2_reward, myLabels.reward2, null, "$ "));
-            temp = ZALDAREXTools.ConverStringToLong(myLabels.reward3.text);
-            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, temp, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_3_reward, myLabels.reward3, null, "$ "));
+            long shownReward = ZALDAREXTools.ConverStringToLong(myLabels.reward1.text);
+            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, shownReward, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_1_reward, myLabels.reward1, null, "$ "));
+            shownReward = ZALDAREXTools.ConverStringToLong(myLabels.reward2.text);
+            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, shownReward, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_2_reward, myLabels.reward2, null, "$ "));
+            shownReward = ZALDAREXTools.ConverStringToLong(myLabels.reward3.text);
+            StartCoroutine(LobbyHelper.IncreaseNumOverTime(1f, shownReward, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.jp_3_reward, myLabels.reward3, null, "$ "));
         }
 
         private void SetProductList()
@@ -256,7 +256,7 @@ namespace ZALDAREX.Casino
                 LobbySystemManager.instance.SetHeaderDiamond(0L);
                 MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ticket = MonoSingleton<HttpResponseManager>.instance.res_buy_lotto_ticket.ticket;
                 SetTicketCount();
-                TapjoyAnalyticController.Instance.TrackEvent_Diamond(TapjoyAnalyticController.DiamondType.Lotto_Use, 1, (long)MonoSingleton<HttpResponseManager>.instance.res_lotto_index.product_list[index].diamond);
+                TapjoyAnalyticController.Instance.TrackEvent_Diamond(TapjoyAnalyticController.DiamondType.Lotto_Use, 1, MonoSingleton<HttpResponseManager>.instance.res_lotto_index.product_list[index].diamond);
                 LobbySystemManager.instance.OpenPopup(PopUpType.PurchaseConfirm, false, "SetItem", MonoSingleton<HttpResponseManager>.instance.res_lotto_index.product_list[index].diamond.ToString("n0"));
                 LobbySystemManager.instance.SetActiveLoadingEffect(false);
             }
@@ -420,7 +420,7 @@ namespace ZALDAREX.Casino
                 closeEventTarget = PopUpType.Lotto,
                 methodNameInCommon = "ApplyReward",
                 rewardType = (ItemType)Enum.Parse(typeof(ItemType), MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ball_res[0].p_type),
-                rewardItemQuantity = (long)MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ball_res[0].p_amount
+                rewardItemQuantity = MonoSingleton<HttpResponseManager>.instance.res_lotto_index.ball_res[0].p_amount
             };
             string json = JsonConvert.SerializeObject(rPopupInfo);
             LobbySystemManager.instance.OpenPopup(PopUpType.RewardCollect, false, "SetRewardInfo", json);
