@@ -26,7 +26,7 @@ namespace ZALDAREX.Casino
             requestObject.thema = thema;
             requestObject.coin = coin;
             requestObject.level = level;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Etc._onApiParamGet), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onApiParamGet, null);
         }
 
         private static void Req_Error_Msg_Save(string code, string desc)
@@ -38,7 +38,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.code = code;
             requestObject.desc = desc;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Etc._onErrorMsgSave), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onErrorMsgSave, null);
         }
 
         /// <summary>

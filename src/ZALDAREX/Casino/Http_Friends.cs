@@ -37,7 +37,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.fb_session_key = SV.MY_INFO.fb_session;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onAppFriendsInit), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onAppFriendsInit, null);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace ZALDAREX.Casino
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.fid_list = string.Join("|", fid_list);
             requestObject.mode = mode;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onSetOrBlockFriends), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onSetOrBlockFriends, null);
 
             // The local model is changed as soon as the request is queued, before any reply
             // arrives. A failed request leaves this local change in place.
@@ -112,7 +112,7 @@ namespace ZALDAREX.Casino
             requestObject.fid_list = string.Join("|", fid_list);
             requestObject.g_type = g_type;
             requestObject.m_type = m_type;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onInviteFriendToThema), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onInviteFriendToThema, null);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.fid_list = string.Join("|", fid_list);
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onSetLike), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onSetLike, null);
 
             for (int i = 0; i < fid_list.Length; i++)
             {
@@ -149,7 +149,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.greet_num = greet_num;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onShareGreeting), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onShareGreeting, null);
         }
 
         private static void Req_Coinpack_List()
@@ -160,7 +160,7 @@ namespace ZALDAREX.Casino
             requestObject.mver = "23";
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onCoinpackList), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onCoinpackList, null);
         }
 
         private static void Req_Buy_Coinpack_For_Friend(string fid, string product_name)
@@ -173,7 +173,7 @@ namespace ZALDAREX.Casino
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.fid = fid;
             requestObject.product_name = product_name;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onBuyCoinpackForFriend), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onBuyCoinpackForFriend, null);
         }
 
         private static void Req_Online_User()
@@ -184,7 +184,7 @@ namespace ZALDAREX.Casino
             requestObject.mver = "23";
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Friends._onOnlineUser), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onOnlineUser, null);
         }
 
 

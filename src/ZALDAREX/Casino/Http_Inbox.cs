@@ -52,7 +52,7 @@ namespace ZALDAREX.Casino
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.p_cate = p_cate;
             requestObject.fid_list = fid_list;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onGiftSend), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onGiftSend, null);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.idx_list = idx_list;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onGiftOpen), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onGiftOpen, null);
         }
 
         private static void Req_Open_All_Friends_Gift()
@@ -78,7 +78,7 @@ namespace ZALDAREX.Casino
             requestObject.mver = "23";
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onOpenAllFriendGift), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onOpenAllFriendGift, null);
         }
 
         private static void Req_News()
@@ -89,7 +89,7 @@ namespace ZALDAREX.Casino
             requestObject.mver = "23";
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onNews), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onNews, null);
         }
 
         private static void Req_Inbox_Rank(int rank)
@@ -101,7 +101,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.rank = rank;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onInboxRank), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onInboxRank, null);
         }
 
         private static void Req_Noti_Reward(int push_num)
@@ -113,7 +113,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.push_num = push_num;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onNotiReward), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onNotiReward, null);
         }
 
 
