@@ -296,8 +296,7 @@ namespace ZALDAREX.Casino
         /// </summary>
         private static void _onOnlineUser(object m)
         {
-            P_err_msg c = JsonConvert.DeserializeObject<P_Res_Buy_Coinpack_For_Friend>(m.ToString(), Http_Default.jsonSettings);
-            if (string.IsNullOrEmpty(c.err_msg))
+            if (string.IsNullOrEmpty(JsonConvert.DeserializeObject<P_Res_Buy_Coinpack_For_Friend>(m.ToString(), Http_Default.jsonSettings).err_msg))
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Online_User>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_online_user = JsonConvert.DeserializeObject<P_Res_Online_User>(m.ToString(), Http_Default.jsonSettings);

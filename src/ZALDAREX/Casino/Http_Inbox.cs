@@ -152,8 +152,7 @@ namespace ZALDAREX.Casino
 
         private static void _onOpenAllFriendGift(object m)
         {
-            P_err_msg c = JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings);
-            if (string.IsNullOrEmpty(c.err_msg))
+            if (string.IsNullOrEmpty(JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings).err_msg))
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_open_all_friends_gift = JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings);
@@ -168,8 +167,7 @@ namespace ZALDAREX.Casino
         /// </summary>
         private static void _onNews(object m)
         {
-            P_err_msg c = JsonConvert.DeserializeObject<P_Res_News>(m.ToString(), Http_Default.jsonSettings);
-            if (string.IsNullOrEmpty(c.err_msg))
+            if (string.IsNullOrEmpty(JsonConvert.DeserializeObject<P_Res_News>(m.ToString(), Http_Default.jsonSettings).err_msg))
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_News>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_news = JsonConvert.DeserializeObject<P_Res_News>(m.ToString(), Http_Default.jsonSettings);
