@@ -2,7 +2,6 @@ namespace ZALDAREX.Casino
 {
     using Game.Net;
     using Newtonsoft.Json;
-    using System;
     using System.Collections;
     using System.Collections.Generic;
 
@@ -174,7 +173,7 @@ namespace ZALDAREX.Casino
                 // Events are sorted by seq ascending, then by num ascending. For example, (seq 1,
                 // num 5) comes before (seq 2, num 0), and (seq 2, num 1) comes before (seq 2, num
                 // 3).
-                HttpResponseManager.instance.res_news.events?.Sort((Comparison<obj_news>)((obj_news a, obj_news b) =>
+                HttpResponseManager.instance.res_news.events?.Sort((obj_news a, obj_news b) =>
                 {
                     if (a.seq > b.seq)
                     {
@@ -200,10 +199,10 @@ namespace ZALDAREX.Casino
                     // Items with equal seq and num compare equal. List.Sort is not stable, so
                     // their relative order may change.
                     return 0;
-                }));
+                });
                 // Updates use the same seq-then-num ordering as events. A list the reply lacks is
                 // left null and not sorted.
-                HttpResponseManager.instance.res_news.update?.Sort((Comparison<obj_news>)((obj_news a, obj_news b) =>
+                HttpResponseManager.instance.res_news.update?.Sort((obj_news a, obj_news b) =>
                 {
                     if (a.seq > b.seq)
                     {
@@ -225,7 +224,7 @@ namespace ZALDAREX.Casino
                         }
                     }
                     return 0;
-                }));
+                });
             }
             isNewsLoaded = true;
         }
