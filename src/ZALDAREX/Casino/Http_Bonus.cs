@@ -59,10 +59,10 @@ namespace ZALDAREX.Casino
 		{
             // The same reply is parsed once here just to read err_msg, then parsed again for each
             // store below, so each stored field holds its own object.
-            var err_msg = JsonConvert.DeserializeObject<P_Res_BonusLounge>(m.ToString(), jsonSettings);
+            var res = JsonConvert.DeserializeObject<P_Res_BonusLounge>(m.ToString(), jsonSettings);
 			// On a non-empty err_msg nothing is stored, but the flag is still set so the coroutine
 			// waiting on it ends; error handling happens elsewhere.
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 // my_common takes the latest reply of whatever kind, so it reflects the last
                 // request to succeed, not a specific one.
@@ -101,8 +101,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onDailyBonus(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Daily_Bonus>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Daily_Bonus>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Daily_Bonus>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_daily_bonus = JsonConvert.DeserializeObject<P_Res_Daily_Bonus>(m.ToString(), jsonSettings);
@@ -135,8 +135,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onBonanza(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Bonanza>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Bonanza>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Bonanza>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_bonanza = JsonConvert.DeserializeObject<P_Res_Bonanza>(m.ToString(), jsonSettings);
@@ -169,8 +169,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onDailyVIP(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Daily_VIP>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Daily_VIP>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Daily_VIP>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_daily_vip = JsonConvert.DeserializeObject<P_Res_Daily_VIP>(m.ToString(), jsonSettings);
@@ -203,8 +203,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onBonusExistCheck(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Bonus_Exist_Check>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Bonus_Exist_Check>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Bonus_Exist_Check>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_bonus_exist_check = JsonConvert.DeserializeObject<P_Res_Bonus_Exist_Check>(m.ToString(), jsonSettings);
@@ -241,8 +241,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onRouletteIndex(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Roulette_Index>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Roulette_Index>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Roulette_Index>(m.ToString(), jsonSettings);
                 // res_roulette_index is read again in _onGetRewardInRoulette for knife analytics,
@@ -274,8 +274,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onRouletteProductList(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Roulette_Product_List>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Roulette_Product_List>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Roulette_Product_List>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_roulette_product_list = JsonConvert.DeserializeObject<P_Res_Roulette_Product_List>(m.ToString(), jsonSettings);
@@ -315,8 +315,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onBuyRouletteProduct(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Buy_Roulette_Product>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Buy_Roulette_Product>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Buy_Roulette_Product>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_buy_roulette_product = JsonConvert.DeserializeObject<P_Res_Buy_Roulette_Product>(m.ToString(), jsonSettings);
@@ -368,8 +368,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onRefillFreeKnife(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Refill_Knife>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Refill_Knife>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Refill_Knife>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_refill_knife = JsonConvert.DeserializeObject<P_Res_Refill_Knife>(m.ToString(), jsonSettings);
@@ -403,8 +403,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onGetRewardInRoulette(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Get_Reward_In_Roulette>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Get_Reward_In_Roulette>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Get_Reward_In_Roulette>(m.ToString (), jsonSettings);
                 HttpResponseManager.instance.res_get_reward_in_roulette = JsonConvert.DeserializeObject<P_Res_Get_Reward_In_Roulette>(m.ToString (), jsonSettings);
@@ -446,8 +446,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onLottoIndex(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Lotto_Index>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Lotto_Index>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Lotto_Index>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_lotto_index = JsonConvert.DeserializeObject<P_Res_Lotto_Index>(m.ToString(), jsonSettings);
@@ -482,8 +482,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onBuyLottoTicket(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Buy_Lotto_Ticket>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Buy_Lotto_Ticket>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Buy_Lotto_Ticket>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_buy_lotto_ticket = JsonConvert.DeserializeObject<P_Res_Buy_Lotto_Ticket>(m.ToString(), jsonSettings);
@@ -516,8 +516,8 @@ namespace ZALDAREX.Casino
 		}
 		private static void _onLottoRefillTicket(System.Object m)
 		{
-            var err_msg = JsonConvert.DeserializeObject<P_Res_Lotto_Refill_Ticket>(m.ToString(), jsonSettings);
-			if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_Lotto_Refill_Ticket>(m.ToString(), jsonSettings);
+			if (string.IsNullOrEmpty(res.err_msg))
 		    {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Lotto_Refill_Ticket>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_lotto_refill_ticket = JsonConvert.DeserializeObject<P_Res_Lotto_Refill_Ticket>(m.ToString(), jsonSettings);
@@ -549,8 +549,8 @@ namespace ZALDAREX.Casino
         }
         private static void _onVegasWinCard(System.Object m)
         {
-            var err_msg = JsonConvert.DeserializeObject<P_Res_VegasWinCard>(m.ToString(), jsonSettings);
-            if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_VegasWinCard>(m.ToString(), jsonSettings);
+            if (string.IsNullOrEmpty(res.err_msg))
             {
                 // Stored only in res_vegas_win_card; my_common keeps the previous reply.
                 HttpResponseManager.instance.res_vegas_win_card = JsonConvert.DeserializeObject<P_Res_VegasWinCard>(m.ToString(), jsonSettings);
@@ -584,8 +584,8 @@ namespace ZALDAREX.Casino
         }
         private static void _onVegasWinCardThema(System.Object m)
         {
-            var err_msg = JsonConvert.DeserializeObject<P_Res_VegasWinCardThema>(m.ToString(), jsonSettings);
-            if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_VegasWinCardThema>(m.ToString(), jsonSettings);
+            if (string.IsNullOrEmpty(res.err_msg))
             {
                 HttpResponseManager.instance.res_vegas_win_card_thema = JsonConvert.DeserializeObject<P_Res_VegasWinCardThema>(m.ToString(), jsonSettings);
             }
@@ -619,8 +619,8 @@ namespace ZALDAREX.Casino
         }
         private static void _onVegasWinCardReward(System.Object m)
         {
-            var err_msg = JsonConvert.DeserializeObject<P_Res_VegasWinCardReward>(m.ToString(), jsonSettings);
-            if (string.IsNullOrEmpty(err_msg.err_msg))
+            var res = JsonConvert.DeserializeObject<P_Res_VegasWinCardReward>(m.ToString(), jsonSettings);
+            if (string.IsNullOrEmpty(res.err_msg))
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_VegasWinCardReward>(m.ToString(), jsonSettings);
                 HttpResponseManager.instance.res_vegas_win_card_reward = JsonConvert.DeserializeObject<P_Res_VegasWinCardReward>(m.ToString(), jsonSettings);
