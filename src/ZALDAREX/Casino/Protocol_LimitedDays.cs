@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 namespace ZALDAREX.Casino
 {
@@ -33,9 +34,9 @@ namespace ZALDAREX.Casino
 
 	public class P_Res_News : P_Common_Info
 	{
-		public System.Collections.Generic.List<ZALDAREX.Casino.obj_news> maintenance;
-		public System.Collections.Generic.List<ZALDAREX.Casino.obj_news> update;
-		public System.Collections.Generic.List<ZALDAREX.Casino.obj_news> events;
+		public List<obj_news> maintenance;
+		public List<obj_news> update;
+		public List<obj_news> events;
 	}
 
 	/// <summary>
@@ -67,8 +68,8 @@ namespace ZALDAREX.Casino
 
 	public class P_Res_Inbox_Rank : P_Common_Info
 	{
-		public System.Collections.Generic.List<ZALDAREX.Casino.obj_rank> my_rank;
-		public System.Collections.Generic.List<ZALDAREX.Casino.obj_rank> rank;
+		public List<obj_rank> my_rank;
+		public List<obj_rank> rank;
 	}
 
 	public class obj_rank
@@ -107,7 +108,7 @@ namespace ZALDAREX.Casino
 
 	public class P_Res_Inbox_List : P_Common_Info
 	{
-		public System.Collections.Generic.List<ZALDAREX.Casino.obj_inbox> inbox_list = new System.Collections.Generic.List<ZALDAREX.Casino.obj_inbox>();
+		public List<obj_inbox> inbox_list = new List<obj_inbox>();
 	}
 
 	public class obj_inbox
