@@ -2,7 +2,6 @@ namespace ZALDAREX.Casino
 {
     using Game.Net;
     using Newtonsoft.Json;
-    using System;
     using System.Collections;
     using System.Collections.Generic;
 
@@ -52,7 +51,7 @@ namespace ZALDAREX.Casino
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.p_cate = p_cate;
             requestObject.fid_list = fid_list;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onGiftSend), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onGiftSend, null);
         }
 
         /// <summary>
@@ -67,7 +66,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.idx_list = idx_list;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onGiftOpen), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onGiftOpen, null);
         }
 
         private static void Req_Open_All_Friends_Gift()
@@ -78,7 +77,7 @@ namespace ZALDAREX.Casino
             requestObject.mver = "23";
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onOpenAllFriendGift), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onOpenAllFriendGift, null);
         }
 
         private static void Req_News()
@@ -89,7 +88,7 @@ namespace ZALDAREX.Casino
             requestObject.mver = "23";
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onNews), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onNews, null);
         }
 
         private static void Req_Inbox_Rank(int rank)
@@ -101,7 +100,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.rank = rank;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onInboxRank), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onInboxRank, null);
         }
 
         private static void Req_Noti_Reward(int push_num)
@@ -113,7 +112,7 @@ namespace ZALDAREX.Casino
             requestObject.uid = SV.MY_INFO.id;
             requestObject.actoken = SV.MY_INFO.accessToken;
             requestObject.push_num = push_num;
-            HttpManager.instance.SetRequest(requestObject, "get", new HttpManager.__CallBack(Http_Inbox._onNotiReward), null);
+            HttpManager.instance.SetRequest(requestObject, "get", _onNotiReward, null);
         }
 
 
@@ -152,8 +151,7 @@ namespace ZALDAREX.Casino
 
         private static void _onOpenAllFriendGift(object m)
         {
-            P_err_msg c = JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings);
-            if (string.IsNullOrEmpty(c.err_msg))
+            if (string.IsNullOrEmpty(JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings).err_msg))
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_open_all_friends_gift = JsonConvert.DeserializeObject<P_Res_Open_All_Friends_Gift>(m.ToString(), Http_Default.jsonSettings);
@@ -168,15 +166,14 @@ namespace ZALDAREX.Casino
         /// </summary>
         private static void _onNews(object m)
         {
-            P_err_msg c = JsonConvert.DeserializeObject<P_Res_News>(m.ToString(), Http_Default.jsonSettings);
-            if (string.IsNullOrEmpty(c.err_msg))
+            if (string.IsNullOrEmpty(JsonConvert.DeserializeObject<P_Res_News>(m.ToString(), Http_Default.jsonSettings).err_msg))
             {
                 HttpResponseManager.instance.my_common = JsonConvert.DeserializeObject<P_Res_News>(m.ToString(), Http_Default.jsonSettings);
                 HttpResponseManager.instance.res_news = JsonConvert.DeserializeObject<P_Res_News>(m.ToString(), Http_Default.jsonSettings);
                 // Events are sorted by seq ascending, then by num ascending. For example, (seq 1,
                 // num 5) comes before (seq 2, num 0), and (seq 2, num 1) comes before (seq 2, num
                 // 3).
-                HttpResponseManager.instance.res_news.events?.Sort((Comparison<obj_news>)((obj_news a, obj_news b) =>
+                HttpResponseManager.instance.res_news.events?.Sort((obj_news a, obj_news b) =>
                 {
                     if (a.seq > b.seq)
                     {
@@ -202,10 +199,10 @@ namespace ZALDAREX.Casino
                     // Items with equal seq and num compare equal. List.Sort is not stable, so
                     // their relative order may change.
                     return 0;
-                }));
+                });
                 // Updates use the same seq-then-num ordering as events. A list the reply lacks is
                 // left null and not sorted.
-                HttpResponseManager.instance.res_news.update?.Sort((Comparison<obj_news>)((obj_news a, obj_news b) =>
+                HttpResponseManager.instance.res_news.update?.Sort((obj_news a, obj_news b) =>
                 {
                     if (a.seq > b.seq)
                     {
@@ -227,7 +224,7 @@ namespace ZALDAREX.Casino
                         }
                     }
                     return 0;
-                }));
+                });
             }
             isNewsLoaded = true;
         }
