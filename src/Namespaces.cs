@@ -1,3 +1,3 @@
-// Project namespaces that files import but that declare no type yet.
+// Project namespaces that files import and that declare no type.
 namespace ZALDAREX.Slots { }
 namespace GUIAnimator { }
