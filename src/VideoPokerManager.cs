@@ -139,7 +139,7 @@ public class VideoPokerManager : MonoBehaviour
         Debug.Log("IE_Req_Guest_Login");
         yield return StartCoroutine(Http_Login.IE_Req_Guest_Login());
         Debug.Log (" ______");
-        yield return StartCoroutine(Req_Game_Scene((int)rule_num));
+        yield return StartCoroutine(Req_Game_Scene(rule_num));
 
 
 
@@ -262,7 +262,7 @@ public class VideoPokerManager : MonoBehaviour
 
         // Rows are spaced so that the first and last fall exactly PAYTABLE_HEIGHT apart. With 162
         // and 10 rows the spacing is 18, and the font is (int)(18 * 0.7) = 12.
-        float margin = vpGameSetting.PAYTABLE_HEIGHT / (float)(_hrm.go_base.go_base.pay_table[0].table.Count - 1);
+        float margin = vpGameSetting.PAYTABLE_HEIGHT / (_hrm.go_base.go_base.pay_table[0].table.Count - 1);
         tempfont = (int)((margin * payTablefontSizeScale));
 
 
@@ -792,7 +792,7 @@ public class VideoPokerManager : MonoBehaviour
     {
         VideoPokerSoundManager.instance.playSfx(vpGameSetting.CLIP_UI_CLICK);
             
-        StartCoroutine(uiManager.OnBetLevelPopUpListClick((int)_betLevel));
+        StartCoroutine(uiManager.OnBetLevelPopUpListClick(_betLevel));
     }
 
     void OnBetLevelClick(int index)
