@@ -468,8 +468,8 @@ public class VideoPokerManager : MonoBehaviour
 
             // A coroutine started by name takes a single argument, so the card index travels as a
             // string next to the sprite name and is parsed back.
-            string[] temp = { i.ToString(), _hrm.r_deal.cards[i] };
-            StartCoroutine("PlayFlipCardAnim", temp);
+            string[] indexAndSprite = { i.ToString(), _hrm.r_deal.cards[i] };
+            StartCoroutine("PlayFlipCardAnim", indexAndSprite);
 
             if(vp == VPCardSpeedType.Normal)
             {
@@ -607,8 +607,8 @@ public class VideoPokerManager : MonoBehaviour
             {
                 uiManager.SetActiveMainCard(j, true);
 
-                string[] str = { j.ToString(), _hrm.r_draw.draw_hands[_handsCurrentIndex].hands[j] };
-                StartCoroutine("PlayFlipCardAnim", str);
+                string[] indexAndSprite = { j.ToString(), _hrm.r_draw.draw_hands[_handsCurrentIndex].hands[j] };
+                StartCoroutine("PlayFlipCardAnim", indexAndSprite);
 
                 if(vp == VPCardSpeedType.Normal)
                 {
@@ -724,9 +724,9 @@ public class VideoPokerManager : MonoBehaviour
         _mainCardAnim[index].SetBool("Play", false);
     }
 
-    IEnumerator PlayFlipCardAnim(string[] str)
+    IEnumerator PlayFlipCardAnim(string[] indexAndSprite)
     {
-        int index = int.Parse(str[0]);
+        int index = int.Parse(indexAndSprite[0]);
 
         _mainCardAnim[index].SetBool("Flip", true);
 
@@ -735,7 +735,7 @@ public class VideoPokerManager : MonoBehaviour
 
         // The sprite is swapped 0.1 s after the flip starts, partway into the animation.
         yield return new WaitForSeconds(0.1f);
-        uiManager.ChangeMainCard(index, str[1] , 0);
+        uiManager.ChangeMainCard(index, indexAndSprite[1] , 0);
     }
 
     IEnumerator PlayGambleCardSpawnAnim()
