@@ -127,7 +127,7 @@ public class ZALDAREXEndlessScrollView : MonoBehaviour
 		// This is the scrollbar step for one row. For example, 20 items, subItemNum 2 and 6 on
 		// screen gives 1 / (10 - 6) = 0.25. The result is finite only when the row count differs
 		// from totalItemAmountsOnScreen, and it is negative when fewer rows than that exist.
-		_scrollBarOffset = 1f / (Mathf.CeilToInt( (float)(itemCount * (1f / subItemNum)) ) - totalItemAmountsOnScreen);
+		_scrollBarOffset = 1f / (Mathf.CeilToInt( itemCount * (1f / subItemNum) ) - totalItemAmountsOnScreen);
 	}
 	
 	
@@ -402,7 +402,7 @@ public class ZALDAREXEndlessScrollView : MonoBehaviour
 
 		yield return new WaitForSeconds(delayLoadImage);
 		
-        if (cArray.url.Length >= 4 && cArray.url.Length >= 4 && cArray.url.Substring(0, 4) == "http")
+        if (cArray.url.Length >= 4 && cArray.url.Substring(0, 4) == "http")
         {
             wrapIndexthreeWWW = null;
             wrapIndexthreeWWW = new WWW(cArray.url);
