@@ -698,11 +698,11 @@ public class Roulette : MonoSingleton<Roulette>
 
     private void OpenJackpotPopup()
     {
-        Lotto_JackpotPopup.JackpotPopupInfo Data = new Lotto_JackpotPopup.JackpotPopupInfo();
-        Data.jp_reward = HttpResponseManager.instance.res_roulette_index.reward;
-        Data.is_btn = true;
+        Lotto_JackpotPopup.JackpotPopupInfo jackpotData = new Lotto_JackpotPopup.JackpotPopupInfo();
+        jackpotData.jp_reward = HttpResponseManager.instance.res_roulette_index.reward;
+        jackpotData.is_btn = true;
 
-        string message = Newtonsoft.Json.JsonConvert.SerializeObject(Data);
+        string message = Newtonsoft.Json.JsonConvert.SerializeObject(jackpotData);
         ApplyReward();
         LobbySystemManager.instance.OpenPopup(PopUpType.Lotto_Jackpot, false, "SetRewardInfo", message);
     }
