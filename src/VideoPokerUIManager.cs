@@ -93,7 +93,7 @@ public class VideoPokerUIManager : MonoBehaviour
 			buttons[i].state = i == index ? UIButtonColor.State.Pressed : UIButtonColor.State.Normal;
 	}
 
-	static void Collider(UIButton b, bool value)
+	static void SetCollider(UIButton b, bool value)
 	{
 		b.GetComponent<Collider>().enabled = value;
 	}
@@ -148,7 +148,7 @@ public class VideoPokerUIManager : MonoBehaviour
 	public void SetActiveAllBetLevelColliders(bool value)
 	{
 		foreach (UIButton b in myButtons.betLevel)
-			Collider(b, value);
+			SetCollider(b, value);
 	}
 
 	/// <summary>The chosen level stays pressed, the others are disabled; value is the chosen one's collider.</summary>
@@ -161,7 +161,7 @@ public class VideoPokerUIManager : MonoBehaviour
 		for (int i = 0; i < myButtons.betLevel.Length; i++)
 		{
 			bool chosen = i == level - 1;
-			Collider(myButtons.betLevel[i], chosen ? value : others != UIButtonColor.State.Disabled);
+			SetCollider(myButtons.betLevel[i], chosen ? value : others != UIButtonColor.State.Disabled);
 			myButtons.betLevel[i].state = chosen ? UIButtonColor.State.Pressed : others;
 		}
 	}
@@ -189,7 +189,7 @@ public class VideoPokerUIManager : MonoBehaviour
 	public void SetActiveAllHoldButtonsColiders(bool value)
 	{
 		foreach (UIButton b in myButtons.hold)
-			Collider(b, value);
+			SetCollider(b, value);
 	}
 
 	public void SetPressedSpeedButton(VPCardSpeedType speed) { Press(myButtons.speed, (int)speed + 1); }
