@@ -90,7 +90,7 @@ public class Lotto_JackpotPopup : MonoBehaviour
         // The Complete handler is added again on every run, so a popup that is re-enabled several
         // times will call it several times; only the jackpot_lotto_3 check keeps earlier
         // animations from closing it.
-        popup_anim.state.Complete += new Spine.AnimationState.TrackEntryDelegate(OnJactpotSpineAnimComplete);
+        popup_anim.state.Complete += OnJactpotSpineAnimComplete;
     }
 
     public void SetRewardInfo(string value)
