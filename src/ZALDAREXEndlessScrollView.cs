@@ -118,9 +118,9 @@ public class ZALDAREXEndlessScrollView : MonoBehaviour
 		}
 	}
 
-	protected void SetActiveScrollView(bool b)
+	protected void SetActiveScrollView(bool value)
 	{
-		_uisv.enabled = b;
+		_uisv.enabled = value;
     }
 	protected void SetScrollBarOffset(int itemCount)
 	{
