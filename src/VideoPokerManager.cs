@@ -139,7 +139,7 @@ public class VideoPokerManager : MonoBehaviour
         Debug.Log("IE_Req_Guest_Login");
         yield return StartCoroutine(Http_Login.IE_Req_Guest_Login());
         Debug.Log (" ______");
-        yield return StartCoroutine(Req_Game_Scene((int)rule_num));
+        yield return StartCoroutine(Req_Game_Scene(rule_num));
 
 
 
@@ -262,7 +262,7 @@ public class VideoPokerManager : MonoBehaviour
 
         // Rows are spaced so that the first and last fall exactly PAYTABLE_HEIGHT apart. With 162
         // and 10 rows the spacing is 18, and the font is (int)(18 * 0.7) = 12.
-        float margin = vpGameSetting.PAYTABLE_HEIGHT / (float)(_hrm.go_base.go_base.pay_table[0].table.Count - 1);
+        float margin = vpGameSetting.PAYTABLE_HEIGHT / (_hrm.go_base.go_base.pay_table[0].table.Count - 1);
         tempfont = (int)((margin * payTablefontSizeScale));
 
 
@@ -468,8 +468,8 @@ public class VideoPokerManager : MonoBehaviour
 
             // A coroutine started by name takes a single argument, so the card index travels as a
             // string next to the sprite name and is parsed back.
-            string[] temp = { i.ToString(), _hrm.r_deal.cards[i] };
-            StartCoroutine("PlayFlipCardAnim", temp);
+            string[] indexAndSprite = { i.ToString(), _hrm.r_deal.cards[i] };
+            StartCoroutine("PlayFlipCardAnim", indexAndSprite);
 
             if(vp == VPCardSpeedType.Normal)
             {
@@ -607,8 +607,8 @@ public class VideoPokerManager : MonoBehaviour
             {
                 uiManager.SetActiveMainCard(j, true);
 
-                string[] str = { j.ToString(), _hrm.r_draw.draw_hands[_handsCurrentIndex].hands[j] };
-                StartCoroutine("PlayFlipCardAnim", str);
+                string[] indexAndSprite = { j.ToString(), _hrm.r_draw.draw_hands[_handsCurrentIndex].hands[j] };
+                StartCoroutine("PlayFlipCardAnim", indexAndSprite);
 
                 if(vp == VPCardSpeedType.Normal)
                 {
@@ -724,9 +724,9 @@ public class VideoPokerManager : MonoBehaviour
         _mainCardAnim[index].SetBool("Play", false);
     }
 
-    IEnumerator PlayFlipCardAnim(string[] str)
+    IEnumerator PlayFlipCardAnim(string[] indexAndSprite)
     {
-        int index = int.Parse(str[0]);
+        int index = int.Parse(indexAndSprite[0]);
 
         _mainCardAnim[index].SetBool("Flip", true);
 
@@ -735,7 +735,7 @@ public class VideoPokerManager : MonoBehaviour
 
         // The sprite is swapped 0.1 s after the flip starts, partway into the animation.
         yield return new WaitForSeconds(0.1f);
-        uiManager.ChangeMainCard(index, str[1] , 0);
+        uiManager.ChangeMainCard(index, indexAndSprite[1] , 0);
     }
 
     IEnumerator PlayGambleCardSpawnAnim()
@@ -792,7 +792,7 @@ public class VideoPokerManager : MonoBehaviour
     {
         VideoPokerSoundManager.instance.playSfx(vpGameSetting.CLIP_UI_CLICK);
             
-        StartCoroutine(uiManager.OnBetLevelPopUpListClick((int)_betLevel));
+        StartCoroutine(uiManager.OnBetLevelPopUpListClick(_betLevel));
     }
 
     void OnBetLevelClick(int index)
